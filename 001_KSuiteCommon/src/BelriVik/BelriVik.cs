@@ -1,0 +1,195 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Data.SQLite;
+using System.Data;
+using System.Windows.Forms;
+
+namespace BelriVik
+{
+    /// <summary>
+    /// Thin wrapper over a single SQLite connection. It has one open reader at a time and an
+    /// optional transaction that executeStatement uses.
+    /// </summary>
+    public class BelriVik
+    {
+        SQLiteTransaction globalTransaction;
+        SQLiteConnection Connection;
+        SQLiteDataReader DataReader;
+
+        /// <summary>
+        /// Returns an empty string for a null file name, so opening then fails and Open returns
+        /// false. The password is added only when it is not null.
+        /// </summary>
+        string GetConnectionString(string i_fileName, string password)
+        {
+            if(i_fileName == null)
+            {
+                return "";
+            }
+            List<string> lst = new List<string>();
+            lst.Add(string.Format("Data Source={0}", i_fileName));
+            if (password != null)
+            {
+                lst.Add(string.Format("Password={0}", password));
+            }
+            // Only the data-source part is logged, so the password never reaches the log.
+            KSuiteCommon.Logger.Debug(lst[0]);
+           return string.Join(";", lst);
+        }
+
+        public bool Open(string FileName, string password)
+        {
+            try
+            {
+                // Any previous connection in this field is replaced without being closed.
+                this.Connection = new SQLiteConnection(this.GetConnectionString(FileName, password));
+                KSuiteCommon.Logger.Debug(this.GetConnectionString(FileName, null));
+                this.Connection.Open();
+                KSuiteCommon.Logger.Debug(this.Connection.Database);
+                KSuiteCommon.Logger.Debug(this.Connection.DataSource);
+                KSuiteCommon.Logger.Debug(this.Connection.State.ToString());
+                KSuiteCommon.Logger.Debug(this.Connection.Flags.ToString());
+                KSuiteCommon.Logger.Debug(this.Connection.ServerVersion);
+                return (this.Connection.State == ConnectionState.Open);
+            } catch (Exception ex)
+            {
+                KSuiteCommon.Logger.Error("Errore: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Throws NullReferenceException if Open was never called, because Connection is still
+        /// null.
+        /// </summary>
+        public void Close()
+        {
+            if (this.DataReader != null) this.DataReader.Close();
+            if (this.Connection.State == ConnectionState.Open) this.Connection.Close();
+        }
+
+        public bool isDBOpen()
+        {
+            return (this.Connection.State == ConnectionState.Open);
+        }
+
+        public int queryExecuteScalar(string Query)
+        {
+            SQLiteCommand cmd = this.Connection.CreateCommand();
+            cmd.CommandText = Query;
+
+            // A NULL or missing result gives 0, since Convert.ToInt32 turns null into 0.
+            return Convert.ToInt32(cmd.ExecuteScalar(CommandBehavior.SingleRow));
+        }
+
+        public void queryExecuteReader(string Query)
+        {
+            SQLiteCommand cmd = this.Connection.CreateCommand();
+            cmd.CommandText = Query;
+
+            // The reader is kept in a field and replaces any earlier one without closing it. The
+            // accessor methods below read from it.
+            this.DataReader = cmd.ExecuteReader(CommandBehavior.SingleResult);
+        }
+
+        public bool queryNextRow()
+        {
+            return this.DataReader.Read();
+        }
+
+        public bool queryEmpty()
+        {
+            return (this.DataReader.HasRows == false);
+        }
+
+        /// <summary>
+        /// SQL NULL becomes an empty string. An unknown field name throws from GetOrdinal.
+        /// </summary>
+        public string queryGetString(string fieldName)
+        {
+            int i = DataReader.GetOrdinal(fieldName);
+            if (DataReader.IsDBNull(i))
+            {
+                return string.Empty;
+            }
+            else
+            {
+                return DataReader.GetString(i);
+            }
+        }
+
+        public int queryGetInteger(string fieldName)
+        {
+            int i = DataReader.GetOrdinal(fieldName);
+            if (DataReader.IsDBNull(i))
+            {
+                return 0;
+            }
+            else
+            {
+                return Convert.ToInt32(DataReader.GetValue(i));
+            }
+        }
+
+        public bool queryGetBoolean(string fieldName)
+        {
+            int i = DataReader.GetOrdinal(fieldName);
+            if (DataReader.IsDBNull(i))
+            {
+                return false;
+            }
+            else
+            {
+                // Integer-stored flags: any nonzero value is true and NULL is false.
+                return Convert.ToBoolean(Convert.ToInt32(DataReader.GetValue(i)));
+            }
+        }
+
+        public void queryFinalize()
+        {
+            this.DataReader.Close();
+        }
+
+        public void beginTransaction()
+        {
+            // Only one transaction is tracked; a second begin overwrites the field.
+            this.globalTransaction = this.Connection.BeginTransaction();
+        }
+
+        public void commitTransaction()
+        {
+            if (this.globalTransaction != null) this.globalTransaction.Commit();
+            this.globalTransaction = null;
+        }
+
+        public void rollbackTransaction()
+        {
+            if (this.globalTransaction != null) this.globalTransaction.Rollback();
+            this.globalTransaction = null;
+        }
+
+        public bool executeStatement(string Statement, params SQLiteParameter[] i_parameters)
+        {
+
+            SQLiteCommand cmd = this.Connection.CreateCommand();
+            cmd.CommandType = CommandType.Text;
+            cmd.CommandText = Statement;
+            cmd.Parameters.AddRange(i_parameters);
+            // A statement joins the pending transaction only while one is open; otherwise it runs
+            // on its own.
+            if (this.globalTransaction != null) cmd.Transaction = this.globalTransaction;
+            try
+            {
+                cmd.ExecuteNonQuery(CommandBehavior.Default);
+            }
+            catch (Exception)
+            {
+                // Errors are swallowed and the exception is not logged, so callers see only false.
+                return false;
+            }
+            return true;
+        }
+    }
+}
