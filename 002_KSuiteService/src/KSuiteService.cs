@@ -482,7 +482,7 @@ namespace KSuiteService
             int iStoreString = 0;
             int iSize = (int)DWL_SEGMENT_SIZE * 8;
             string hash = string.Empty;
-            KSuiteService.MD5COMPUTE.MD5Comp MD5 = new KSuiteService.MD5COMPUTE.MD5Comp();
+            MD5COMPUTE.MD5Comp MD5 = new MD5COMPUTE.MD5Comp();
 
             while (iStoreString < Size)
             {
@@ -529,7 +529,7 @@ namespace KSuiteService
             Byte[] BlData = null;
             int iStrSize = 0;
             s_UPDFILEINFO SInfo;
-            KSuiteService.MD5COMPUTE.MD5Comp MD5 = new KSuiteService.MD5COMPUTE.MD5Comp();
+            MD5COMPUTE.MD5Comp MD5 = new MD5COMPUTE.MD5Comp();
             for (int i = 0; i < FilesList.Count; i++)
             {
                 SInfo = FilesList[i];

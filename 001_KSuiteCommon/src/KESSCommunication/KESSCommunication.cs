@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 using System.Threading;
 using KSuiteCommon;
-using K_SuiteService.FileParserService.CiDFileParser;
 
 namespace KESSCommunication
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Ionic.Zip;
 using System.Net.Cache;
 using log4net;
-using KSuiteServices;
 
 namespace KSuiteCommon
 {

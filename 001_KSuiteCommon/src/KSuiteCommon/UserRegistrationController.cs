@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using DevExpress.XtraPrinting;
 using Ionic.Zip;
 using KSuiteCommon.Devices;
 using KSuiteService;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Resources;
 using System.Drawing;
-using DevExpress.XtraEditors;
 
 namespace KSuiteCustomizations
 {

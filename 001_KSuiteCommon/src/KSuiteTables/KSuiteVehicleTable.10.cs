@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using K_SuiteCommon.Properties;
 
 namespace KSuiteTables {
     public partial class KSuiteVehicleTable : KSuiteTables {

@@ -9,11 +9,9 @@ using KSuiteCommon;
 using KSuiteCommon.Devices;
 using KSuiteCommon.Devices.Kess;
 
-using K_LOGXCMDLib;
 using KSuiteGlobals;
 using KESSCommunication;
 
-using KSuite.Files;
 
 namespace KSuiteCommon.Devices
 {

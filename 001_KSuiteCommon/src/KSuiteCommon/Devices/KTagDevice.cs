@@ -7,7 +7,6 @@ using System.Runtime.Serialization;
 using System.Threading;
 using System.Windows.Forms;
 using KSuiteCommon.Devices.KTag;
-using KSuiteCommon.Logs;
 using KTAGCommunication;
 using KSuiteService;
 using System.Reflection;

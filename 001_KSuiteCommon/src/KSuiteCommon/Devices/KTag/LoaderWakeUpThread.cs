@@ -1,6 +1,4 @@
 using System;
-using KSuiteCommon.comando_ktagCli;
-using DataManager;
 
 namespace KSuiteCommon.Devices.KTag
 {

@@ -6,10 +6,8 @@ using System.Windows.Forms;
 
 using KSuiteGlobals;
 using GlobalDevicesDefs;
-using ServiceListener;
 using KSuiteCommon;
 using log4net;
-using KUtility;
 
 namespace KSuiteCommon.Devices.Kess
 {

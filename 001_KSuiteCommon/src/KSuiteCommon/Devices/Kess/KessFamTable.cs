@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using KSuite;
 
 namespace KSuiteCommon.Devices.Kess
 {
