@@ -39,6 +39,56 @@ namespace BelriVik
            return string.Join(";", lst);
         }
 
+        public static class SELECTION_PROTOCOLS
+        {
+            public const string T_NAME = "SELECTION_PROTOCOLS";
+            public const string TIPO_STRUMENTO = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_TIPO_STRUMENTO;
+            public const string TIPO_VEICOLO = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_TIPO_VEICOLO;
+            public const string LAST_GROUP = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_GROUP;
+            public const string LAST_MARCA = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_MARCA;
+            public const string LAST_ECU_BRAND = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ECU_BRAND;
+            public const string LAST_ECU_VERS = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ECU_VERS;
+            public const string LAST_ECU_TYPE = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ECU_TYPE;
+            public const string LAST_PRT = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_PRT;
+        }
+
+        public static class SELECTION_VEHICLES
+        {
+            public const string T_NAME = "SELECTION_VEHICLES";
+            public const string TIPO_STRUMENTO = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_TIPO_STRUMENTO;
+            public const string TIPO_VEICOLO = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_TIPO_VEICOLO;
+            public const string LAST_MARCA = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_MARCA;
+            public const string LAST_MODELLO = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_MODELLO;
+            public const string LAST_MODELLO_GENERATION = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_MODELLO_GENERATION;
+            public const string LAST_MODELLO_CODE = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_MODELLO_CODE;
+            public const string LAST_MODELLO_TYPE = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_MODELLO_TYPE;
+            public const string LAST_FUEL = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_FUEL;
+            public const string LAST_ANNO = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ANNO;
+            public const string LAST_VERSION = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_VERSION;
+            public const string LAST_CO2_EU = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_CO2_EU;
+            public const string LAST_CO2_US = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_CO2_US;
+            public const string LAST_ENG_MANUF = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ENG_MANUF;
+            public const string LAST_ENG_MODEL = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ENG_MODEL;
+            public const string LAST_ENG_CODE = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ENG_CODE;
+            public const string LAST_CM3 = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_CM3;
+            public const string LAST_CUI = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_CUI;
+            public const string LAST_KW = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_KW;
+            public const string LAST_PS = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_PS;
+            public const string LAST_HP = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_HP;
+            public const string LAST_NM = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_NM;
+            public const string LAST_FTLB = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_FTLB;
+            public const string LAST_ECU_BRAND = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ECU_BRAND;
+            public const string LAST_ECU_VERS = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ECU_VERS;
+            public const string LAST_ECU_TYPE = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_ECU_TYPE;
+            public const string LAST_GROUP = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_GROUP;
+            public const string LAST_PRT = KSuiteGlobals.KSuiteStaticGlobals.COLUMN_LAST_PRT;
+        }
+
+        public bool Open(string FileName)
+        {
+            return Open(FileName, null);
+        }
+
         public bool Open(string FileName, string password)
         {
             try

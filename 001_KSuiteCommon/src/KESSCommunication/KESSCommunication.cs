@@ -378,6 +378,18 @@ namespace KESSCommunication
         };
         #endregion GeniusMobile DLL Enums
 
+        /// <summary>
+        /// Vehicle-class bits of the device contracts.
+        /// </summary>
+        public enum KessFamilyABL : int
+        {
+            CARS = KSuiteCommon.Devices.Kess.KESSDefs.KV2_AUTOCONTRACTENABLED,
+            MOTOBIKES = KSuiteCommon.Devices.Kess.KESSDefs.KV2_BIKECONTRACTENABLED,
+            TRUCK = KSuiteCommon.Devices.Kess.KESSDefs.KV2_TRUCKCONTRACTENABLED,
+            AGRICULTURAL = KSuiteCommon.Devices.Kess.KESSDefs.KV2_TRACTORCONTRACTENABLED,
+            NAUTICAL = KSuiteCommon.Devices.Kess.KESSDefs.KV2_BOATCONTRACTENABLED,
+        };
+
         #region GeniusMobile DLL Structures
         [Serializable]
         [StructLayout(LayoutKind.Sequential)]

@@ -740,8 +740,8 @@ namespace KSuiteGlobals
         }
 
         /// <summary>
-        /// Rebuilds every shared Font for the given window size from the first family loaded into
-        /// pfc, so LoadCustomFont must have run first. Each point size is divided by the DPI
+        /// Rebuilds every shared Font for the given window size by the name of the first family
+        /// loaded into pfc, so LoadCustomFont must have run first. Each point size is divided by the DPI
         /// scaling factor so that text keeps the same pixel size on scaled displays. For example,
         /// 10 pt at 120 DPI becomes 10 / 1.25 = 8 pt. The Small layout also subtracts a fixed
         /// amount before dividing. For example, 16 becomes (16 - 5) / 1 = 11 pt at 96 DPI. The
@@ -767,49 +767,49 @@ namespace KSuiteGlobals
             {
 
                 case WindowSizeManager.Size.Small:
-                    FontRegularSize9 = new Font(pfc.Families[0], (float)(9 - 2.5) / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize10 = new Font(pfc.Families[0], (float)(10 - 3) / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize11 = new Font(pfc.Families[0], (float)(11 - 3) / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize13 = new Font(pfc.Families[0], (float)(13 - 3) / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize15 = new Font(pfc.Families[0], (float)(15 - 4) / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize16 = new Font(pfc.Families[0], (float)(16 - 5) / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize18 = new Font(pfc.Families[0], (float)(18 - 5) / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize20 = new Font(pfc.Families[0], (float)(20 - 5) / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontBoldSize10 = new Font(pfc.Families[0], (float)(10 - 3) / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize105 = new Font(pfc.Families[0], (float)(10.5 - 3) / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize11 = new Font(pfc.Families[0], (float)(11 - 3) / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize12 = new Font(pfc.Families[0], (float)(12 - 3) / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize14 = new Font(pfc.Families[0], (float)(14 - 4) / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontRegularSize9 = new Font(pfc.Families[0].Name, (float)(9 - 2.5) / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize10 = new Font(pfc.Families[0].Name, (float)(10 - 3) / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize11 = new Font(pfc.Families[0].Name, (float)(11 - 3) / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize13 = new Font(pfc.Families[0].Name, (float)(13 - 3) / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize15 = new Font(pfc.Families[0].Name, (float)(15 - 4) / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize16 = new Font(pfc.Families[0].Name, (float)(16 - 5) / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize18 = new Font(pfc.Families[0].Name, (float)(18 - 5) / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize20 = new Font(pfc.Families[0].Name, (float)(20 - 5) / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontBoldSize10 = new Font(pfc.Families[0].Name, (float)(10 - 3) / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize105 = new Font(pfc.Families[0].Name, (float)(10.5 - 3) / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize11 = new Font(pfc.Families[0].Name, (float)(11 - 3) / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize12 = new Font(pfc.Families[0].Name, (float)(12 - 3) / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize14 = new Font(pfc.Families[0].Name, (float)(14 - 4) / ScalingFactor, System.Drawing.FontStyle.Bold);
                     break;
                 case WindowSizeManager.Size.Medium:
-                    FontRegularSize9 = new Font(pfc.Families[0], 9F / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize10 = new Font(pfc.Families[0], 10F / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize11 = new Font(pfc.Families[0], 11F / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize13 = new Font(pfc.Families[0], 13F / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize15 = new Font(pfc.Families[0], 15F / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize16 = new Font(pfc.Families[0], 16F / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize18 = new Font(pfc.Families[0], 18F / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize20 = new Font(pfc.Families[0], 20F / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontBoldSize10 = new Font(pfc.Families[0], 10F / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize105 = new Font(pfc.Families[0], (float)10.5 / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize11 = new Font(pfc.Families[0], 11F / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize12 = new Font(pfc.Families[0], 12F / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize14 = new Font(pfc.Families[0], 14F / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontRegularSize9 = new Font(pfc.Families[0].Name, 9F / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize10 = new Font(pfc.Families[0].Name, 10F / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize11 = new Font(pfc.Families[0].Name, 11F / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize13 = new Font(pfc.Families[0].Name, 13F / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize15 = new Font(pfc.Families[0].Name, 15F / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize16 = new Font(pfc.Families[0].Name, 16F / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize18 = new Font(pfc.Families[0].Name, 18F / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize20 = new Font(pfc.Families[0].Name, 20F / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontBoldSize10 = new Font(pfc.Families[0].Name, 10F / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize105 = new Font(pfc.Families[0].Name, (float)10.5 / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize11 = new Font(pfc.Families[0].Name, 11F / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize12 = new Font(pfc.Families[0].Name, 12F / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize14 = new Font(pfc.Families[0].Name, 14F / ScalingFactor, System.Drawing.FontStyle.Bold);
                     break;
                 case WindowSizeManager.Size.Large:
-                    FontRegularSize9 = new Font(pfc.Families[0], (float)9 / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize10 = new Font(pfc.Families[0], (float)10 / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize11 = new Font(pfc.Families[0], (float)11 / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize13 = new Font(pfc.Families[0], (float)13 / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize15 = new Font(pfc.Families[0], (float)15 / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize16 = new Font(pfc.Families[0], (float)15 / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize18 = new Font(pfc.Families[0], (float)18 / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontRegularSize20 = new Font(pfc.Families[0], (float)20 / ScalingFactor, System.Drawing.FontStyle.Regular);
-                    FontBoldSize10 = new Font(pfc.Families[0], (float)10 / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize105 = new Font(pfc.Families[0], (float)10.5 / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize11 = new Font(pfc.Families[0], (float)11 / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize12 = new Font(pfc.Families[0], (float)12 / ScalingFactor, System.Drawing.FontStyle.Bold);
-                    FontBoldSize14 = new Font(pfc.Families[0], (float)14 / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontRegularSize9 = new Font(pfc.Families[0].Name, (float)9 / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize10 = new Font(pfc.Families[0].Name, (float)10 / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize11 = new Font(pfc.Families[0].Name, (float)11 / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize13 = new Font(pfc.Families[0].Name, (float)13 / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize15 = new Font(pfc.Families[0].Name, (float)15 / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize16 = new Font(pfc.Families[0].Name, (float)15 / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize18 = new Font(pfc.Families[0].Name, (float)18 / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontRegularSize20 = new Font(pfc.Families[0].Name, (float)20 / ScalingFactor, System.Drawing.FontStyle.Regular);
+                    FontBoldSize10 = new Font(pfc.Families[0].Name, (float)10 / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize105 = new Font(pfc.Families[0].Name, (float)10.5 / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize11 = new Font(pfc.Families[0].Name, (float)11 / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize12 = new Font(pfc.Families[0].Name, (float)12 / ScalingFactor, System.Drawing.FontStyle.Bold);
+                    FontBoldSize14 = new Font(pfc.Families[0].Name, (float)14 / ScalingFactor, System.Drawing.FontStyle.Bold);
                     break;
             };
 

@@ -237,7 +237,7 @@ namespace KSuiteCommon.Devices
                         nRet = kess_device.KESSConnectID(locid);
                         if (nRet == (int)KSuiteService.K_ERRCODE.K_NOERROR)
                         {
-                            nRet = kess_device.KESSInfo();
+                            kess_device.KESSInfo();
                             // A device object is created only when connecting succeeds; the result
                             // of KESSInfo is not checked, so whatever DeviceInfo holds at that
                             // point is used.

@@ -1,0 +1,627 @@
+/*
+ * Stand-in for the native libraries of the USB tools (KessCommand.dll, LoaderCommand.dll,
+ * XCoreCommand.dll, KessV2FamTable.dll, KTagFamTable.dll) and for the few Windows entry points
+ * that the code calls (user32.dll, uxtheme.dll), so that the project's code runs here under Mono.
+ * It is plain: there is no real device behind it. It simulates a KESS (GOS "6.012") and a KTAG
+ * (TOS "10.012"); string fields are NUL-padded, calls answer with their success code and leave
+ * their outputs zeroed, buffers handed out through out IntPtr live in static memory and strings
+ * returned as LPStr are malloc'ed (the marshaller frees them). No xCore key is plugged in.
+ *
+ * KSUITE_STUB_DEVICES says what is plugged in: none, kess, ktag or both (default kess).
+ *
+ * Build: gcc -shared -fPIC -O0 -o libksuitestub.so ksuite_devices.c
+ * KSuiteCommon.dll.config maps the DLL names onto libksuitestub.so.
+ */
+#include <stdint.h>
+#include <stdlib.h>
+#include <string.h>
+
+#define EXPORT __attribute__((visibility("default")))
+
+#define STUB_SUCCESS 0
+#define STUB_NO_DEVICE 1          /* connect/info on a tool that is not plugged in */
+#define STUB_NO_XCORE_KEY (-1)    /* any xCore call: no key is plugged in */
+
+#define KESS_LOCATION_ID 0x1011u
+#define KTAG_LOCATION_ID 0x1021u
+#define KESS_SERIAL_NUMBER 0x00012345u
+/* KTagDevice reads the hex digits of its serial back as a decimal number. */
+#define KTAG_SERIAL_NUMBER 0x00023456u
+
+/* Slot types of GetDevicesInfoList (KESSCommunication.DeviceTypeDLL). */
+#define DEVICE_TYPE_KESS 1u
+#define DEVICE_TYPE_LOADER 2u
+
+/* Licence counters: the counter equals its limit, so the device is neither locked nor
+   expiring. */
+#define COUNTER_LIMIT 100
+/* Contracts: cars, with the use counter switched on (KV2_AUTOCONTRACTENABLED |
+   KV2_COUNTERENABLED; LOADER_AUTOCONTRACTENABLED | LOADER_COUNTERENABLED). */
+#define KESS_CONTRACTS 0x4008
+#define KTAG_CONTRACTS 0x8001
+
+#define CERT_PACKET_SIZE 256
+#define EXCHANGE_PACKET_SIZE 36
+
+/* ---------------------------------------------------------------- which tools are plugged */
+
+static int kess_plugged(void)
+{
+    const char *v = getenv("KSUITE_STUB_DEVICES");
+    if (v == NULL || *v == '\0')
+        return 1;
+    return strcmp(v, "none") != 0 && strcmp(v, "ktag") != 0;
+}
+
+static int ktag_plugged(void)
+{
+    const char *v = getenv("KSUITE_STUB_DEVICES");
+    if (v == NULL)
+        return 0;
+    return strcmp(v, "ktag") == 0 || strcmp(v, "both") == 0;
+}
+
+static char *new_string(const char *s)
+{
+    char *r = malloc(strlen(s) + 1);
+    strcpy(r, s);
+    return r;
+}
+
+/* ---------------------------------------------------------------- marshalled structures */
+
+/* KESSCommunication.s_DeviceInfo (sequential, default packing, 1-byte chars, VariantBool). */
+typedef struct
+{
+    char GosVersion[8];
+    uint32_t KessSerialNumber;
+    char ABLFileName[14];
+    char ClientCode[6];
+    char GroupCode[6];
+    uint8_t CID[32];
+    uint8_t BootMD5[16];
+    uint32_t FTDISerial;
+    int16_t IsSlave;
+    uint16_t KessSpinCode;
+    uint32_t BootVersion;
+    uint32_t BootPassword;
+} kess_device_info;
+
+/* KTAGCommunication.s_DeviceInfo. */
+typedef struct
+{
+    char TosVersion[8];
+    uint32_t LoaderSerialNumber;
+    char ClientCode[6];
+    char GroupCode[6];
+    uint8_t CID[32];
+    uint32_t FTDISerialNumber;
+    int16_t IsSlave;
+} ktag_device_info;
+
+/* s_K_TABLEDATA, passed by value. */
+typedef struct
+{
+    int32_t ID;
+    char Description[255];
+    char Info[255];
+    char Help[255];
+    int32_t KessFam;
+    int32_t GeniusFam;
+    int32_t PlugIn;
+} kess_table_data;
+
+/* XCORECommunication.XCORE_ABL_DATA (Pack = 1). */
+#pragma pack(push, 1)
+typedef struct
+{
+    uint32_t KessSN;
+    char CodCli[6];
+    uint32_t RemainingTime;
+} xcore_abl_data;
+#pragma pack(pop)
+
+/* Rectangle of DrawThemeParentBackground. */
+typedef struct
+{
+    int32_t X, Y, Width, Height;
+} rectangle;
+
+/* ---------------------------------------------------------------- static buffers */
+
+static uint8_t cert_packet[CERT_PACKET_SIZE];
+static uint8_t exchange_packet[EXCHANGE_PACKET_SIZE];
+/* Family and block tables: larger than s_KF (2444 bytes), s_KB (2408) and s_LF. */
+static uint8_t kess_fam_table[4096];
+static uint8_t kess_block_table[4096];
+static uint8_t loader_fam_table[4096];
+static uint8_t empty_result[1];
+static int device_notification;
+
+/* ================================================================ KessCommand.dll */
+
+EXPORT int32_t GetDevicesInfoList(uint32_t *DeviceLocIds)
+{
+    int slot = 0;
+    if (kess_plugged())
+    {
+        DeviceLocIds[slot * 2] = KESS_LOCATION_ID;
+        DeviceLocIds[slot * 2 + 1] = DEVICE_TYPE_KESS;
+        slot++;
+    }
+    if (ktag_plugged())
+    {
+        DeviceLocIds[slot * 2] = KTAG_LOCATION_ID;
+        DeviceLocIds[slot * 2 + 1] = DEVICE_TYPE_LOADER;
+        slot++;
+    }
+    return 1;
+}
+
+EXPORT int32_t KESS_Connect(void)
+{
+    return kess_plugged() ? STUB_SUCCESS : STUB_NO_DEVICE;
+}
+
+EXPORT int32_t KESS_ConnectID(uint32_t LocationID)
+{
+    return (kess_plugged() && LocationID == KESS_LOCATION_ID) ? STUB_SUCCESS : STUB_NO_DEVICE;
+}
+
+EXPORT int32_t KESS_Disconnect(void) { return STUB_SUCCESS; }
+EXPORT int32_t KESS_Reset(void) { return STUB_SUCCESS; }
+
+EXPORT void KESS_Info(kess_device_info *Info)
+{
+    if (!kess_plugged())
+        return;
+    memset(Info, 0, sizeof(*Info));
+    strncpy(Info->GosVersion, "6.012", sizeof(Info->GosVersion));
+    Info->KessSerialNumber = KESS_SERIAL_NUMBER;
+}
+
+EXPORT int32_t KESS_StartProtocol(int32_t Protocol) { return STUB_SUCCESS; }
+EXPORT int32_t KESS_GetVoltage(float *Volt) { return STUB_SUCCESS; }
+EXPORT int32_t KESS_GetStatus(void *pAS) { return STUB_SUCCESS; }
+
+EXPORT int32_t KESS_GetElement(uint16_t Status, int32_t Param2, uint16_t *type, uint16_t *code,
+                               uint8_t *pText1, uint8_t *pText2)
+{
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KESS_SetCommand(int32_t Cmd, int32_t Param1, int32_t Param2) { return STUB_SUCCESS; }
+EXPORT void KESS_Sign(uint8_t *pSign, uint32_t pSize, uint32_t Seed) {}
+
+EXPORT void MMC_ImportFile(const char *FileName, const uint8_t *pFile, uint32_t FileSize) {}
+EXPORT void MMC_CreateDirectory(const char *DirectoryName) {}
+EXPORT void MMC_SetCurrentDirectory(const char *DirectoryName) {}
+/* The memory card is empty. */
+EXPORT int32_t MMC_FindFirst(const char *Path) { return 0; }
+EXPORT int32_t MMC_FindNext(void) { return 0; }
+EXPORT uint32_t MMC_GetSize(void) { return 0; }
+EXPORT char *MMC_GetName(void) { return new_string(""); }
+EXPORT void MMC_ExportFile(const char *FileName, uint8_t *pFile, uint32_t FileSize, uint8_t *Error) {}
+
+EXPORT void CreateReport(void) {}
+EXPORT int32_t KESS_WaitForFirmware(int32_t Seconds) { return STUB_SUCCESS; }
+EXPORT void KESS_Purge(void) {}
+EXPORT void AlienExchangeFileName(const uint8_t *FileName) {}
+EXPORT int32_t KESS_CertPresent(void) { return STUB_SUCCESS; }
+EXPORT int32_t KESS_SetCertOffline(int32_t offline) { return STUB_SUCCESS; }
+
+EXPORT int32_t KESS_GetCertD1(uint16_t Mode, void **pCertD1, uint32_t *SizeD1)
+{
+    *pCertD1 = cert_packet;
+    *SizeD1 = sizeof(cert_packet);
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KESS_GetCertD2(uint16_t Mode, const uint8_t *pCertS1, uint32_t SizeS1,
+                              void **pCertD2, uint32_t *SizeD2)
+{
+    *pCertD2 = cert_packet;
+    *SizeD2 = sizeof(cert_packet);
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KESS_CloseCert(uint16_t Mode, const uint8_t *pCertS2, uint32_t SizeS2) { return STUB_SUCCESS; }
+EXPORT int32_t KESS_ServerPresent(void) { return STUB_SUCCESS; }
+
+EXPORT int32_t KESS_ServerExchangeDataIn(void **pBuf, uint32_t *bufSize)
+{
+    *pBuf = exchange_packet;
+    *bufSize = sizeof(exchange_packet);
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KESS_ServerExchangeDataOut(const uint8_t *pBuf, uint32_t bufSize) { return STUB_SUCCESS; }
+EXPORT int32_t KESS_ServerExchangeWait(void) { return STUB_SUCCESS; }
+EXPORT int32_t KESS_UpdateGOS(const uint8_t *pGOS, uint32_t GosSize) { return STUB_SUCCESS; }
+EXPORT int32_t KESS_UpdateGOS4037(const uint8_t *GOS, int32_t Size) { return STUB_SUCCESS; }
+EXPORT int32_t KESS_UpdateABL(const uint8_t *ABL, int32_t Size) { return STUB_SUCCESS; }
+
+/* Reports and logs are empty. */
+EXPORT void KESS_DownloadReport(void **pReport, int32_t *Size)
+{
+    *pReport = NULL;
+    *Size = 0;
+}
+
+EXPORT void KESS_DownloadLogFiles(void **pLog, int32_t *Size)
+{
+    *pLog = NULL;
+    *Size = 0;
+}
+
+EXPORT void KESS_DownloadSDFiles(const char *SWPath, const char *SDPath) {}
+
+EXPORT int32_t KESS_UpdateProtocol(const char *fwName, const char *fwExt, const uint8_t *pFile, int32_t FileSize)
+{
+    return STUB_SUCCESS;
+}
+
+EXPORT void KESS_UpdateCRP0063(const uint8_t *Crp, int32_t Size) {}
+EXPORT int32_t KESS_UpdatePlugin(const char *ImportName, const uint8_t *pPlugin, int32_t PluginSize) { return 1; }
+EXPORT void KESS_UpdateLogFiles(const uint8_t *pLog, int32_t Size) {}
+
+EXPORT int32_t KESS_GetFamABL(void **pAbl, uint32_t *ulAblSize)
+{
+    *pAbl = NULL;
+    *ulAblSize = 0;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KESS_GetTicketABL(uint16_t *Ticket) { return STUB_SUCCESS; }
+
+EXPORT int32_t KESS_GetOptionsABL(uint16_t *Options, uint8_t *Abilitations)
+{
+    *Options = KESS_CONTRACTS;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KESS_GetCounterABL(uint8_t *Threshold, uint8_t *Counter)
+{
+    *Threshold = COUNTER_LIMIT;
+    *Counter = COUNTER_LIMIT;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KESS_ReadLog(int32_t Index, void **pLog, int32_t *Size)
+{
+    *pLog = NULL;
+    *Size = 0;
+    return 0;
+}
+
+EXPORT int32_t KESS_ReadInfoLog(int32_t Index, void **pLog, int32_t *Size)
+{
+    *pLog = NULL;
+    *Size = 0;
+    return 0;
+}
+
+EXPORT int32_t KESS_GetRecordABL(uint8_t N, uint8_t *Record, uint8_t L) { return STUB_SUCCESS; }
+EXPORT void KESS_SetTimeDate(void) {}
+EXPORT int32_t KESS_GetLastLogNum(void) { return 0; }
+EXPORT int32_t KESS_IsFlashLogSaved(void) { return 1; }
+EXPORT int32_t KESS_SaveFlashLog(void) { return 1; }
+
+EXPORT void KESS_ExportFile(void **pBuffer, uint32_t *Size)
+{
+    *pBuffer = NULL;
+    *Size = 0;
+}
+
+EXPORT void KESS_ImportFileEx(const uint8_t *pFile, uint32_t ulFileSize, const char *pucFileName) {}
+EXPORT void KESS_ImportFile(const uint8_t *pFile, uint32_t ulFileSize) {}
+EXPORT void KESS_GetFileInfo(int32_t protocol, const uint8_t *pFile, int32_t fileSize, void *IDFile) {}
+/* The data is left as it is. */
+EXPORT void KESS_DeScrambleFile(uint8_t *pData, int32_t Size, uint32_t Key) {}
+EXPORT void KESS_ScrambleFile(uint8_t *pData, int32_t Size, uint32_t Key) {}
+EXPORT char *KESS_GetFileID(int32_t protocol) { return new_string(""); }
+
+/* Genius container: empty. */
+EXPORT uint16_t Genius_GetClassVersion(void) { return 0; }
+EXPORT uint32_t Genius_GetNumberOfItems(void) { return 0; }
+EXPORT void Genius_Initialize(void) {}
+EXPORT int32_t Genius_AddItem(uint32_t dwIndex, const char *sItem) { return 1; }
+EXPORT int32_t Genius_SetData(const uint8_t *pData, uint32_t dwDataSize) { return 1; }
+EXPORT int32_t Genius_LoadInfo(const uint8_t *pBuffer, uint32_t dwBufferSize) { return 1; }
+EXPORT int32_t Genius_LoadFile(const uint8_t *pFile, uint32_t dwFileSize) { return STUB_SUCCESS; }
+EXPORT uint16_t Genius_GetHeaderVersion(void) { return 0; }
+EXPORT char *Genius_GetItem(uint32_t dwIndex) { return new_string(""); }
+EXPORT uint32_t Genius_GetDataSize(void) { return 0; }
+EXPORT int32_t Genius_SaveData(uint8_t *pData) { return 1; }
+EXPORT uint32_t Genius_GetFileSize(void) { return 0; }
+EXPORT int32_t Genius_SaveFile(uint8_t *pFile) { return 1; }
+EXPORT int32_t Genius_CheckData(void) { return 1; }
+
+/* ================================================================ LoaderCommand.dll */
+
+EXPORT int32_t LOADER_Connect(void)
+{
+    return ktag_plugged() ? STUB_SUCCESS : STUB_NO_DEVICE;
+}
+
+EXPORT int32_t LOADER_ConnectID(uint32_t LocationID)
+{
+    return (ktag_plugged() && LocationID == KTAG_LOCATION_ID) ? STUB_SUCCESS : STUB_NO_DEVICE;
+}
+
+EXPORT int32_t LOADER_Disconnect(void) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_Reset(void) { return STUB_SUCCESS; }
+
+EXPORT int32_t LOADER_Info(ktag_device_info *Info)
+{
+    if (!ktag_plugged())
+        return STUB_NO_DEVICE;
+    memset(Info, 0, sizeof(*Info));
+    strncpy(Info->TosVersion, "10.012", sizeof(Info->TosVersion));
+    Info->LoaderSerialNumber = KTAG_SERIAL_NUMBER;
+    return STUB_SUCCESS;
+}
+
+EXPORT void LOADER_SetDateTime(void) {}
+EXPORT int32_t LOADER_WaitForFirmware(int32_t Seconds) { return STUB_SUCCESS; }
+EXPORT void LOADER_Purge(void) {}
+EXPORT void LOADER_GetSign(uint8_t *pSign, uint32_t pSize, uint32_t Seed) {}
+EXPORT int32_t LOADER_CertPresent(void) { return STUB_SUCCESS; }
+
+EXPORT int32_t LOADER_GetCertD1(uint16_t Mode, void **pCertD1, uint32_t *SizeD1, int32_t TransIter, int32_t Index)
+{
+    *pCertD1 = cert_packet;
+    *SizeD1 = sizeof(cert_packet);
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LOADER_GetCertD2(uint16_t Mode, const uint8_t *pCertS1, uint32_t SizeS1,
+                                void **pCertD2, uint32_t *SizeD2, int32_t TransIter, int32_t Index)
+{
+    *pCertD2 = cert_packet;
+    *SizeD2 = sizeof(cert_packet);
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LOADER_CloseCert(uint16_t Mode, const uint8_t *pCertS2, uint32_t SizeS2, int32_t TransIter, int32_t Index)
+{
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LOADER_ServerExchangeDataIn(void **pBuf, uint32_t *bufSize)
+{
+    *pBuf = exchange_packet;
+    *bufSize = sizeof(exchange_packet);
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LOADER_ServerExchangeDataOut(const uint8_t *pBuf, uint32_t bufSize) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_ServerExchangeWait(void) { return STUB_SUCCESS; }
+
+EXPORT int32_t LOADER_GetCounterABL(uint8_t *MaxCount, uint8_t *TotalCount)
+{
+    *MaxCount = COUNTER_LIMIT;
+    *TotalCount = COUNTER_LIMIT;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LOADER_GetAbilitationsABL(uint8_t *Abilitations, uint32_t Size) { return STUB_SUCCESS; }
+
+EXPORT int32_t LOADER_GetContractsABL(uint16_t *Contracts)
+{
+    *Contracts = KTAG_CONTRACTS;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LOADER_UpdateABL(const uint8_t *ABL, int32_t Size) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_ExportABL(void) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_UpdateTOS(const uint8_t *pTOS, uint32_t TosSize) { return STUB_SUCCESS; }
+
+EXPORT int32_t LOADER_UpdateProtocol(const char *fwName, const char *fwExt, const uint8_t *pFile, int32_t FileSize)
+{
+    return STUB_SUCCESS;
+}
+
+EXPORT void LOADER_DownloadReport(void **pReport, int32_t *Size)
+{
+    *pReport = NULL;
+    *Size = 0;
+}
+
+EXPORT int32_t LOADER_ImportBackup(const uint8_t *pBackup, int32_t Size) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_ExportIndex(void) { return STUB_SUCCESS; }
+
+EXPORT int32_t LOADER_DLExportSection(uint8_t Section, void **pSection, uint32_t *Size)
+{
+    *pSection = NULL;
+    *Size = 0;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LOADER_ECUInfo(int32_t Mode, void *IDFile) { return STUB_SUCCESS; }
+
+/* No plugin is installed: the first call succeeds (returns false) and the list ends at once. */
+EXPORT int32_t LOADER_GetFirstPlugin(void) { return 0; }
+
+EXPORT int32_t LOADER_GetNextPlugin(void **pInfo, uint32_t *InfoSize)
+{
+    *pInfo = NULL;
+    *InfoSize = 0;
+    return 1;
+}
+
+EXPORT int32_t LOADER_LoadMicroLib(void) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_WaitMessageToSW(uint32_t *Timeout) { return STUB_SUCCESS; }
+
+EXPORT int32_t LOADER_CallFamilyFnc(int32_t Fnc, int32_t Type, uint32_t *StatusNr, uint32_t *Timeout,
+                                    void **pMessage, uint32_t *MessageSize)
+{
+    *pMessage = NULL;
+    *MessageSize = 0;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LOADER_ConnectECU(void) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_DisconnectECU(void) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_SetMode(int32_t Mode) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_IdentifyMicro(void *InfoMicro) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_IdentifyExtFlash(void *InfoExtFlash) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_IdentifyPlugin(uint8_t Mode, uint16_t *Plugin) { return STUB_SUCCESS; }
+/* The message number is the error code itself. */
+EXPORT int32_t LOADER_IDSERROR(int32_t Error) { return Error; }
+EXPORT int32_t LOADER_SetPlugin(uint16_t ProtocolCode, uint16_t Plugin) { return STUB_SUCCESS; }
+
+EXPORT int32_t LOADER_WriteMicro(const uint8_t *pMicro, int32_t MicroSize, const uint8_t *pDiag, int32_t DiagSize)
+{
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LOADER_WriteFlash(const uint8_t *pFlash, int32_t FlashSize) { return STUB_SUCCESS; }
+EXPORT int32_t LOADER_WriteEeprom(const uint8_t *pEeprom, int32_t EepromSize) { return STUB_SUCCESS; }
+
+/* ================================================================ XCoreCommand.dll */
+
+/* FindKey: 0 means that no key is plugged in. */
+EXPORT int32_t XCORE_FindKey(const char *label) { return 0; }
+EXPORT int32_t XCORE_AlienKey_LoadAPP_Resource(const uint8_t *XCR_App, int32_t appSize) { return STUB_NO_XCORE_KEY; }
+EXPORT int32_t XCORE_OpenSession(void) { return STUB_NO_XCORE_KEY; }
+EXPORT int32_t XCORE_CloseSession(void) { return STUB_NO_XCORE_KEY; }
+EXPORT int32_t XCORE_GetKeySerialNumber(uint8_t *keySn) { return STUB_NO_XCORE_KEY; }
+EXPORT int32_t XCORE_GetInfoABL(xcore_abl_data *infoAbl) { return STUB_NO_XCORE_KEY; }
+EXPORT int32_t XCORE_GetKeyFirmwareVer(uint8_t *fmwVer) { return STUB_NO_XCORE_KEY; }
+EXPORT int32_t XCORE_GetTimeRemaining(uint64_t *time) { return STUB_NO_XCORE_KEY; }
+
+EXPORT int32_t XCORE_SendD1_ReceiveS1(const uint8_t *bufD1, int32_t bufD1Size, const char *prtName,
+                                      uint8_t *bufS1, int32_t *bufS1Size)
+{
+    return STUB_NO_XCORE_KEY;
+}
+
+EXPORT int32_t XCORE_SendD2_ReceiveS2(const uint8_t *bufD2, int32_t bufD2Size, const char *prtName,
+                                      uint8_t *bufS2, int32_t *bufS2Size)
+{
+    return STUB_NO_XCORE_KEY;
+}
+
+EXPORT int32_t XCORE_UpdateABL(const uint8_t *ABL, int32_t size) { return STUB_NO_XCORE_KEY; }
+EXPORT int32_t XCORE_GetSign(uint8_t *sign, uint32_t timeStamp) { return STUB_NO_XCORE_KEY; }
+EXPORT int32_t XCORE_ExportReport(uint8_t *report, int32_t *size) { return STUB_NO_XCORE_KEY; }
+
+EXPORT int32_t XCORE_ImportFile(const uint8_t *buffer, const char *dirName, const char *fileName, uint16_t size)
+{
+    return STUB_NO_XCORE_KEY;
+}
+
+EXPORT int32_t XCORE_UpdateFirmwareBootKey(void) { return STUB_NO_XCORE_KEY; }
+EXPORT int32_t XCORE_UpdateFirmware(const char *label, const uint8_t *buffer, uint32_t size) { return STUB_NO_XCORE_KEY; }
+
+/* ================================================================ KessV2FamTable.dll */
+/* The family tables load and are empty: lists have no entries, nothing is enabled. */
+
+EXPORT void KessSetDLLPath_DS(const char *Path) {}
+EXPORT void KessSetDBDataPath(const char *Path) {}
+EXPORT int32_t KessGetCount(int32_t ModeID) { return 0; }
+EXPORT int32_t KessGetPlugInList(int32_t TableID, int32_t BootID, int32_t *PlugInID) { return 0; }
+EXPORT int32_t KessGetUtilityList(int32_t TableID, int32_t *BootID) { return 0; }
+EXPORT int32_t KessGetPlugInDesc(int32_t TableID, int32_t BootID, int32_t PlugInID, const char *Desc) { return 0; }
+EXPORT void KessGetData(int32_t ModeID, int32_t Index, kess_table_data KTD) {}
+EXPORT void KessGetDataByID(int32_t ModeID, int32_t ID, kess_table_data KTD) {}
+EXPORT int32_t KessLoadHelpList(int32_t KessFam, const char *LNG, const char *FileList) { return STUB_SUCCESS; }
+
+EXPORT int32_t KessLoadHelpDesc(int32_t KessFam, const char *LNG, const char *FileName, const char *FileDesc)
+{
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KessIsProtocolEnabled(int32_t ModeID, int32_t Protocol) { return 0; }
+EXPORT int32_t KessIsHelpEnabled(int32_t ModeID, int32_t Protocol) { return 0; }
+EXPORT int32_t KessGeniusFamFromKessFam(int32_t ModeID, int32_t KessFam) { return 0; }
+
+EXPORT int32_t KessSearchFamTable(int32_t GeniusFam, void **pFamTable)
+{
+    *pFamTable = kess_fam_table;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KessSearchBlockTable(int32_t GeniusFam, void **pBlockTable)
+{
+    *pBlockTable = kess_block_table;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KessLoadTable(int32_t ModeID, int32_t SortColumn, int32_t isSlave, const char *Release) { return STUB_SUCCESS; }
+EXPORT int32_t KessLoadTables(int32_t isSlave, const char *Release) { return STUB_SUCCESS; }
+EXPORT int32_t KessSetFamABL(const uint8_t *Abilitations) { return STUB_SUCCESS; }
+EXPORT int32_t KessExtrasPresent(void) { return 0; }
+EXPORT int32_t KessToolsPresent(void) { return 0; }
+EXPORT int32_t KessModeOfKessFam(int32_t KessFam) { return 0; }
+EXPORT int32_t KessCheckNeedOri(int32_t KessFam, const uint8_t *FileData, int32_t FileSize) { return 0; }
+
+/* Import and export give an empty result. */
+EXPORT int32_t KessImport(void *pKF, void *pKB, int32_t PlugIn, const uint8_t *FileData, int32_t FileSize,
+                          const uint8_t *OriData, int32_t OriSize, void **DestBuffer, int32_t *DestSize)
+{
+    *DestBuffer = empty_result;
+    *DestSize = 0;
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t KessExport(void *pKF, void *pBT, int32_t PlugIn, const uint8_t *FileData, int32_t FileSize,
+                          void **DestBuffer, int32_t *DestSize)
+{
+    *DestBuffer = empty_result;
+    *DestSize = 0;
+    return STUB_SUCCESS;
+}
+
+/* ================================================================ KTagFamTable.dll */
+
+EXPORT void LoaderSetDLLPath_DS(const char *Path) {}
+EXPORT void LoaderSetDBDataPath(const char *Path) {}
+EXPORT int32_t LoaderGetCount(int32_t ModeID) { return 0; }
+EXPORT void LoaderGetData(int32_t ModeID, int32_t Index, void *pLTD) {}
+EXPORT void LoaderGetDataByPlugIn(int32_t ModeID, int32_t ID, void *pLTD) {}
+EXPORT void LoaderEnableProtocols(void) {}
+EXPORT int32_t LoaderIsProtocolEnabled(int32_t ModeID, int32_t Protocol) { return 0; }
+EXPORT int32_t LoaderLoadTables(const char *Release) { return STUB_SUCCESS; }
+EXPORT int32_t LoaderLoadTable(int32_t ModeID, int32_t ColumnIndex, const char *Release) { return STUB_SUCCESS; }
+EXPORT int32_t LoaderToolsPresent(void) { return 0; }
+EXPORT int32_t LoaderAddPlugIn(const uint8_t *pInfo, const uint8_t *Abilitations) { return 1; }
+
+EXPORT int32_t LoaderSearchFamTable(int32_t ModeID, int32_t PlugIn, void **pFamTable)
+{
+    *pFamTable = loader_fam_table;
+    return STUB_SUCCESS;
+}
+
+EXPORT void LoaderDescOfProtocol(int32_t ModeID, int32_t PlugIn, uint8_t *Desc) {}
+EXPORT int32_t LoaderGetPlugInList(int32_t TableID, int32_t *PlugInID) { return 0; }
+EXPORT int32_t LoaderGetPlugInByMicro(int32_t ModeID, int32_t MicroID, int32_t *PlugInID) { return 0; }
+EXPORT int32_t LoaderGetPlugInByHW(int32_t ModeID, int32_t MicroID, int32_t ExtFlashID, int32_t *PlugInID) { return 0; }
+EXPORT void LoaderDescOfChips(void *pLF, uint8_t *MicroDesc, uint8_t *FlashDesc, uint8_t *EEPROMDesc) {}
+EXPORT void LoaderSizeOfChips(void *pLF, int32_t *MicroSize, int32_t *FlashSize, int32_t *EEPROMSize) {}
+
+EXPORT int32_t LoaderCalcolaChecksum(uint8_t *Mod, const uint8_t *Ori, int32_t ModLength, int32_t RequestModfiy,
+                                     void *pLF, int32_t Patch)
+{
+    return STUB_SUCCESS;
+}
+
+EXPORT int32_t LoaderCalcolaRSA(uint8_t *Mod, int32_t ModLength, int32_t RequestModfiy, void *pLF) { return STUB_SUCCESS; }
+EXPORT int32_t LoaderCheckNeedOri(int32_t Formula, const uint8_t *Mod, int32_t ModLength) { return 0; }
+EXPORT int32_t LoaderPatchEDC17VOLVO(uint8_t *Mod, int32_t ModLength) { return STUB_SUCCESS; }
+
+/* ================================================================ user32.dll, uxtheme.dll */
+
+EXPORT int32_t ReleaseCapture(void) { return 1; }
+EXPORT intptr_t SendMessage(void *hWnd, unsigned Msg, intptr_t wParam, intptr_t lParam) { return 0; }
+EXPORT int32_t PostMessage(void *hWnd, unsigned Msg, int32_t wParam, int32_t lParam) { return 1; }
+
+/* Returns a registration handle; no device-change message is ever sent. */
+EXPORT void *RegisterDeviceNotification(void *hRecipient, void *NotificationFilter, int32_t Flags)
+{
+    return &device_notification;
+}
+
+/* S_OK: the parent background is left as it is. */
+EXPORT int32_t DrawThemeParentBackground(void *hWnd, void *hdc, rectangle *pRect) { return 0; }
