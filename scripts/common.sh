@@ -6,12 +6,9 @@ WS_PORT=18765
 
 install_missing() {
     local missing=()
-    command -v mono >/dev/null || missing+=(mono-devel)
-    ls /usr/lib/libgdiplus.so* /usr/lib/*/libgdiplus.so* >/dev/null 2>&1 || missing+=(libgdiplus)
-    command -v xvfb-run >/dev/null || missing+=(xvfb)
-    command -v xauth >/dev/null || missing+=(xauth)
-    command -v gcc >/dev/null || missing+=(gcc)
-    [ -f /usr/share/fonts/truetype/lato/Lato-Regular.ttf ] || missing+=(fonts-lato)
+    for package in mono-devel libgdiplus xvfb xauth gcc fonts-lato; do
+        dpkg -s "$package" >/dev/null 2>&1 || missing+=("$package")
+    done
     if [ ${#missing[@]} -gt 0 ]; then
         echo "installing: ${missing[*]}"
         apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${missing[@]}" >/dev/null
