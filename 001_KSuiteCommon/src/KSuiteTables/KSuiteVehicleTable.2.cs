@@ -76,7 +76,7 @@ namespace KSuiteTables
                     // The ORDER BY keeps MODEL and VERSION even though DISTINCT drops them from
                     // the select list; some engines reject this, so check it before porting the
                     // query.
-                    StrSqlQuerySelect = "SELECT DISTINCT VEHICLETYPE, ECUTYPE, BRAND, ECUBRAND, ECUVERSION, " +
+                    StrSqlQuerySelect = "SELECT DISTINCT ID, VEHICLETYPE, ECUTYPE, BRAND, ECUBRAND, ECUVERSION, " +
                         "KESSV2UNLOCK, KESSV2UNLOCKWITHKTAG, KESSV2PROTOCOL, KV2_COMING_SOON, KTAGGROUP, KTAGPROTOCOL, KTAGPROTOCOLFORUNLOCK, KTAG_COMING_SOON, KTAGECUCLONE ";
                     StrSqlQueryOrderby = "ORDER BY BRAND, MODEL, VERSION";
                 }
