@@ -7,7 +7,10 @@
  * their outputs zeroed, buffers handed out through out IntPtr live in static memory and strings
  * returned as LPStr are malloc'ed (the marshaller frees them). No xCore key is plugged in.
  *
- * KSUITE_STUB_DEVICES says what is plugged in: none, kess, ktag or both (default kess).
+ * KSUITE_STUB_DEVICES says what is plugged in: none, kess, ktag or both (default kess), or a
+ * comma-separated list with one word a tool, e.g. "kess,kess" for two KESS. KSUITE_STUB_COUNTER
+ * is the number of uses left on the licence counter (default its limit, 100; 0 = locked device).
+ * Both are read at each call.
  *
  * Build: gcc -shared -fPIC -O0 -o libksuitestub.so ksuite_devices.c
  * KSuiteCommon.dll.config maps the DLL names onto libksuitestub.so.
@@ -32,8 +35,8 @@
 #define DEVICE_TYPE_KESS 1u
 #define DEVICE_TYPE_LOADER 2u
 
-/* Licence counters: the counter equals its limit, so the device is neither locked nor
-   expiring. */
+/* Licence counters: by default the counter equals its limit, so the device is neither locked
+   nor expiring. */
 #define COUNTER_LIMIT 100
 /* Contracts: cars, with the use counter switched on (KV2_AUTOCONTRACTENABLED |
    KV2_COUNTERENABLED; LOADER_AUTOCONTRACTENABLED | LOADER_COUNTERENABLED). */
@@ -45,20 +48,33 @@
 
 /* ---------------------------------------------------------------- which tools are plugged */
 
-static int kess_plugged(void)
+/* How many tools of a kind ("kess" or "ktag") are plugged in. */
+static int plugged(const char *tool)
 {
     const char *v = getenv("KSUITE_STUB_DEVICES");
+    size_t n = strlen(tool);
+    int count = 0;
     if (v == NULL || *v == '\0')
+        return strcmp(tool, "kess") == 0;
+    if (strcmp(v, "both") == 0)
         return 1;
-    return strcmp(v, "none") != 0 && strcmp(v, "ktag") != 0;
+    while (*v != '\0')
+    {
+        if (strncmp(v, tool, n) == 0 && (v[n] == ',' || v[n] == '\0'))
+            count++;
+        while (*v != '\0' && *v++ != ',')
+            ;
+    }
+    return count;
 }
 
-static int ktag_plugged(void)
+static int kess_plugged(void) { return plugged("kess") > 0; }
+static int ktag_plugged(void) { return plugged("ktag") > 0; }
+
+static uint8_t counter_left(void)
 {
-    const char *v = getenv("KSUITE_STUB_DEVICES");
-    if (v == NULL)
-        return 0;
-    return strcmp(v, "ktag") == 0 || strcmp(v, "both") == 0;
+    const char *v = getenv("KSUITE_STUB_COUNTER");
+    return (v == NULL || *v == '\0') ? COUNTER_LIMIT : (uint8_t)atoi(v);
 }
 
 static char *new_string(const char *s)
@@ -143,17 +159,17 @@ static int device_notification;
 EXPORT int32_t GetDevicesInfoList(uint32_t *DeviceLocIds)
 {
     int slot = 0;
-    if (kess_plugged())
+    int i;
+    /* A second tool of a kind gets the next location ID. */
+    for (i = 0; i < plugged("kess"); i++, slot++)
     {
-        DeviceLocIds[slot * 2] = KESS_LOCATION_ID;
+        DeviceLocIds[slot * 2] = KESS_LOCATION_ID + i;
         DeviceLocIds[slot * 2 + 1] = DEVICE_TYPE_KESS;
-        slot++;
     }
-    if (ktag_plugged())
+    for (i = 0; i < plugged("ktag"); i++, slot++)
     {
-        DeviceLocIds[slot * 2] = KTAG_LOCATION_ID;
+        DeviceLocIds[slot * 2] = KTAG_LOCATION_ID + i;
         DeviceLocIds[slot * 2 + 1] = DEVICE_TYPE_LOADER;
-        slot++;
     }
     return 1;
 }
@@ -283,7 +299,7 @@ EXPORT int32_t KESS_GetOptionsABL(uint16_t *Options, uint8_t *Abilitations)
 EXPORT int32_t KESS_GetCounterABL(uint8_t *Threshold, uint8_t *Counter)
 {
     *Threshold = COUNTER_LIMIT;
-    *Counter = COUNTER_LIMIT;
+    *Counter = counter_left();
     return STUB_SUCCESS;
 }
 
@@ -401,7 +417,7 @@ EXPORT int32_t LOADER_ServerExchangeWait(void) { return STUB_SUCCESS; }
 EXPORT int32_t LOADER_GetCounterABL(uint8_t *MaxCount, uint8_t *TotalCount)
 {
     *MaxCount = COUNTER_LIMIT;
-    *TotalCount = COUNTER_LIMIT;
+    *TotalCount = counter_left();
     return STUB_SUCCESS;
 }
 

@@ -11,14 +11,14 @@ namespace KSuiteCommon
     /// </summary>
     public class BackgroundMessagePump : Component
     {
-        private class PumpWindow : NativeWindow
+        private class PumpWindow : Control
         {
             private readonly BackgroundMessagePump m_owner;
 
             public PumpWindow(BackgroundMessagePump i_owner)
             {
                 m_owner = i_owner;
-                CreateHandle(new CreateParams());
+                CreateHandle();
             }
 
             protected override void WndProc(ref Message m)
@@ -77,7 +77,7 @@ namespace KSuiteCommon
         protected override void Dispose(bool disposing)
         {
             if (disposing)
-                m_window.DestroyHandle();
+                m_window.Dispose();
             base.Dispose(disposing);
         }
     }
