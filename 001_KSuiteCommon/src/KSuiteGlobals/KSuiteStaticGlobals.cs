@@ -1151,7 +1151,7 @@ namespace KSuiteGlobals
         private static string GetOldestFileNameInZip(Ionic.Zip.ZipFile zip)
         {
             string tmpName = "";
-            DateTime oldestData = DateTime.Now;
+            DateTime oldestData = DateTime.UtcNow;
             foreach (ZipEntry entry in zip)
             {
                 DateTime data = entry.CreationTime;
