@@ -9,7 +9,7 @@ install_missing
 build_all || exit 1
 
 export KSUITE_WS_FILES="$(mktemp -d)"
-start_web_services "$KSUITE_WS_FILES"
+start_web_services "$KSUITE_WS_FILES" || exit 1
 trap stop_web_services EXIT
 
 # The runner is copied beside the tests with their App.config as its own (see the tests' csproj).

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Security.Cryptography;
 using KSuiteService;
 using MD5COMPUTE;
@@ -40,10 +41,66 @@ namespace KSuite.Tests
         public void ProbeSaysTrueWhileTheServerRunsAndFalseWhereNothingListens()
         {
             using (KSuiteKtagServices ktag = new KSuiteKtagServices())
+            using (KSuiteKessServices kess = new KSuiteKessServices())
+            using (KSuiteLauncherServices launcher = new KSuiteLauncherServices())
+            {
                 Assert.True(ktag.IsInternetAvailable());
+                Assert.True(kess.IsInternetAvailable());
+                Assert.True(launcher.InternetAvailable());
+            }
             using (ServiceSettings.Override("KSuiteService_KTAGServices_ktag", "http://127.0.0.1:1/ksuite/ktag.asmx"))
+            using (ServiceSettings.Override("KSuiteService_KV2Services_kessv2", "http://127.0.0.1:1/ksuite/kessv2.asmx"))
+            using (ServiceSettings.Override("KSuiteService_UpdatesServices_updates", "http://127.0.0.1:1/ksuite/updates.asmx"))
             using (KSuiteKtagServices ktag = new KSuiteKtagServices())
+            using (KSuiteKessServices kess = new KSuiteKessServices())
+            using (KSuiteLauncherServices launcher = new KSuiteLauncherServices())
+            {
                 Assert.False(ktag.IsInternetAvailable());
+                Assert.False(kess.IsInternetAvailable());
+                Assert.False(launcher.InternetAvailable());
+            }
+        }
+
+        [Fact]
+        public void AServerThatIsNotThereGivesEachCallsErrorCode()
+        {
+            using (ServiceSettings.Override("KSuiteService_KTAGServices_ktag", "http://127.0.0.1:1/ksuite/ktag.asmx"))
+            using (ServiceSettings.Override("KSuiteService_KV2Services_kessv2", "http://127.0.0.1:1/ksuite/kessv2.asmx"))
+            using (ServiceSettings.Override("KSuiteService_UpdatesServices_updates", "http://127.0.0.1:1/ksuite/updates.asmx"))
+            using (ServiceSettings.Override("KSuiteService_ProtServices_prot", "http://127.0.0.1:1/ksuite/prot.asmx"))
+            {
+                using (KSuiteLauncherServices launcher = new KSuiteLauncherServices("K1", "KSUITE"))
+                {
+                    string version = "";
+                    Assert.Equal(-10000, launcher.KSuiteUpdInfo(ref version));
+                    byte[] buffer = new byte[4];
+                    Assert.Equal((int)KSuiteLauncherServices.LAUNCHERWBSERR.LAUN_ERR_WBS, launcher.DownloadKsuiteFile("F", "a.bin", 4, ref buffer));
+                }
+                using (KSuiteKessServices kess = new KSuiteKessServices("K1", "KSUITE"))
+                using (KSuiteKtagServices ktag = new KSuiteKtagServices("K1", "KSUITE"))
+                {
+                    string version = "";
+                    Assert.Equal(-10000, kess.SecureUpdInfo(ref version));
+                    Assert.Equal(-10000, ktag.KSuiteUpdInfo(ref version));
+                    long seed = 0;
+                    Assert.Equal((int)KSuiteKessServices.KV2WBSERR.KV2_ERR_WBS, kess.GetDeviceSeed(ref seed));
+                    Assert.Equal((int)KSuiteKtagServices.LOADERWBSERR.L_ERR_WBS, ktag.CheckProduct());
+                    Assert.False(new KSuiteCommon.UserRegistrationController().CheckUserRegistration(kess, "K1", null, null));
+                }
+                using (KSuiteProtServices prot = new KSuiteProtServices("K1"))
+                {
+                    Assert.Equal((int)KSuiteProtServices.PROTWBSERR.P_ERR_WBS, prot.SendSetupLog("100", "setup done"));
+                    byte[] s1 = null;
+                    Assert.IsType<WebException>(Assert.Throws<Exception>(() => prot.SendPCKD1(new byte[32], 1, ref s1)).InnerException);
+                }
+                // Offline, the analytics calls open nothing and don't complain.
+                using (AnalyticsServices analytics = new AnalyticsServices())
+                {
+                    analytics.StartSession("Linux", 1920, 1080, 1366, 768, "1.00.0.0");
+                    Assert.Equal(0, analytics.Dump);
+                    analytics.EndSession();
+                }
+            }
         }
     }
 }
