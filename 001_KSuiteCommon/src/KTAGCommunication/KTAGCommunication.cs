@@ -258,6 +258,18 @@ namespace KTAGCommunication
         }
 
         /// <summary>
+        /// A copy of the native buffer, or null when the pointer is null or the size is 0.
+        /// </summary>
+        private static byte[] CopyNativeBuffer(IntPtr i_buffer, UInt32 i_size)
+        {
+            if (i_buffer == IntPtr.Zero || i_size == 0)
+                return null;
+            byte[] copy = new byte[i_size];
+            System.Runtime.InteropServices.Marshal.Copy(i_buffer, copy, 0, (int)i_size);
+            return copy;
+        }
+
+        /// <summary>
         /// pCertD1 is a copy of the native buffer, or null when the pointer is null or the size is
         /// 0. RetVal is returned in either case.
         /// </summary>
@@ -267,15 +279,7 @@ namespace KTAGCommunication
             IntPtr Local = IntPtr.Zero;
             RetVal = LOADER_GetCertD1(Mode, out Local, ref SizeD1, TransIter, Index);
 
-            if (Local != IntPtr.Zero && SizeD1 != 0)
-            {
-                pCertD1 = new byte[SizeD1];
-                System.Runtime.InteropServices.Marshal.Copy(Local, pCertD1, 0, (int)SizeD1);
-            }
-            else
-            {
-                pCertD1 = null;
-            }
+            pCertD1 = CopyNativeBuffer(Local, SizeD1);
             return RetVal;
         }
 
@@ -289,15 +293,7 @@ namespace KTAGCommunication
             IntPtr Local = IntPtr.Zero;
             RetVal = LOADER_GetCertD2(Mode, pCertS1, SizeS1, out Local, ref SizeD2, TransIter, Index);
 
-            if (Local != IntPtr.Zero && SizeD2 != 0)
-            {
-                pCertD2 = new byte[SizeD2];
-                System.Runtime.InteropServices.Marshal.Copy(Local, pCertD2, 0, (int)SizeD2);
-            }
-            else
-            {
-                pCertD2 = null;
-            }
+            pCertD2 = CopyNativeBuffer(Local, SizeD2);
             return RetVal;
         }
 
@@ -315,15 +311,7 @@ namespace KTAGCommunication
             IntPtr Local = IntPtr.Zero;
             RetVal = LOADER_ServerExchangeDataIn(out Local, ref bufSize);
 
-            if (Local != IntPtr.Zero && bufSize != 0)
-            {
-                pBuf = new byte[bufSize];
-                System.Runtime.InteropServices.Marshal.Copy(Local, pBuf, 0, (int)bufSize);
-            }
-            else
-            {
-                pBuf = null;
-            }
+            pBuf = CopyNativeBuffer(Local, bufSize);
             return RetVal;
         }
 
@@ -511,15 +499,7 @@ namespace KTAGCommunication
             IntPtr Local = IntPtr.Zero;
             RetVal = LOADER_DLExportSection(Section, out Local, ref Size);
 
-            if (Local != IntPtr.Zero && Size != 0)
-            {
-                pSection = new byte[Size];
-                System.Runtime.InteropServices.Marshal.Copy(Local, pSection, 0, (int)Size);
-            }
-            else
-            {
-                pSection = null;
-            }
+            pSection = CopyNativeBuffer(Local, Size);
             return RetVal;
         }
 
@@ -542,15 +522,7 @@ namespace KTAGCommunication
             IntPtr Local = IntPtr.Zero;
             RetVal = LOADER_GetNextPlugin(out Local, ref InfoSize);
 
-            if (Local != IntPtr.Zero && InfoSize != 0)
-            {
-                pInfo = new byte[InfoSize];
-                System.Runtime.InteropServices.Marshal.Copy(Local, pInfo, 0, (int)InfoSize);
-            }
-            else
-            {
-                pInfo = null;
-            }
+            pInfo = CopyNativeBuffer(Local, InfoSize);
             return RetVal;
         }
 
@@ -575,15 +547,7 @@ namespace KTAGCommunication
             IntPtr Local = IntPtr.Zero;
             RetVal = LOADER_CallFamilyFnc(Fnc, Type, ref StatusNr, ref Timeout, out Local, ref MessageSize);
 
-            if (Local != IntPtr.Zero && MessageSize != 0)
-            {
-                pMessage = new byte[MessageSize];
-                System.Runtime.InteropServices.Marshal.Copy(Local, pMessage, 0, (int)MessageSize);
-            }
-            else
-            {
-                pMessage = null;
-            }
+            pMessage = CopyNativeBuffer(Local, MessageSize);
             return RetVal;
         }
 
