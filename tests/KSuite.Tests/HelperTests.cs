@@ -24,18 +24,12 @@ namespace KSuite.Tests
         [Fact]
         public void KTagChannelPassesTheDeviceAndTheAnalyticsSessionToTheToolProgram()
         {
-            DeviceTestSupport.Plug("ktag");
-            DeviceManager manager = DeviceTestSupport.NewManager(new RecordingStatusMonitor());
-            manager.SearchForConnectedDevices(true);
-            AnalyticsBroker analytics = new AnalyticsBroker();
-            analytics.Initialize(manager);
-            analytics.StartRecording();
-            Guid guid = Guid.NewGuid();
-            try
+            WithRecordingSession("ktag", (manager, analytics) =>
             {
                 using (LauncherKTagIPCChannelHost launcher = new LauncherKTagIPCChannelHost())
                 using (LauncherKTagIPCChannelHost tool = new LauncherKTagIPCChannelHost())
                 {
+                    Guid guid = Guid.NewGuid();
                     KTagDevice device = manager.GetMainDevice<KTagDevice>();
                     launcher.Open(guid);
                     launcher.WriteDevice(device);
@@ -46,32 +40,20 @@ namespace KSuite.Tests
 
                     Assert.Equal(device.SerialNumber, received.SerialNumber);
                     Assert.Same(manager, received.DeviceRegister);
-                    Assert.NotEqual(0L, analytics.Dump);
                     Assert.Equal(analytics.Dump, tool.ReadAnalyticsMetaInfo());
                 }
-            }
-            finally
-            {
-                analytics.StopRecording();
-                manager.Terminate();
-            }
+            });
         }
 
         [Fact]
         public void KessChannelPassesTheDeviceAndTheAnalyticsSessionToTheToolProgram()
         {
-            DeviceTestSupport.Plug("kess");
-            DeviceManager manager = DeviceTestSupport.NewManager(new RecordingStatusMonitor());
-            manager.SearchForConnectedDevices(true);
-            AnalyticsBroker analytics = new AnalyticsBroker();
-            analytics.Initialize(manager);
-            analytics.StartRecording();
-            Guid guid = Guid.NewGuid();
-            try
+            WithRecordingSession("kess", (manager, analytics) =>
             {
                 using (LauncherKessIPCChannelHost launcher = new LauncherKessIPCChannelHost())
                 using (LauncherKessIPCChannelHost tool = new LauncherKessIPCChannelHost())
                 {
+                    Guid guid = Guid.NewGuid();
                     KESSV2Device device = manager.GetMainDevice<KESSV2Device>();
                     launcher.Open(guid);
                     launcher.WriteDevice(device);
@@ -82,9 +64,25 @@ namespace KSuite.Tests
 
                     Assert.Equal(device.SerialNumber, received.SerialNumber);
                     Assert.Same(manager, received.DeviceRegister);
-                    Assert.NotEqual(0L, analytics.Dump);
                     Assert.Equal(analytics.Dump, tool.ReadAnalyticsMetaInfo());
                 }
+            });
+        }
+
+        /// <summary>
+        /// The launcher's side: the plugged tool found and an analytics session recording on the
+        /// web-services stand-in.
+        /// </summary>
+        private static void WithRecordingSession(string i_tool, Action<DeviceManager, AnalyticsBroker> i_body)
+        {
+            DeviceManager manager = DeviceTestSupport.Found(i_tool, new RecordingStatusMonitor());
+            AnalyticsBroker analytics = new AnalyticsBroker();
+            analytics.Initialize(manager);
+            analytics.StartRecording();
+            try
+            {
+                Assert.NotEqual(0L, analytics.Dump);
+                i_body(manager, analytics);
             }
             finally
             {

@@ -415,11 +415,9 @@ namespace KSuite.Tests
         public void RegistrationControllerAsksForTheUserOnceAndRegistersThroughTheDevice()
         {
             RecordingStatusMonitor monitor = new RecordingStatusMonitor();
-            DeviceTestSupport.Plug("kess");
-            DeviceManager manager = DeviceTestSupport.NewManager(monitor);
+            DeviceManager manager = DeviceTestSupport.Found("kess", monitor);
             try
             {
-                manager.SearchForConnectedDevices(true);
                 IDevice kess = manager.MainDevice;
                 Assert.IsType<KESSV2Device>(kess);
                 string serial = ServiceTestSetup.UniqueSerial();

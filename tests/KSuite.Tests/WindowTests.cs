@@ -331,10 +331,8 @@ namespace KSuite.Tests
         [Fact]
         public void SelectionFormLoadsBehindTheSplashOpensOnThePluggedToolsTabAndSearchesOnceTypingStops()
         {
-            DeviceTestSupport.Plug("ktag");
-            DeviceManager manager = DeviceTestSupport.NewManager(new RecordingStatusMonitor());
+            DeviceManager manager = DeviceTestSupport.Found("ktag", new RecordingStatusMonitor());
             KSuiteStaticGlobals.LoadCustomFont();
-            manager.SearchForConnectedDevices(true);
             try
             {
                 using (TestSelectionForm form = new TestSelectionForm(manager) { Localizer = new WindowTestGlobals().LOC })
@@ -361,10 +359,8 @@ namespace KSuite.Tests
         [Fact]
         public void WithNoToolPluggedTheSelectionFormOpensOnTheSuiteTabAndATabClickSwitches()
         {
-            DeviceTestSupport.Plug("none");
-            DeviceManager manager = DeviceTestSupport.NewManager(new RecordingStatusMonitor());
+            DeviceManager manager = DeviceTestSupport.Found("none", new RecordingStatusMonitor());
             KSuiteStaticGlobals.LoadCustomFont();
-            manager.SearchForConnectedDevices(true);
             try
             {
                 using (TestSelectionForm form = new TestSelectionForm(manager) { Localizer = new WindowTestGlobals().LOC })
