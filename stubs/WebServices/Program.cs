@@ -22,15 +22,15 @@ namespace WebServicesStub
         public string Service;   // last URL path segment without extension: ktag, kessv2, updates, ...
         public XElement Op;      // the wrapped request element <op xmlns=ns>...</op>
 
-        public string S(string name)
+        public string Parameter(string name)
         {
             XElement e = Op.Elements().FirstOrDefault(x => x.Name.LocalName == name);
             return e == null ? "" : e.Value;
         }
-        public int I(string name)
+        public int IntegerParameter(string name)
         {
             int v;
-            return int.TryParse(S(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0;
+            return int.TryParse(Parameter(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0;
         }
     }
 
@@ -62,55 +62,55 @@ namespace WebServicesStub
         private static readonly Dictionary<string, Func<Call, object[]>> Ops = new Dictionary<string, Func<Call, object[]>>
         {
             // connectivity / device login: a seed is given, every signature and OTP is refused
-            { "getseed", c => R(NextSeed()) },
-            { "auth", c => R(REFUSED) },
-            { "authxcore", c => R(REFUSED) },
-            { "gpt", c => R(REFUSED, "data", c.S("data")) },
-            { "seed_key", c => R(REFUSED, "data_out", c.S("data_out")) },
+            { "getseed", c => Reply(NextSeed()) },
+            { "auth", c => Reply(REFUSED) },
+            { "authxcore", c => Reply(REFUSED) },
+            { "gpt", c => Reply(REFUSED, "data", c.Parameter("data")) },
+            { "seed_key", c => Reply(REFUSED, "data_out", c.Parameter("data_out")) },
             // subscriptions and licence file
-            { "get_abb", c => R("") },
-            { "has_kess_abb", c => R(ABB_EXPIRED) },
-            { "get_subscription_info", c => R(REFUSED) },
-            { "checkcfg", c => R((long)REFUSED) },
-            { "getcfg", c => R(ERR_WBS) },
-            { "remcfg", c => R(REFUSED) },
-            { "checkcfgxcore", c => R((long)REFUSED) },
-            { "getcfgxcore", c => R(ERR_WBS) },
-            { "remcfgxcore", c => R(REFUSED) },
-            { "istosdownloadenabled", c => R(0L) },
-            { "isgosdownloadenabled", c => R(0L) },
-            { "getvagfilelenabb", c => R((long)ABB_EXPIRED) },
-            { "getvagfileabb", c => R(ERR_WBS, "md5", c.S("md5")) },
-            { "getVRfileabb", c => R(REFUSED, "VRfile", c.S("VRfile"), "VRname", c.S("VRname"), "family", c.I("family")) },
-            { "pck_d1", c => R(REFUSED, "CPK_S1", c.S("CPK_S1")) },
-            { "pck_d2", c => R(REFUSED, "CPK_S2", c.S("CPK_S2")) },
+            { "get_abb", c => Reply("") },
+            { "has_kess_abb", c => Reply(ABB_EXPIRED) },
+            { "get_subscription_info", c => Reply(REFUSED) },
+            { "checkcfg", c => Reply((long)REFUSED) },
+            { "getcfg", c => Reply(ERR_WBS) },
+            { "remcfg", c => Reply(REFUSED) },
+            { "checkcfgxcore", c => Reply((long)REFUSED) },
+            { "getcfgxcore", c => Reply(ERR_WBS) },
+            { "remcfgxcore", c => Reply(REFUSED) },
+            { "istosdownloadenabled", c => Reply(0L) },
+            { "isgosdownloadenabled", c => Reply(0L) },
+            { "getvagfilelenabb", c => Reply((long)ABB_EXPIRED) },
+            { "getvagfileabb", c => Reply(ERR_WBS, "md5", c.Parameter("md5")) },
+            { "getVRfileabb", c => Reply(REFUSED, "VRfile", c.Parameter("VRfile"), "VRname", c.Parameter("VRname"), "family", c.IntegerParameter("family")) },
+            { "pck_d1", c => Reply(REFUSED, "CPK_S1", c.Parameter("CPK_S1")) },
+            { "pck_d2", c => Reply(REFUSED, "CPK_S2", c.Parameter("CPK_S2")) },
             // update lists and files: plain on updates and for the suite lists, behind the OTP elsewhere
-            { "getinfofilelength", c => c.Service == "updates" ? R(ListLength(c.S("cat_prd"))) : R((long)UPD_LOCKED) },
-            { "getupdinfo", c => c.Service == "updates" ? R(ListOrError(c.S("cat_prd"))) : R(ERR_LOCKED) },
-            { "getfile", c => c.Service == "updates" ? GetFile(c, c.S("sezione"), c.S("nomefile"), c.I("len"), c.I("off"), c.S("cat_prd"))
-                                                     : R(ERR_WBS, "md5", c.S("md5")) },
-            { "getksuiteinfofilelength", c => R(ListLength(SuitePackage(c))) },
-            { "getksuiteupdinfo", c => R(ListOrError(SuitePackage(c))) },
+            { "getinfofilelength", c => c.Service == "updates" ? Reply(ListLength(c.Parameter("cat_prd"))) : Reply((long)UPD_LOCKED) },
+            { "getupdinfo", c => c.Service == "updates" ? Reply(ListOrError(c.Parameter("cat_prd"))) : Reply(ERR_LOCKED) },
+            { "getfile", c => c.Service == "updates" ? GetFile(c, c.Parameter("sezione"), c.Parameter("nomefile"), c.IntegerParameter("len"), c.IntegerParameter("off"), c.Parameter("cat_prd"))
+                                                     : Reply(ERR_WBS, "md5", c.Parameter("md5")) },
+            { "getksuiteinfofilelength", c => Reply(ListLength(SuitePackage(c))) },
+            { "getksuiteupdinfo", c => Reply(ListOrError(SuitePackage(c))) },
             // sign-in
-            { "usr_registered", c => { lock (s_lock) return R(s_registered.Contains(c.S("id_sn")) ? 0 : 1); } },
-            { "register_user", c => { lock (s_lock) s_registered.Add(c.S("id_sn")); return R(0); } },
-            { "check_email", c => R(Regex.IsMatch(c.S("email"), @"^[^@\s]+@[^@\s]+\.[^@\s]+$") ? 0 : REFUSED) },
-            { "get_registered_user_id_by_device_sn", c => R(REFUSED) },
-            { "get_registered_user_data", c => R(REFUSED) },
-            { "get_registered_user_logo_image", c => R(REFUSED) },
+            { "usr_registered", c => { lock (s_lock) return Reply(s_registered.Contains(c.Parameter("id_sn")) ? 0 : 1); } },
+            { "register_user", c => { lock (s_lock) s_registered.Add(c.Parameter("id_sn")); return Reply(0); } },
+            { "check_email", c => Reply(Regex.IsMatch(c.Parameter("email"), @"^[^@\s]+@[^@\s]+\.[^@\s]+$") ? 0 : REFUSED) },
+            { "get_registered_user_id_by_device_sn", c => Reply(REFUSED) },
+            { "get_registered_user_data", c => Reply(REFUSED) },
+            { "get_registered_user_logo_image", c => Reply(REFUSED) },
             // reports: accepted
-            { "sendata1", c => R(0) },
-            { "sendata2", c => R(0) },
-            { "sendata3", c => R(0) },
-            { "sendverinfo", c => R(0) },
-            { "sendverinfoxcore", c => R(0) },
-            { "slf", c => R(0) },
-            { "sendsetuplog", c => R(0) },
-            { "sfbk", c => R(null) },
+            { "sendata1", c => Reply(0) },
+            { "sendata2", c => Reply(0) },
+            { "sendata3", c => Reply(0) },
+            { "sendverinfo", c => Reply(0) },
+            { "sendverinfoxcore", c => Reply(0) },
+            { "slf", c => Reply(0) },
+            { "sendsetuplog", c => Reply(0) },
+            { "sfbk", c => Reply(null) },
             // analytics
             { "StartSession", StartSession },
-            { "RecordDeviceAction", c => Record(c.S("i_sessionID"), "action " + c.S("i_deviceSerialNumber") + " " + c.S("i_actionDescription") + " plugin=" + c.S("i_pluginID")) },
-            { "EndSession", c => Record(c.S("i_sessionID"), "end") },
+            { "RecordDeviceAction", c => Record(c.Parameter("i_sessionID"), "action " + c.Parameter("i_deviceSerialNumber") + " " + c.Parameter("i_actionDescription") + " plugin=" + c.Parameter("i_pluginID")) },
+            { "EndSession", c => Record(c.Parameter("i_sessionID"), "end") },
         };
 
         private static int Main(string[] args)
@@ -185,7 +185,7 @@ namespace WebServicesStub
             else
             {
                 // Not an operation the wrappers call: an empty answer, never a fault.
-                reply = R(null);
+                reply = Reply(null);
                 Console.WriteLine("{0} {1}: unknown operation, empty answer", call.Service, op);
             }
 
@@ -200,7 +200,7 @@ namespace WebServicesStub
             return "<?xml version=\"1.0\" encoding=\"utf-8\"?>" + doc.ToString(SaveOptions.DisableFormatting);
         }
 
-        private static object[] R(object result, params object[] outs)
+        private static object[] Reply(object result, params object[] outs)
         {
             object[] reply = new object[outs.Length + 1];
             reply[0] = result;
@@ -287,13 +287,13 @@ namespace WebServicesStub
         {
             string dir = PackageFolder(package);
             if (dir == null || name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || name == ".." || !File.Exists(Path.Combine(dir, name)))
-                return R(ERR_WBS, "md5", c.S("md5"));
+                return Reply(ERR_WBS, "md5", c.Parameter("md5"));
             byte[] data = File.ReadAllBytes(Path.Combine(dir, name));
             if (off < 0 || len <= 0 || off >= data.Length)
-                return R(ERR_WBS, "md5", c.S("md5"));
+                return Reply(ERR_WBS, "md5", c.Parameter("md5"));
             byte[] chunk = new byte[Math.Min(len, data.Length - off)];
             Array.Copy(data, off, chunk, 0, chunk.Length);
-            return R(chunk, "md5", Md5Hex(chunk));
+            return Reply(chunk, "md5", Md5Hex(chunk));
         }
 
         private static string Md5Hex(byte[] data)
@@ -320,15 +320,15 @@ namespace WebServicesStub
         {
             long id;
             string what = string.Format("start os={0} screen={1}x{2} ksuite={3}x{4} version={5}",
-                c.S("i_clientOperatingSystem"), c.S("i_screenWidth"), c.S("i_screenHeight"),
-                c.S("i_KSuiteWidth"), c.S("i_KSuiteHeight"), c.S("i_KSuiteVersion"));
+                c.Parameter("i_clientOperatingSystem"), c.Parameter("i_screenWidth"), c.Parameter("i_screenHeight"),
+                c.Parameter("i_KSuiteWidth"), c.Parameter("i_KSuiteHeight"), c.Parameter("i_KSuiteVersion"));
             lock (s_lock)
             {
                 id = ++s_lastSession;
                 s_sessions[id] = new List<string> { what };
             }
             Console.WriteLine("session {0}: {1}", id, what);
-            return R(id);
+            return Reply(id);
         }
 
         private static object[] Record(string sessionID, string what)
@@ -342,7 +342,7 @@ namespace WebServicesStub
                 s_sessions[id].Add(what);
             }
             Console.WriteLine("session {0}: {1}", id, what);
-            return R(null);
+            return Reply(null);
         }
     }
 }

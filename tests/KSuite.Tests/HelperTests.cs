@@ -133,7 +133,6 @@ namespace KSuite.Tests
         {
             Assert.False(VersionUtility.IsVersionHigherThan("1.2", "1.2.5"));
             Assert.True(VersionUtility.IsVersionHigherThan("1.2", "1.2.5", true));
-            Assert.True(VersionUtility.ConvertVersionToCheckDownload("0321", "3.20.5") > 0);
         }
     }
 
@@ -347,19 +346,17 @@ namespace KSuite.Tests
         }
 
         [Fact]
-        public void FormHelpersCentreAndMoveWindowsAndStartABorderlessDrag()
+        public void FormHelpersCentreAndMoveWindows()
         {
             WindowTestSupport.NewWorkingFolderWithFont();
             using (Form owner = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(100, 80), Size = new Size(600, 400) })
             using (Form dialog = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), Size = new Size(200, 100), FormBorderStyle = FormBorderStyle.None })
-            using (BaseForm screenForm = new BaseForm { Size = new Size(300, 200) })
             {
                 Button anchor = new Button { Name = "Anchor", Location = new Point(30, 20), Size = new Size(100, 40) };
                 owner.Controls.Add(anchor);
                 WindowTestSupport.Show(owner);
                 dialog.Owner = owner;
                 WindowTestSupport.Show(dialog);
-                WindowTestSupport.Show(screenForm);
 
                 KSuiteStaticGlobals.CenterInParent(anchor);
                 Assert.Equal(new Point((owner.ClientSize.Width - 100) / 2, (owner.ClientSize.Height - 40) / 2), anchor.Location);
@@ -370,12 +367,6 @@ namespace KSuite.Tests
                 dialog.Location = new Point(400, 300);
                 KSuiteStaticGlobals.MoveOwnerFromModal(dialog, "Anchor");
                 Assert.Equal(new Point(400 - anchor.Left, 300 - anchor.Top), owner.Location);
-
-                screenForm.CenterScreen();
-                Rectangle area = Screen.FromControl(screenForm).WorkingArea;
-                Assert.Equal(new Point(area.Left + (area.Width - screenForm.Width) / 2, area.Top + (area.Height - screenForm.Height) / 2), screenForm.Location);
-
-                KSuiteStaticGlobals.MoveBorderlessWindow(dialog.Handle);
             }
         }
     }

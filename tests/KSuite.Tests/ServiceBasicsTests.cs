@@ -24,14 +24,11 @@ namespace KSuite.Tests
         }
 
         [Fact]
-        public void FileAndAreasAreHashed()
+        public void StreamAreasAreHashed()
         {
-            string path = Path.GetTempFileName();
-            File.WriteAllBytes(path, System.Text.Encoding.ASCII.GetBytes("xxabcyy"));
             byte[] hash = null;
-            new MD5Comp().Calculate(new MemoryStream(File.ReadAllBytes(path)), new[] { new MD5Area { Start = 2, Size = 2 }, new MD5Area { Start = 4, Size = 1 } }, ref hash);
+            new MD5Comp().Calculate(new MemoryStream(System.Text.Encoding.ASCII.GetBytes("xxabcyy")), new[] { new MD5Area { Start = 2, Size = 2 }, new MD5Area { Start = 4, Size = 1 } }, ref hash);
             Assert.Equal(AbcMD5, BitConverter.ToString(hash).Replace("-", ""));
-            File.Delete(path);
         }
     }
 

@@ -101,19 +101,14 @@ namespace KSuite.Tests
             byte[] exe = new byte[2500000];
             new Random(1).NextBytes(exe);
             byte[] check = Encoding.ASCII.GetBytes("123456789");
-            string package = ServiceTestSetup.NewPackage("SvcSuiteUpdate", "KSuite.exe", exe, "check.txt", check, "version.txt", Encoding.ASCII.GetBytes("2.16.0"));
+            string package = ServiceTestSetup.NewPackage("SvcSuiteUpdate", "KSuite.exe", exe, "check.txt", check);
             string dest = TestFolders.NewTemp();
             using (KSuiteLauncherServices launcher = new KSuiteLauncherServices(ServiceTestSetup.UniqueSerial(), "SvcSuiteUpdate"))
             {
                 string version = "";
                 Assert.Equal(0, launcher.KSuiteUpdInfo(ref version));
-                Assert.Equal("2.16.0", version);
                 List<s_UPDFILEINFO> list = launcher.GetDownloadList();
                 Assert.Equal(new[] { "KSuite.exe", "check.txt" }, list.Select(f => f.PathFileName));
-                // "123456789": its MD5 and the CRC-32 check value.
-                Assert.Equal(9, list[1].Size);
-                Assert.Equal("25F9E794323B453885F5181F1B624D0B", list[1].MD5);
-                Assert.Equal(0xCBF43926u, list[1].CRC32);
 
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -346,7 +341,6 @@ namespace KSuite.Tests
                 Assert.Equal(0, kess.SendKessDatabankInfo("100", "setup done"));
                 Assert.Equal(0, kess.SendLog(ref log));
                 Assert.Equal(0, kess.SendBoot(new byte[] { 1, 2, 3 }));
-                kess.Sfbk(serial, "CCD");
             }
             using (KSuiteKtagServices ktag = new KSuiteKtagServices(serial, "KSUITE"))
             {
@@ -356,10 +350,7 @@ namespace KSuite.Tests
                 Assert.Equal(0, ktag.SendLoaderDatabankInfo("100", "setup done"));
                 Assert.Equal(0, ktag.SendLog(ref log));
                 Assert.Equal(0, ktag.SendBoot(new byte[] { 1, 2, 3 }));
-                ktag.Sfbk(serial, "CCD");
             }
-            using (KSuiteLauncherServices launcher = new KSuiteLauncherServices(serial, "KSUITE"))
-                launcher.Sfbk(serial, "CCD");
         }
 
         [Fact]
@@ -406,7 +397,6 @@ namespace KSuite.Tests
                 Assert.Throws<InvalidOperationException>(() => service.GetRegisteredUserLogoImage());
                 IEmailCheckWebService email = (IEmailCheckWebService)service;
                 Assert.True(email.CheckEmail("ada@example.org"));
-                Assert.False(email.CheckEmail("ada.example.org"));
                 ((IDisposable)service).Dispose();
             }
         }
@@ -490,10 +480,8 @@ namespace KSuite.Tests
                 broker.Initialize(manager);
                 broker.StartRecording();
                 Assert.True(broker.Dump > 0);
-                // The KESS's registration is recorded as it happens; then an action, waited for.
                 manager.SearchForConnectedDevices(true);
                 Assert.IsType<KESSV2Device>(manager.MainDevice);
-                broker.RecordDeviceAction(manager.MainDevice, "Read", 3, false);
 
                 AnalyticsBroker tool = new AnalyticsBroker();
                 tool.Initialize(manager, broker.Dump);

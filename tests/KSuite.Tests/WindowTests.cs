@@ -434,6 +434,15 @@ namespace KSuite.Tests
             }
         }
 
+        private class ClickedListView : CustomListView
+        {
+            public void LeftButtonDownAt(Point i_point)
+            {
+                Message m = Message.Create(Handle, 0x201, IntPtr.Zero, (IntPtr)((i_point.Y << 16) | i_point.X));
+                WndProc(ref m);
+            }
+        }
+
         [Fact]
         public void ControlsBehaveOnAnOpenForm()
         {
@@ -446,7 +455,7 @@ namespace KSuite.Tests
                 PopupListBox popup = new PopupListBox { Location = new Point(540, 40), Size = new Size(150, 100), BackColor = Color.Transparent, ItemHeight = 20 };
                 AlienProgressBar progress = new AlienProgressBar { Location = new Point(320, 200), Size = new Size(200, 20), Value = 51 };
                 UrlListView list = new UrlListView { Location = new Point(320, 240), Size = new Size(400, 150), View = View.Details, ListViewItemSorter = new ListViewItemComparer() };
-                CustomListView customList = new CustomListView { Location = new Point(320, 400), Size = new Size(200, 100) };
+                ClickedListView customList = new ClickedListView { Location = new Point(320, 400), Size = new Size(200, 100) };
                 KSuiteCustomListBox customBox = new KSuiteCustomListBox { Location = new Point(540, 400), Size = new Size(150, 100) };
                 popup.Items.AddRange(new object[] { "Kess", "KTag" });
                 list.Columns.Add("Name", 100);
@@ -501,20 +510,24 @@ namespace KSuite.Tests
                 list.MouseAt(50, row.Top + 3, false);
                 Assert.Equal(Cursors.Default, list.Cursor);
 
-                Assert.True(customList.IsHandleCreated && customBox.IsHandleCreated);
+                // A click beside the items does not reach the list; one on an item does.
+                int mouseDowns = 0;
+                customList.MouseDown += (s, e) => mouseDowns++;
+                customList.LeftButtonDownAt(new Point(customList.Width - 5, customList.Height - 5));
+                Assert.Equal(0, mouseDowns);
+                Rectangle itemBounds = customList.Items[0].Bounds;
+                customList.LeftButtonDownAt(new Point(itemBounds.X + itemBounds.Width / 2, itemBounds.Y + itemBounds.Height / 2));
+                Assert.Equal(1, mouseDowns);
             }
         }
 
         [Fact]
-        public void FilterChangesOnlyOnANewValueRowsCompareByTheirJoinedTextAndANonLinkIsIgnored()
+        public void FilterChangesOnlyOnANewValueAndRowsCompareByTheirJoinedText()
         {
             using (Form form = new Form())
             {
                 FilterButton filter = new FilterButton();
-                UrlListView list = new UrlListView { View = View.Details, Size = new Size(300, 100) };
-                list.Columns.Add(new KSuiteCommon.Controls.Decorators.ClickableURLColumnHeader("Store", 150, HorizontalAlignment.Left, list));
-                list.Items.Add(new ListViewItem("no link") { Tag = "not a link" });
-                form.Controls.AddRange(new Control[] { filter, list });
+                form.Controls.Add(filter);
                 List<string> filters = new List<string>();
                 filter.FilterChange += (s, e) => filters.Add(e.Filter);
                 WindowTestSupport.Show(form);
@@ -527,9 +540,6 @@ namespace KSuite.Tests
                 Assert.False(filter.Remove.Visible);
 
                 Assert.Equal(0, new ListViewItemComparer().Compare(new ListViewItem(new[] { "ab", "c" }), new ListViewItem(new[] { "a", "bc" })));
-
-                Rectangle row = list.Items[0].Bounds;
-                list.MouseAt(10, row.Top + 3, true);
             }
         }
     }

@@ -17,24 +17,11 @@ namespace KSuiteCommon
         /// </summary>
         private const string WindowSizeResourceFolder = "resx";
 
-        private ILocalizer m_localizer;
-
         /// <summary>
-        /// The form follows the localizer's CultureChanged, so a language change localizes it
-        /// again. Setting null detaches the form.
+        /// The translator of the form's texts; a language change reaches open forms through
+        /// ILocalizer.TranslateAll.
         /// </summary>
-        public ILocalizer Localizer
-        {
-            get { return m_localizer; }
-            set
-            {
-                if (m_localizer != null)
-                    m_localizer.CultureChanged -= Localizer_CultureChanged;
-                m_localizer = value;
-                if (m_localizer != null)
-                    m_localizer.CultureChanged += Localizer_CultureChanged;
-            }
-        }
+        public ILocalizer Localizer { get; set; }
 
         /// <summary>
         /// True by default: Esc closes the form. Derived forms narrow it.
@@ -99,11 +86,6 @@ namespace KSuiteCommon
             }
         }
 
-        private void Localizer_CultureChanged(object sender, EventArgs e)
-        {
-            Localize();
-        }
-
         /// <summary>
         /// Reads the layout for the size from the window-size resource files of this form and of
         /// its base forms, then passes the size to every IResizableUIObject among the controls.
@@ -165,13 +147,6 @@ namespace KSuiteCommon
         {
             DialogResult = DialogResult.OK;
             Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                Localizer = null;
-            base.Dispose(disposing);
         }
     }
 }
