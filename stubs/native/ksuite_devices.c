@@ -28,8 +28,7 @@
 #define KESS_LOCATION_ID 0x1011u
 #define KTAG_LOCATION_ID 0x1021u
 #define KESS_SERIAL_NUMBER 0x00012345u
-/* KTagDevice reads the hex digits of its serial back as a decimal number. */
-#define KTAG_SERIAL_NUMBER 0x00023456u
+#define KTAG_SERIAL_NUMBER 0x0002345Au
 
 /* Slot types of GetDevicesInfoList (KESSCommunication.DeviceTypeDLL). */
 #define DEVICE_TYPE_KESS 1u

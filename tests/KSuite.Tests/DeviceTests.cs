@@ -57,7 +57,8 @@ namespace KSuite.Tests
                 DeviceTestSupport.Plug("ktag");
                 manager.SearchForConnectedDevices(true);
                 KTagDevice ktag = Assert.IsType<KTagDevice>(manager.MainDevice);
-                Assert.Equal("L00023456", ktag.SerialNumber);
+                Assert.Equal("L0002345A", ktag.SerialNumber);
+                Assert.Equal(0x2345Au, ktag.SerialNumberInteger);
                 Assert.Equal("10.012", ktag.TosVersion.TrimEnd('\0'));
                 Assert.True(ktag.Connect(true));
                 ktag.SetTimeDate();
@@ -485,7 +486,7 @@ namespace KSuite.Tests
             KTAGCommunication.KTAGCommunication ktag = new KTAGCommunication.KTAGCommunication();
             Assert.Equal(0, ktag.LoaderConnect());
             Assert.Equal(0, ktag.LoaderInfo());
-            Assert.Equal(0x23456u, ktag.DeviceInfo.LoaderSerialNumber);
+            Assert.Equal(0x2345Au, ktag.DeviceInfo.LoaderSerialNumber);
             File.WriteAllText(Path.Combine(folder, "DEVICE.TOS"), "firmware");
             File.WriteAllText(Path.Combine(folder, "L0301.PRT"), "protocol");
             Assert.Equal(0, ktag.LOADERUpdateTOS(folder));

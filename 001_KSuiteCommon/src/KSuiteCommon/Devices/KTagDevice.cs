@@ -67,7 +67,7 @@ namespace KSuiteCommon.Devices
         }
         public UInt32 SerialNumberInteger
         {
-            get { return UInt32.Parse(m_serialNumber.Substring(1)); }
+            get { return UInt32.Parse(m_serialNumber.Substring(1), System.Globalization.NumberStyles.HexNumber); }
             // The serial is stored as "L" followed by 8 upper-case hex digits; for example, 0x1A
             // becomes "L0000001A".
             set { m_serialNumber = String.Format("L{0:X8}", value); }
