@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using KSuiteCommon;
 using KSuiteCommon.Devices;
 using KSuiteGlobals;
@@ -45,6 +46,13 @@ namespace KSuite.Tests
         {
             Environment.SetEnvironmentVariable("KSUITE_STUB_DEVICES", i_devices);
         }
+
+        /// <summary>
+        /// Sets a paid licence on the stand-in's tools for this process: cars, with i_usesLeft uses
+        /// left of 100; 0 puts back the unpaid licence that they answer otherwise.
+        /// </summary>
+        [DllImport("libksuitestub.so", EntryPoint = "ksuite_stub_set_paid")]
+        public static extern void SetPaidLicence(byte i_usesLeft);
 
         /// <summary>
         /// A device manager over a fresh working folder with both device classes registered, as a

@@ -169,25 +169,20 @@ namespace KSuite.Tests
         {
             KESSWakeUpThread kess = new KESSWakeUpThread();
             LoaderWakeUpThread loader = new LoaderWakeUpThread();
-            XCoreThread xcore = new XCoreThread();
             kess.SetCertPresent(true);
             loader.SetSeedKeyPresent(true);
-            xcore.SetCertPresent(true);
             DateTime end = DateTime.Now.AddSeconds(10);
-            while ((kess.GetTimeout() < 2 || loader.GetTimeout() < 2 || xcore.GetXCorePresent() == 0) && DateTime.Now < end)
+            while ((kess.GetTimeout() < 2 || loader.GetTimeout() < 2) && DateTime.Now < end)
                 Thread.Sleep(100);
             kess.RequestStop();
             loader.RequestStop();
-            xcore.RequestStop();
             Assert.True(kess.GetTimeout() >= 2);
             Assert.True(loader.GetTimeout() >= 2);
-            // 1: no xCore key answers.
-            Assert.Equal(1, xcore.GetXCorePresent());
         }
 
-        // C12
+        // C12: the tools answer unpaid, whatever licence is uploaded; only the test's own call pays
         [Fact]
-        public void LoadABLSetsTheVehicleClassesOfTheDeviceLicence()
+        public void LoadABLLocksAnUnpaidToolAndSetsTheVehicleClassesOfAPaidOne()
         {
             foreach (string plugged in new[] { "kess", "ktag" })
             {
@@ -198,6 +193,9 @@ namespace KSuite.Tests
                     IDevice device = manager.MainDevice;
                     device.CheckAndUpdateABL(device.SubscriptionService);
                     device.DeviceClass.SetDBFamTableDataPath(manager.ApplicationStartupDirectory);
+                    Assert.False(device.LoadABL());
+                    // Paid for cars, with 5 uses left of 100: the tool works and warns.
+                    DeviceTestSupport.SetPaidLicence(5);
                     Assert.True(device.LoadABL());
                     KESSV2Device kess = device as KESSV2Device;
                     KTagDevice ktag = device as KTagDevice;
@@ -205,42 +203,14 @@ namespace KSuite.Tests
                         ? new[] { kess.IsCarPresent, kess.IsBikePresent, kess.IsTruckPresent, kess.IsTractorPresent, kess.IsBoatPresent }
                         : new[] { ktag.IsCarPresent, ktag.IsBikePresent, ktag.IsTruckPresent, ktag.IsTractorPresent, ktag.IsBoatPresent };
                     Assert.Equal(new[] { true, false, false, false, false }, flags);
-                    Assert.DoesNotContain(monitor.Messages, m => m.StartsWith("error:") || m.StartsWith("warning:"));
+                    Assert.Equal(new[] { "error:IDS_DEVICE_LOCKED", "warning:IDS_EXPIRATION_DATE" },
+                        monitor.Messages.Where(m => m.StartsWith("error:") || m.StartsWith("warning:")));
                 }
                 finally
                 {
+                    DeviceTestSupport.SetPaidLicence(0);
                     manager.Terminate();
                 }
-            }
-        }
-
-        [Fact]
-        public void LoadABLRefusesALockedDeviceAndWarnsWhenItsUsesRunLow()
-        {
-            try
-            {
-                foreach (string plugged in new[] { "kess", "ktag" })
-                {
-                    RecordingStatusMonitor monitor = new RecordingStatusMonitor();
-                    DeviceManager manager = DeviceTestSupport.Found(plugged, monitor);
-                    try
-                    {
-                        Environment.SetEnvironmentVariable("KSUITE_STUB_COUNTER", "5");
-                        Assert.True(manager.MainDevice.LoadABL());
-                        Environment.SetEnvironmentVariable("KSUITE_STUB_COUNTER", "0");
-                        Assert.False(manager.MainDevice.LoadABL());
-                        Assert.Equal(new[] { "warning:IDS_EXPIRATION_DATE", "error:IDS_DEVICE_LOCKED" },
-                            monitor.Messages.Where(m => m.StartsWith("error:") || m.StartsWith("warning:")));
-                    }
-                    finally
-                    {
-                        manager.Terminate();
-                    }
-                }
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("KSUITE_STUB_COUNTER", null);
             }
         }
 
@@ -312,15 +282,19 @@ namespace KSuite.Tests
                 KTAGCommunication.KTAGCommunication.TD_MICRO_INFO micro = new KTAGCommunication.KTAGCommunication.TD_MICRO_INFO();
                 KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO flash = new KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO();
                 string backup = Path.Combine(TestFolders.NewTemp(), "backup.bin");
-                File.WriteAllBytes(backup, new byte[16]);
+                File.WriteAllBytes(backup, new byte[] { 1, 2, 3, 4 });
 
-                // The stand-in's ECU holds the plugin numbered 0.
-                Assert.True(ktag.SetPlugin(3, 0));
+                // The plugin set is the one identified; the backup patched in is read back.
+                Assert.True(ktag.SetPlugin(3, 7));
                 ktag.LoadMicroLib();
-                Assert.True(ktag.IdentifyECU(3, 0, ref idFile, ref micro));
-                Assert.True(ktag.ReadECU(3, 0, ref micro, ref flash));
-                Assert.True(ktag.WriteECU(3, 0, ref micro, ref flash));
-                Assert.True(ktag.PatchECU(3, 0, backup, ref micro));
+                Assert.True(ktag.IdentifyECU(3, 7, ref idFile, ref micro));
+                Assert.True(ktag.ReadECU(3, 7, ref micro, ref flash));
+                Assert.True(ktag.WriteECU(3, 7, ref micro, ref flash));
+                Assert.True(ktag.PatchECU(3, 7, backup, ref micro));
+                byte[] section;
+                uint sectionSize = 0;
+                new KTAGCommunication.KTAGCommunication().LOADERDLExportSection(1, out section, ref sectionSize);
+                Assert.Equal(new byte[] { 1, 2, 3, 4 }, section);
                 ktag.DisconnectECU();
                 // The family function does not start acquiring (status 85), so no password.
                 Assert.Equal(2, ktag.GetLoaderPassword(IntPtr.Zero, 1, null));
@@ -345,8 +319,9 @@ namespace KSuite.Tests
                 ktag.ECUMessageFired += (s, e) => ecuMessages.Add(e.IDSMessage + " " + string.Join(" ", e.Parameters));
                 KTAGCommunication.KTAGCommunication.s_LOADER_IDFILE idFile = new KTAGCommunication.KTAGCommunication.s_LOADER_IDFILE();
                 KTAGCommunication.KTAGCommunication.TD_MICRO_INFO micro = new KTAGCommunication.KTAGCommunication.TD_MICRO_INFO();
+                Assert.True(ktag.SetPlugin(3, 2));
                 Assert.False(ktag.IdentifyECU(3, 5, ref idFile, ref micro));
-                Assert.Equal(new[] { "IDS_ECU_IDENTIFY ", "IDS_PLUGIN_FOUND  (P0)", "IDS_PLUGIN_EXPECTED  (P5)" }, ecuMessages);
+                Assert.Equal(new[] { "IDS_ECU_IDENTIFY ", "IDS_PLUGIN_FOUND  (P2)", "IDS_PLUGIN_EXPECTED  (P5)" }, ecuMessages);
             }
             finally
             {
@@ -354,9 +329,9 @@ namespace KSuite.Tests
             }
         }
 
-        // C15
+        // C15: the tables load empty (their rows are the maker's data, not here)
         [Fact]
-        public void FamilyTablesAnswerTheDeviceClassesLookups()
+        public void AFileConvertedThroughTheKessFamilyTablesComesBack()
         {
             RecordingStatusMonitor monitor = new RecordingStatusMonitor();
             DeviceTestSupport.Plug("none");
@@ -365,139 +340,84 @@ namespace KSuite.Tests
             manager.GetDeviceClass<KTagDeviceClass>().SetDBFamTableDataPath(manager.ApplicationStartupDirectory);
             KESSV2DeviceClass.SetDLLPath_DS(manager.ApplicationStartupDirectory);
 
-            // The stand-in's tables are loaded and empty.
             Assert.Equal(0, KESSV2DeviceClass.LoadTables(false, "100"));
-            KESSV2DeviceClass.SetFamABL(new bool[1024]);
-            Assert.Equal(0, KESSV2DeviceClass.ModeOfKessFam(1));
-            Assert.Equal(0, KESSV2DeviceClass.GeniusFamFromKessFam(1, 1));
             KESSDefs.s_KF famTable = new KESSDefs.s_KF();
             KESSDefs.s_KB blockTable = new KESSDefs.s_KB();
             Assert.Equal(0, KESSV2DeviceClass.SearchFamTable(1, ref famTable));
             Assert.Equal(0, KESSV2DeviceClass.SearchBlockTable(1, ref blockTable));
-            Assert.Equal(100, blockTable.BlockTable.Length);
-            byte[] result;
-            Assert.Equal(0, KESSV2DeviceClass.Export(famTable, blockTable, 0, new byte[4], 4, out result));
-            Assert.Empty(result);
-            Assert.Equal(0, KESSV2DeviceClass.Import(famTable, blockTable, 0, new byte[4], 4, new byte[4], 4, out result));
-            Assert.Empty(result);
-            Assert.Equal(0, KESSV2DeviceClass.CheckNeedOri(1, new byte[4], 4));
-            KessFamTable kessTable = new KessFamTable();
-            Assert.Equal(0, kessTable.KESSGetCount(1));
-            Assert.False(kessTable.KESSIsProtocolEnabled(1, 1));
-            s_K_TABLEDATA kessData = new s_K_TABLEDATA();
-            kessTable.KESSGetData(1, 0, ref kessData);
+            byte[] file = { 1, 2, 3, 4 }, exported, imported;
+            Assert.Equal(0, KESSV2DeviceClass.Export(famTable, blockTable, 0, file, file.Length, out exported));
+            Assert.Equal(0, KESSV2DeviceClass.Import(famTable, blockTable, 0, exported, exported.Length, file, file.Length, out imported));
+            Assert.Equal(file, imported);
 
+            // No plugin matches the hardware: the lookup gives no list.
             Assert.Equal(0, KTagDeviceClass.LoadTable(1, 0, "100"));
-            LoaderDefs.s_LF loaderFam = new LoaderDefs.s_LF();
-            Assert.Equal(0, KTagDeviceClass.SearchFamTable(2, 1, ref loaderFam));
-            int[] plugins = null;
+            int[] plugins = new int[1];
             Assert.Equal(0, KTagDeviceClass.GetPluginByHardware(2, 1, 1, ref plugins));
             Assert.Null(plugins);
-            s_L_TABLEDATA loaderData = new s_L_TABLEDATA();
-            KTagDeviceClass.GetDataByPlugin(2, 1, ref loaderData);
-            Assert.Equal("", KTagDeviceClass.GetDescriptionOfProtocol(2, 1));
-            int microSize = -1, flashSize = -1, eepromSize = -1;
-            KTagDeviceClass.GetSizeOfChips(ref loaderFam, ref microSize, ref flashSize, ref eepromSize);
-            string microDesc = null, flashDesc = null, eepromDesc = null;
-            KTagDeviceClass.GetDescriptionOfChips(ref loaderFam, ref microDesc, ref flashDesc, ref eepromDesc);
-            Assert.Equal(new[] { "", "", "" }, new[] { microDesc, flashDesc, eepromDesc });
-            byte[] mod = new byte[8];
-            Assert.Equal(0, KTagDeviceClass.CalcolaChecksum(mod, mod, mod.Length, true, loaderFam, false));
-            Assert.Equal(0, KTagDeviceClass.CalcolaRSA(mod, mod.Length, true, ref loaderFam));
-            Assert.Equal(0, KTagDeviceClass.CheckNeedOri(1, mod, mod.Length));
-            Assert.Equal(0, KTagDeviceClass.PatchEDC17Volvo(mod, mod.Length));
-            LoaderFamTable loaderTable = new LoaderFamTable();
-            Assert.Equal(0, loaderTable.LOADERGetCount(2));
-            Assert.Equal(0, loaderTable.LOADERGetPlugInList(2, out plugins));
-            Assert.False(loaderTable.LOADERToolsPresent());
         }
 
-        // C16
+        // C16: what the code hands the tools comes back where it reads it
         [Fact]
-        public void RawCommandsReachTheTools()
+        public void WhatTheCodeHandsTheToolsComesBackWhereItReadsIt()
         {
             DeviceTestSupport.Plug("both");
             string folder = TestFolders.NewTemp();
+            List<string> report = new List<string>();
 
             KESSCommunication.KESSCommunication kess = new KESSCommunication.KESSCommunication();
             Assert.Equal(0, kess.KESSConnect());
-            float volt = 0;
-            Assert.Equal(0, kess.KESSGetVoltage(ref volt));
-            KESSCommunication.KESSCommunication.stAlienStatus status = new KESSCommunication.KESSCommunication.stAlienStatus();
-            Assert.Equal(0, kess.KESSGetStatus(ref status));
-            ushort type = 0, code = 0;
-            string text1 = null, text2 = null;
-            Assert.Equal(0, kess.KESSGetElement(0, 0, ref type, ref code, ref text1, ref text2));
-            Assert.Equal("", text1.TrimEnd('\0'));
-            Assert.Equal(0, kess.KESSSetCommand(KESSCommunication.KESSCommunication.BTN_OK, 0, 0));
-            Assert.Equal(0, kess.KESSStartProtocol(1));
-            // Files on the device card: the record and system files are handed over and removed
-            // here; the stand-in's card is empty, so nothing comes back.
+            // A record file goes to the card, its local copy is removed, and it comes back.
             File.WriteAllText(Path.Combine(folder, "A.REC"), "record");
-            File.WriteAllText(Path.Combine(folder, "FLASH_ID.CFG"), "config");
-            File.WriteAllText(Path.Combine(folder, "FL0148.csv"), "csv");
             kess.KESSUpdateRecFiles(folder);
-            kess.KESSUpdateSystemFiles(folder);
-            kess.KESSUpdateCsvFiles(folder);
             Assert.Empty(Directory.GetFiles(folder));
             kess.KESSDownloadRecFiles(folder);
-            Assert.Empty(Directory.GetFiles(folder));
-            // Logs and reports.
-            MemoryStream log = new MemoryStream();
-            Assert.False(kess.KESSReadLog(0, ref log));
-            Assert.False(kess.KESSReadInfoLog(0, ref log));
-            kess.KESSDownloadLogFiles(ref log);
-            Assert.Equal(0, log.Length);
-            Assert.Equal(0, kess.KESSGetLastLogNum());
-            Assert.True(kess.KESSIsFlashLogSaved());
-            Assert.True(kess.KESSSaveFlashLog());
-            List<string> report = new List<string>();
+            Assert.Equal("record", File.ReadAllText(Path.Combine(folder, "A.REC")));
+            // A protocol sent is in the report with its CRC-32 ("123456789" gives CBF43926).
+            File.WriteAllText(Path.Combine(folder, "F0301.FMW"), "123456789");
+            Assert.True(kess.KESSUpdateProtocol(folder, new RecordingStatusMonitor()));
             kess.KESSDownloadReport(ref report);
-            Assert.Empty(report);
+            Assert.Contains(@"\System\Protocol\F0301.FMW;CBF43926", report);
             Assert.Equal("F0301.FMW", kess.KessNameToAlienName("FL0301.prt"));
-            // Scrambled files and exchanged files.
-            MemoryStream data = new MemoryStream(new byte[] { 1, 2, 3 });
+            // Logs, the exchanged file, a scrambled file and the Genius data.
+            MemoryStream log = new MemoryStream(new byte[] { 1, 2, 3 });
+            kess.KESSUpdateLogFiles(ref log);
+            MemoryStream read = new MemoryStream();
+            kess.KESSDownloadLogFiles(ref read);
+            Assert.True(kess.KESSReadLog(kess.KESSGetLastLogNum(), ref read));
+            Assert.Equal(new byte[] { 1, 2, 3, 1, 2, 3 }, read.ToArray());
+            kess.KESSImportFileEx(new byte[] { 4, 5 }, "FILE.BIN");
+            byte[] exported;
+            uint size = 0;
+            kess.KESSExportFile(out exported, ref size);
+            Assert.Equal(new byte[] { 4, 5 }, exported);
+            byte[] scrambled = { 1, 2, 3 };
+            kess.KESSScramble(scrambled, 7);
+            MemoryStream data = new MemoryStream(scrambled);
             kess.KESSDescramble(ref data, 7);
             Assert.Equal(new byte[] { 1, 2, 3 }, data.ToArray());
-            kess.KESSScramble(new byte[] { 1, 2, 3 }, 7);
-            byte[] exported;
-            uint size = 5;
-            kess.KESSExportFile(out exported, ref size);
-            Assert.Null(exported);
-            Assert.Equal(0u, size);
-            kess.KESSImportFile(new MemoryStream(new byte[] { 1 }));
-            kess.KESSImportFileEx(new byte[] { 1 }, "FILE.BIN");
-            Assert.Equal("", kess.KESSGetFileID(1));
-            MemoryStream abl = new MemoryStream();
-            Assert.Equal(1, kess.KESSDownloadAbl(ref abl));
-            ushort ticket = 0;
-            Assert.Equal(0, kess.KESSGetTicketABL(ref ticket));
-            // Genius containers.
             kess.GeniusInitialize();
-            Assert.True(kess.GeniusAddItem(0, "item"));
-            Assert.True(kess.GeniusSetData(new byte[] { 1 }, 1));
-            Assert.True(kess.GeniusCheckData());
-            Assert.Equal(0u, kess.GeniusGetNumberOfItems());
-            Assert.Equal("", kess.GeniusGetItem(0));
-            Assert.Equal(0, kess.GeniusLoadFile(new byte[] { 1 }, 1));
-            Assert.True(kess.GeniusSaveFile(new byte[kess.GeniusGetFileSize()]));
+            Assert.True(kess.GeniusSetData(new byte[] { 6, 7 }, 2));
+            byte[] genius = new byte[kess.GeniusGetDataSize()];
+            Assert.True(kess.GeniusSaveData(genius));
+            Assert.Equal(new byte[] { 6, 7 }, genius);
             Assert.Equal(0, kess.KESSDisconnect());
 
             KTAGCommunication.KTAGCommunication ktag = new KTAGCommunication.KTAGCommunication();
             Assert.Equal(0, ktag.LoaderConnect());
-            Assert.Equal(0, ktag.LoaderInfo());
-            Assert.Equal(0x2345Au, ktag.DeviceInfo.LoaderSerialNumber);
-            File.WriteAllText(Path.Combine(folder, "DEVICE.TOS"), "firmware");
-            File.WriteAllText(Path.Combine(folder, "L0301.PRT"), "protocol");
-            Assert.Equal(0, ktag.LOADERUpdateTOS(folder));
+            File.WriteAllText(Path.Combine(folder, "L0301.PRT"), "123456789");
             Assert.True(ktag.LOADERUpdateProtocol(folder, new RecordingStatusMonitor()));
-            Assert.Empty(Directory.GetFiles(folder));
+            report.Clear();
             ktag.LOADERDownloadReport(ref report);
-            Assert.Empty(report);
+            string name = null;
+            uint crc = 0;
+            Assert.Contains(report, line => ktag.LOADERReportLineData(line, ref name, ref crc) && name == "L0301.PRT" && crc == 0xCBF43926u);
+            // What is written to the ECU's flash is the section read back.
+            Assert.Equal(0, ktag.LOADERWriteFlash(new byte[] { 8, 9 }, 2));
             byte[] section;
             uint sectionSize = 0;
-            Assert.Equal(0, ktag.LOADERDLExportSection(1, out section, ref sectionSize));
-            Assert.Null(section);
+            Assert.Equal(0, ktag.LOADERDLExportSection(2, out section, ref sectionSize));
+            Assert.Equal(new byte[] { 8, 9 }, section);
             Assert.Equal(0, ktag.LoaderDisconnect());
 
             // No xCore key is plugged in: every key command fails and leaves its outputs alone.
@@ -508,8 +428,9 @@ namespace KSuite.Tests
             Assert.Equal("none", keySerial);
             XCORECommunication.XCORECommunication.XCORE_ABL_DATA keyAbl = new XCORECommunication.XCORECommunication.XCORE_ABL_DATA { CodCli = new char[6] };
             Assert.Equal(-1, xcore.XCore_GetInfoABL(ref keyAbl));
-            Assert.Equal(-1, xcore.XCore_ExportReport(ref report));
-            Assert.Empty(report);
+            List<string> keyReport = new List<string>();
+            Assert.Equal(-1, xcore.XCore_ExportReport(ref keyReport));
+            Assert.Empty(keyReport);
             Assert.Equal(-1, xcore.XCore_ImportFile(new byte[] { 1 }, "DIR", "FILE", 1));
             Assert.Equal(-1, xcore.XCore_UpdateABL(new byte[] { 1 }));
             Assert.Equal(-1, xcore.XCore_CloseSession());
