@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.IO.MemoryMappedFiles;
@@ -27,6 +29,29 @@ namespace KSuiteCommon
             get
             {
                 return m_channelName + m_channelGUID.ToString() + "_Mutex";
+            }
+        }
+
+        /// <summary>
+        /// Lets a BinaryFormatter reading the channel build only the given types; any other type
+        /// in the bytes is refused with a SerializationException.
+        /// </summary>
+        protected class ChannelBinder : SerializationBinder
+        {
+            private readonly Type[] m_types;
+
+            public ChannelBinder(params Type[] i_types)
+            {
+                m_types = i_types;
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = m_types.FirstOrDefault(t => t.FullName == typeName && t.Assembly.GetName().Name == new AssemblyName(assemblyName).Name);
+                if (type == null)
+                    throw new SerializationException(string.Format("Type {0} is not read from the channel.", typeName));
+
+                return type;
             }
         }
 
@@ -97,7 +122,7 @@ namespace KSuiteCommon
         /// <param name="i_size">The number of bytes to write. Default value is zero.</param>
         protected void WriteStream(Stream i_stream, long i_offset = 0, long i_size = 0)
         {
-            m_mutex = Mutex.OpenExisting(MutexName);
+            m_mutex = m_mutex ?? Mutex.OpenExisting(MutexName);
             m_mutex.WaitOne();
             // The whole stream is written.
             i_stream.Seek(0, SeekOrigin.Begin);
@@ -114,6 +139,8 @@ namespace KSuiteCommon
                 catch (Exception ex)
                 {
                     Logger.Debug(ex.Message);
+                    m_mutex.ReleaseMutex();
+                    throw;
                 }
             }
 
@@ -164,7 +191,7 @@ namespace KSuiteCommon
         /// <param name="i_size">The i_size.</param>
         protected void ReadStream(ref Stream io_stream, Int64 i_offset = 0, Int64 i_size = 0)
         {
-            m_mutex = Mutex.OpenExisting(MutexName);
+            m_mutex = m_mutex ?? Mutex.OpenExisting(MutexName);
             m_mutex.WaitOne();
             using (MemoryMappedViewStream stream = m_mmFile.CreateViewStream(i_offset, i_size, MemoryMappedFileAccess.Read))
             {
@@ -374,6 +401,7 @@ namespace KSuiteCommon
             if (typeof(T) == typeof(Devices.KTagDevice))
             {
                 BinaryFormatter deserializer = new BinaryFormatter();
+                deserializer.Binder = new ChannelBinder(typeof(Devices.KTagDevice), typeof(KTAGCommunication.KTAGCommunication.s_DeviceInfo));
                 T device = (T)deserializer.Deserialize(i_stream);
                 return device;
             }

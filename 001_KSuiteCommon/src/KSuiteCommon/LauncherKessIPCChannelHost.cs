@@ -87,6 +87,7 @@ namespace KSuiteCommon
             if (typeof(T) == typeof(KESSV2Device))
             {
                 BinaryFormatter l_binaryFormatter = new BinaryFormatter();
+                l_binaryFormatter.Binder = new ChannelBinder(typeof(KESSV2Device), typeof(KESSCommunication.KESSCommunication.s_DeviceInfo));
                 T l_KESSV2Device = (T)l_binaryFormatter.Deserialize(i_stream);
 
                 return l_KESSV2Device;
