@@ -80,25 +80,25 @@ namespace KSuiteCommon
         }
 
         /// <summary>
-        /// The message goes through string.Format even with no args, so a literal brace in it
-        /// throws FormatException. A null msg throws NullReferenceException.
+        /// The message goes through string.Format only when args are given, so a literal brace in a
+        /// message without args is written as it is. A null msg throws NullReferenceException.
         /// </summary>
         public static void Debug(object msg, params object[] args)
         {
             LogSeverity logSeverity = LogSeverity.Debug;
-            LogMessage(logSeverity, string.Format(msg.ToString(), args));
+            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         public static void Info(object msg, params object[] args)
         {
             LogSeverity logSeverity = LogSeverity.Info;
-            LogMessage(logSeverity, string.Format(msg.ToString(), args));
+            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         public static void Log(object msg, params object[] args)
         {
             LogSeverity logSeverity = LogSeverity.Log;
-            LogMessage(logSeverity, string.Format(msg.ToString(), args));
+            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         /// <summary>
@@ -108,31 +108,31 @@ namespace KSuiteCommon
         public static void Log(object msg, Exception ex, params object[] args)
         {
             LogSeverity logSeverity = LogSeverity.Log;
-            LogMessage(logSeverity, string.Format(msg.ToString(), args), ex);
+            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString(), ex);
         }
 
         public static void Error(object msg, params object[] args)
         {
             LogSeverity logSeverity = LogSeverity.Error;
-            LogMessage(logSeverity, string.Format(msg.ToString(), args));
+            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         public static void Error(object msg, Exception ex, params object[] args)
         {
             LogSeverity logSeverity = LogSeverity.Error;
-            LogMessage(logSeverity, string.Format(msg.ToString(), args), ex);
+            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString(), ex);
         }
 
         public static void Critical(object msg, params object[] args)
         {
             LogSeverity logSeverity = LogSeverity.Critical;
-            LogMessage(logSeverity, string.Format(msg.ToString(), args));
+            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         public static void Critical(object msg, Exception ex, params object[] args)
         {
             LogSeverity logSeverity = LogSeverity.Critical;
-            LogMessage(logSeverity, string.Format(msg.ToString(), args), ex);
+            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString(), ex);
         }
     }
 }
