@@ -97,17 +97,19 @@ namespace KSuiteCommon
             // try assign
             try
             {
-                // Convert.ChangeType needs the value to implement IConvertible; a string "12"
-                // becomes an int 12 for an int property. Enum and nullable property types do not
-                // convert this way and raise InvalidCastException.
-                var value = Convert.ChangeType(i_value, pi.PropertyType);
+                // A value the property already takes (an enum, an int for an int?, a Bitmap for an
+                // Image) is set as it is. Otherwise Convert.ChangeType, to the underlying type of a
+                // nullable, needs the value to implement IConvertible; a string "12" becomes an int
+                // 12 for an int property.
+                var type = Nullable.GetUnderlyingType(pi.PropertyType) ?? pi.PropertyType;
+                var value = type.IsInstanceOfType(i_value) ? i_value : Convert.ChangeType(i_value, type);
                 pi.SetValue(Target, value, null);
             }
             catch (InvalidCastException)
             {
-                // A failed cast only stops in the debugger; without one attached the property is
-                // left unchanged and execution continues.
-                Debugger.Break();
+                // A value that cannot become the property's type is skipped, like a missing
+                // property, and the property is left unchanged.
+                Console.WriteLine("Value not valid for property: {0}.{1}", TargetName, i_propertyName);
             }
         }
 
