@@ -1013,13 +1013,11 @@ namespace KSuiteGlobals
                         (clearData[0] == 137 && clearData[1] == 80 && clearData[2] == 78 && clearData[3] == 71) || //PNG Image
                         (clearData[0] == 71 && clearData[1] == 73 && clearData[2] == 70 && clearData[3] == 56 && clearData[4] == 57))   //GIF Image
                 {
-                    // The MemoryStream is disposed once Image.FromStream returns. The cached Image
-                    // is then used after its stream has been closed.
-                    using (var ms = new MemoryStream(clearData, 0, clearData.Length))
-                    {
-                        //Cache the image
-                        m_imageCache.Add(FileName, Image.FromStream(ms));
-                    }
+                    // The cached Image reads its MemoryStream for as long as it is drawn or saved,
+                    // so the stream is kept open with it.
+                    var ms = new MemoryStream(clearData, 0, clearData.Length);
+                    //Cache the image
+                    m_imageCache.Add(FileName, Image.FromStream(ms));
                 }
                 else
                 {
