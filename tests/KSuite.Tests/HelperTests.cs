@@ -2,7 +2,11 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.IO.MemoryMappedFiles;
 using System.Linq;
+using System.Resources;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
 using Ionic.Zip;
@@ -41,6 +45,9 @@ namespace KSuite.Tests
                     Assert.Equal(device.SerialNumber, received.SerialNumber);
                     Assert.Same(manager, received.DeviceRegister);
                     Assert.Equal(analytics.Dump, tool.ReadAnalyticsMetaInfo());
+
+                    WriteOtherObjectAsDevice("Launcher-KTag-IPC");
+                    Assert.Throws<SerializationException>(() => tool.ReadDevice(manager, manager));
                 }
             });
         }
@@ -65,8 +72,22 @@ namespace KSuite.Tests
                     Assert.Equal(device.SerialNumber, received.SerialNumber);
                     Assert.Same(manager, received.DeviceRegister);
                     Assert.Equal(analytics.Dump, tool.ReadAnalyticsMetaInfo());
+
+                    WriteOtherObjectAsDevice("Launcher-Kess-IPC");
+                    Assert.Throws<SerializationException>(() => tool.ReadDevice(manager, manager));
                 }
             });
+        }
+
+        /// <summary>
+        /// Another program's object where the channel keeps the device (after the 64-byte GUID):
+        /// the channel builds no type but the device's.
+        /// </summary>
+        private static void WriteOtherObjectAsDevice(string i_channelName)
+        {
+            using (MemoryMappedFile channel = MemoryMappedFile.OpenExisting(i_channelName))
+            using (MemoryMappedViewStream view = channel.CreateViewStream(64, 1024))
+                new BinaryFormatter().Serialize(view, new Version(1, 2));
         }
 
         /// <summary>
@@ -150,20 +171,48 @@ namespace KSuite.Tests
                 Logger.Info("kept {0}", 1);
                 Logger.Log("warned");
                 Logger.Error("failed", new InvalidOperationException("cause"));
+                Logger.Log("{ \"text\": 1 }");
                 Logger.Enabled = false;
                 Logger.Critical("dropped");
 
                 LoggingEvent[] events = appender.GetEvents();
-                Assert.Equal(new[] { Level.Info, Level.Warn, Level.Error }, events.Select(e => e.Level));
+                Assert.Equal(new[] { Level.Info, Level.Warn, Level.Error, Level.Warn }, events.Select(e => e.Level));
                 Assert.StartsWith("[Info][", events[0].RenderedMessage);
                 Assert.EndsWith("] kept 1", events[0].RenderedMessage);
                 Assert.IsType<InvalidOperationException>(events[2].ExceptionObject);
+                Assert.EndsWith("] { \"text\": 1 }", events[3].RenderedMessage);
             }
             finally
             {
                 Logger.Enabled = true;
                 Logger.MinimumSeverity = Logger.LogSeverity.Error;
                 LogManager.ResetConfiguration();
+            }
+        }
+    }
+
+    public class WindowSizeResourceTests
+    {
+        [Fact]
+        public void LayoutFilesSetAnImageFromABitmap()
+        {
+            string folder = TestFolders.NewTemp();
+            Directory.CreateDirectory(Path.Combine(folder, "resx"));
+            using (ResXResourceWriter writer = new ResXResourceWriter(Path.Combine(folder, "resx", "Form_Small.resx")))
+                writer.AddResource("$this.BackgroundImage", new Bitmap(4, 3));
+            string currentDirectory = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = folder;
+                using (Form form = new Form())
+                {
+                    new WindowSizeResourceManager(form, WindowSizeManager.Size.Small).ApplyResources(form);
+                    Assert.Equal(new Size(4, 3), form.BackgroundImage.Size);
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = currentDirectory;
             }
         }
     }
