@@ -196,7 +196,11 @@ namespace KSuiteLanguage
                         while (!GLanguageFile.EndOfStream)
                         {
                             string str = String.Empty;
-                            Language_ExtractMessage(GLanguageFile.ReadLine(), sType, ref str);
+                            string sNext = GLanguageFile.ReadLine();
+                            // The group ends at the next group line, so a code missing from it
+                            // gives the placeholder.
+                            if (sNext.StartsWith("[GROUP]")) break;
+                            Language_ExtractMessage(sNext, sType, ref str);
                             if (!string.IsNullOrEmpty(str))
                             {
                                 GLanguageFile.Close();
