@@ -264,9 +264,8 @@ namespace KSuiteTables
             }
             else
             {
-                // ECUType.Contains does a substring match, so a short EcuType can match several
-                // unit types.
-                return RecordList.Where(x => !x.KESSv2Protocol.Equals("No")).Where(x => x.VehicleType.Equals(VehicleType, scIgnore)).Where(x => x.ECUType.Contains(EcuType)).Select(x => x.Brand).Distinct().ToList();
+                // ECUType must equal EcuType exactly, as in the other lookups.
+                return RecordList.Where(x => !x.KESSv2Protocol.Equals("No")).Where(x => x.VehicleType.Equals(VehicleType, scIgnore)).Where(x => x.ECUType.Equals(EcuType)).Select(x => x.Brand).Distinct().ToList();
             }
         }
 
@@ -294,9 +293,8 @@ namespace KSuiteTables
             }
             else
             {
-                // Distinct on the anonymous type compares all three fields by value, so the same
-                // unit under two ECU types appears twice.
-                return RecordList.Where(x => !x.KESSv2Protocol.Equals("No")).Where(x => x.VehicleType.Equals(VehicleType, scIgnore)).Where(x => x.ECUType.Contains(EcuType)).Where(x => x.Brand.Equals(Brand)).Select(x => new { x.EcuBrand, x.EcuVersion, x.ECUType }).Distinct().OrderBy(x => x.EcuVersion).OrderBy(x => x.EcuBrand).Select(x => new ECUObject(x.EcuBrand, x.EcuVersion, x.ECUType)).ToList();
+                // Distinct on the anonymous type compares all three fields by value.
+                return RecordList.Where(x => !x.KESSv2Protocol.Equals("No")).Where(x => x.VehicleType.Equals(VehicleType, scIgnore)).Where(x => x.ECUType.Equals(EcuType)).Where(x => x.Brand.Equals(Brand)).Select(x => new { x.EcuBrand, x.EcuVersion, x.ECUType }).Distinct().OrderBy(x => x.EcuVersion).OrderBy(x => x.EcuBrand).Select(x => new ECUObject(x.EcuBrand, x.EcuVersion, x.ECUType)).ToList();
             }
         }
 
@@ -324,7 +322,7 @@ namespace KSuiteTables
             }
             else
             {
-                return RecordList.Where(x => !x.KESSv2Protocol.Equals("No")).Where(x => x.VehicleType.Equals(VehicleType, scIgnore)).Where(x => x.ECUType.Contains(EcuType)).Where(x => x.Brand.Equals(Brand)).Where(x => x.EcuBrand.Equals(EcuBrand)).Where(x => x.EcuVersion.Equals(EcuVersion)).Select(x => x.KESSv2Protocol.ToString()).Distinct().ToList();
+                return RecordList.Where(x => !x.KESSv2Protocol.Equals("No")).Where(x => x.VehicleType.Equals(VehicleType, scIgnore)).Where(x => x.ECUType.Equals(EcuType)).Where(x => x.Brand.Equals(Brand)).Where(x => x.EcuBrand.Equals(EcuBrand)).Where(x => x.EcuVersion.Equals(EcuVersion)).Select(x => x.KESSv2Protocol.ToString()).Distinct().ToList();
             }
         }
 

@@ -25,7 +25,7 @@ namespace KSuiteTables
             }
             return (from x in (from x in this.RecordList
                 where !x.KESSv2Protocol.Equals("No")
-                select x).Where<s_VehicleData>(x => x.VehicleType.Equals(VehicleType, scIgnore)).Where<s_VehicleData>(x => x.ECUType.Contains(EcuType)).Where<s_VehicleData>(x => x.Brand.Equals(Brand)).Where<s_VehicleData>(x => x.EcuBrand.Equals(EcuBrand)).Where<s_VehicleData>(x => x.EcuVersion.Equals(EcuVersion))
+                select x).Where<s_VehicleData>(x => x.VehicleType.Equals(VehicleType, scIgnore)).Where<s_VehicleData>(x => x.ECUType.Equals(EcuType)).Where<s_VehicleData>(x => x.Brand.Equals(Brand)).Where<s_VehicleData>(x => x.EcuBrand.Equals(EcuBrand)).Where<s_VehicleData>(x => x.EcuVersion.Equals(EcuVersion))
                 select new { x.KESSv2Protocol, x.KESSv2ComingSoon, x.Enabled, x.EnabledIconName, x.Kessv2Read, x.Kessv2Unlock, x.Kessv2UnlockWithKTag, x.KTAGProtocolForUnlock }).Distinct().OrderBy(x => x.KESSv2Protocol).Select(x => new KessV2InfoObject(x.KESSv2Protocol, x.KESSv2ComingSoon, x.Enabled, x.EnabledIconName, x.Kessv2Read, x.Kessv2Unlock, x.Kessv2UnlockWithKTag, x.KTAGProtocolForUnlock)).ToList<KessV2InfoObject>();
         }
 
