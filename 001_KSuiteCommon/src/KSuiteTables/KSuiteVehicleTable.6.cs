@@ -26,10 +26,8 @@ namespace KSuiteTables
                 // Equals is called on the record's field, so a null field there throws. No field
                 // acts as a wildcard. Distinct compares the anonymous type by the values of all
                 // three members, so each manufacturer, model and code combination appears once.
-                // Each OrderBy re-sorts the whole sequence and is stable. The last key wins, so
-                // the result is ordered by EngineCode, then EngineModel, then EngineManufacturer.
-                // For example, (B,m1,c1) and (A,m1,c1) come out as A then B, and any c0 entry
-                // comes before both. When nothing matches, the result is an empty list, not null.
+                // The result is ordered by EngineManufacturer, then EngineModel, then EngineCode.
+                // When nothing matches, the result is an empty list, not null.
                 case 0: { return RecordList.Where(x => { return (x.VehicleType.Equals(VehicleType,scIgnore) 
                                                         &&  x.Brand.Equals(Brand,scIgnore))
                                                         &&  x.Model.Equals(Model,scIgnore) 
@@ -45,8 +43,8 @@ namespace KSuiteTables
                                             }).Select(x => new { EngineManufacturer = x.EngineManufacturer, EngineModel = x.EngineModel, EngineCode = x.EngineCode})
                                             .Distinct()
                                             .OrderBy(x => x.EngineManufacturer)
-                                            .OrderBy(x => x.EngineModel)
-                                            .OrderBy(x => x.EngineCode)
+                                            .ThenBy(x => x.EngineModel)
+                                            .ThenBy(x => x.EngineCode)
                                             .Select(x => new EngineObject(x.EngineManufacturer,x.EngineModel,x.EngineCode))
                                             .ToList();
                                 }
@@ -69,8 +67,8 @@ namespace KSuiteTables
                                             }).Select(x => new { EngineManufacturer = x.EngineManufacturer, EngineModel = x.EngineModel, EngineCode = x.EngineCode})
                                             .Distinct()
                                             .OrderBy(x => x.EngineManufacturer)
-                                            .OrderBy(x => x.EngineModel)
-                                            .OrderBy(x => x.EngineCode)
+                                            .ThenBy(x => x.EngineModel)
+                                            .ThenBy(x => x.EngineCode)
                                             .Select(x => new EngineObject(x.EngineManufacturer,x.EngineModel,x.EngineCode))
                                             .ToList();
                     }
@@ -92,8 +90,8 @@ namespace KSuiteTables
                                             }).Select(x => new { EngineManufacturer = x.EngineManufacturer, EngineModel = x.EngineModel, EngineCode = x.EngineCode})
                                             .Distinct()
                                             .OrderBy(x => x.EngineManufacturer)
-                                            .OrderBy(x => x.EngineModel)
-                                            .OrderBy(x => x.EngineCode)
+                                            .ThenBy(x => x.EngineModel)
+                                            .ThenBy(x => x.EngineCode)
                                             .Select(x => new EngineObject(x.EngineManufacturer,x.EngineModel,x.EngineCode))
                                             .ToList();
                     }

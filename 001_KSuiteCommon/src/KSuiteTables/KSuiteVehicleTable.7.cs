@@ -35,19 +35,17 @@ namespace KSuiteTables
                         .Where(x => x.EngineModel.Equals(EngineModel, scIgnore))
                         .Where(x => x.EngineCode.Equals(EngineCode, scIgnore));
                     // Distinct compares all seven values of the anonymous type together. Two rows
-                    // differing only in ft-lb both stay. Each OrderBy re-sorts the whole sequence,
-                    // and LINQ's sort is stable. So ftlb, the last key, is the main order, with
-                    // Nm, HP, PS, KW, cui and then cm3 breaking ties in turn. To rank by
-                    // displacement first, the cm3 key would have to come last or use ThenBy.
+                    // differing only in ft-lb both stay. cm3 is the main order, with cui, KW, PS,
+                    // HP, Nm and then ftlb breaking ties in turn.
                     return List_Norm.Select(x => new { x.cm3, x.cui, x.KW, x.PS, x.HP, x.Nm, x.ftlb })
                         .Distinct()
                         .OrderBy(x => x.cm3)
-                        .OrderBy(x => x.cui)
-                        .OrderBy(x => x.KW)
-                        .OrderBy(x => x.PS)
-                        .OrderBy(x => x.HP)
-                        .OrderBy(x => x.Nm)
-                        .OrderBy(x => x.ftlb)
+                        .ThenBy(x => x.cui)
+                        .ThenBy(x => x.KW)
+                        .ThenBy(x => x.PS)
+                        .ThenBy(x => x.HP)
+                        .ThenBy(x => x.Nm)
+                        .ThenBy(x => x.ftlb)
                         .Select(x => new KWObject(x.cm3, x.cui, x.KW, x.PS, x.HP, x.Nm, x.ftlb))
                         .ToList();
                 // Same filters and ordering as tab 0, restricted to rows with a KESSv2 protocol.
@@ -69,17 +67,17 @@ namespace KSuiteTables
                         .Where(x => x.EngineManufacturer.Equals(EngineManufacturer, scIgnore))
                         .Where(x => x.EngineModel.Equals(EngineModel, scIgnore))
                         .Where(x => x.EngineCode.Equals(EngineCode, scIgnore));
-                    // The sort chain here gives the same result as tab 0, with ftlb as the main
+                    // The sort chain here gives the same result as tab 0, with cm3 as the main
                     // order.
                     return List_KESS.Select(x => new { x.cm3, x.cui, x.KW, x.PS, x.HP, x.Nm, x.ftlb })
                         .Distinct()
                         .OrderBy(x => x.cm3)
-                        .OrderBy(x => x.cui)
-                        .OrderBy(x => x.KW)
-                        .OrderBy(x => x.PS)
-                        .OrderBy(x => x.HP)
-                        .OrderBy(x => x.Nm)
-                        .OrderBy(x => x.ftlb)
+                        .ThenBy(x => x.cui)
+                        .ThenBy(x => x.KW)
+                        .ThenBy(x => x.PS)
+                        .ThenBy(x => x.HP)
+                        .ThenBy(x => x.Nm)
+                        .ThenBy(x => x.ftlb)
                         .Select(x => new KWObject(x.cm3, x.cui, x.KW, x.PS, x.HP, x.Nm, x.ftlb))
                         .ToList();
                 // Same filters and ordering as tab 0, restricted to rows with a KTAG protocol.
@@ -106,12 +104,12 @@ namespace KSuiteTables
                     return List_KTAG.Select(x => new { x.cm3, x.cui, x.KW, x.PS, x.HP, x.Nm, x.ftlb })
                         .Distinct()
                         .OrderBy(x => x.cm3)
-                        .OrderBy(x => x.cui)
-                        .OrderBy(x => x.KW)
-                        .OrderBy(x => x.PS)
-                        .OrderBy(x => x.HP)
-                        .OrderBy(x => x.Nm)
-                        .OrderBy(x => x.ftlb)
+                        .ThenBy(x => x.cui)
+                        .ThenBy(x => x.KW)
+                        .ThenBy(x => x.PS)
+                        .ThenBy(x => x.HP)
+                        .ThenBy(x => x.Nm)
+                        .ThenBy(x => x.ftlb)
                         .Select(x => new KWObject(x.cm3, x.cui, x.KW, x.PS, x.HP, x.Nm, x.ftlb))
                         .ToList();
 

@@ -36,11 +36,8 @@ namespace KSuiteTables
             switch (SelTab)
             {
                 // Distinct works on anonymous-type value equality, so ECU strings that differ only
-                // in case stay as separate entries. The chained OrderBy calls do not add up to a
-                // brand-first sort, because each one re-sorts the whole sequence.
-                // Enumerable.OrderBy is stable, so the final order is by ECUType, then EcuVersion,
-                // then EcuBrand. For example, (B,1,X) and (A,2,X) come out as (B,1,X) then
-                // (A,2,X). ToList runs the query at once, so later changes to RecordList do not
+                // in case stay as separate entries. The order is by EcuBrand, then EcuVersion, then
+                // ECUType. ToList runs the query at once, so later changes to RecordList do not
                 // affect the returned list.
                 case 0: return RecordList.Where(x => x.VehicleType.Equals(VehicleType, scIgnore))
                                          .Where(x => x.Brand.Equals(Brand, scIgnore))
@@ -64,7 +61,7 @@ namespace KSuiteTables
                                          .Where(x => x.Nm == Nm)
                                          .Where(x => x.ftlb == Ftlb)
                                          .Select(x => new { x.EcuBrand, x.EcuVersion, x.ECUType })
-                                         .Distinct().OrderBy(x => x.EcuBrand).OrderBy(x => x.EcuVersion).OrderBy(x => x.ECUType)
+                                         .Distinct().OrderBy(x => x.EcuBrand).ThenBy(x => x.EcuVersion).ThenBy(x => x.ECUType)
                                          .Select(x => new ECUObject(x.EcuBrand, x.EcuVersion, x.ECUType)).ToList();
 
                 // The check for "No" is an ordinal, case-sensitive comparison. Any other value
@@ -92,7 +89,7 @@ namespace KSuiteTables
                                          .Where(x => x.Nm == Nm)
                                          .Where(x => x.ftlb == Ftlb)
                                          .Select(x => new { x.EcuBrand, x.EcuVersion, x.ECUType })
-                                         .Distinct().OrderBy(x => x.EcuBrand).OrderBy(x => x.EcuVersion).OrderBy(x => x.ECUType)
+                                         .Distinct().OrderBy(x => x.EcuBrand).ThenBy(x => x.EcuVersion).ThenBy(x => x.ECUType)
                                          .Select(x => new ECUObject(x.EcuBrand, x.EcuVersion, x.ECUType)).ToList();
 
                 // The same rule applies to KTAGProtocol: only the exact value "No" excludes a
@@ -120,7 +117,7 @@ namespace KSuiteTables
                                          .Where(x => x.Nm == Nm)
                                          .Where(x => x.ftlb == Ftlb)
                                          .Select(x => new { x.EcuBrand, x.EcuVersion, x.ECUType })
-                                         .Distinct().OrderBy(x => x.EcuBrand).OrderBy(x => x.EcuVersion).OrderBy(x => x.ECUType)
+                                         .Distinct().OrderBy(x => x.EcuBrand).ThenBy(x => x.EcuVersion).ThenBy(x => x.ECUType)
                                          .Select(x => new ECUObject(x.EcuBrand, x.EcuVersion, x.ECUType)).ToList();
 
                 // Any other SelTab value returns null rather than an empty list, so callers must
