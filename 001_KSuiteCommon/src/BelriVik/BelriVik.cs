@@ -134,10 +134,11 @@ namespace BelriVik
             return Convert.ToInt32(cmd.ExecuteScalar(CommandBehavior.SingleRow));
         }
 
-        public void queryExecuteReader(string Query)
+        public void queryExecuteReader(string Query, params SQLiteParameter[] i_parameters)
         {
             SQLiteCommand cmd = this.Connection.CreateCommand();
             cmd.CommandText = Query;
+            cmd.Parameters.AddRange(i_parameters);
 
             // The reader is kept in a field and replaces any earlier one without closing it. The
             // accessor methods below read from it.
@@ -234,9 +235,10 @@ namespace BelriVik
             {
                 cmd.ExecuteNonQuery(CommandBehavior.Default);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Errors are swallowed and the exception is not logged, so callers see only false.
+                // Callers see only false; the cause goes to the log.
+                KSuiteCommon.Logger.Error("Errore: " + ex.Message);
                 return false;
             }
             return true;

@@ -297,8 +297,9 @@ namespace KSuiteDatabase
                     return false;
                 }
                 Close();
+                return true;
             }
-            return true;
+            return false;
         }
         public KSuiteCommon.WindowSizeManager.Size GetCurrentWindowSize()
         {
@@ -375,17 +376,16 @@ namespace KSuiteDatabase
             string Column = "COUNTRY";
             if (!string.IsNullOrEmpty(SelectedNations))
             {
-                Select += string.Format(" WHERE COUNTRY = '{0}';", EscapeSqlValue(SelectedNations));
+                Select += " WHERE COUNTRY = @Country;";
                 Column = "STATE";
             }
 
-            // Column is placed into the {0} slot only after the WHERE part is added, because the
-            // country has already been formatted into the text.
+            // The country is passed as a parameter, so only Column is formatted into the text.
             Select = string.Format(Select, Column);
 
             if (isDBOpen())
             {
-                queryExecuteReader(Select);
+                queryExecuteReader(Select, new SQLiteParameter("@Country", SelectedNations));
 
                 if (!queryEmpty())
                 {
