@@ -11,7 +11,7 @@ namespace KSuiteService
     public class AnalyticsServices : IDisposable
     {
         /// <summary>
-        /// Null means no session is open. Only StartSession and Initialize set it.
+        /// Null means no session is open. Only StartSession and Initialize set it; EndSession clears it.
         /// </summary>
         private long? m_sessionID;
         /// <summary>
@@ -33,7 +33,7 @@ namespace KSuiteService
 
         ~AnalyticsServices()
         {
-            Dispose();
+            Dispose(false);
             GC.SuppressFinalize(this);
         }
 
@@ -81,6 +81,7 @@ namespace KSuiteService
                     throw new AnalyticsException("There is no open session.");
                 }
                 Wbs.EndSession((long)m_sessionID);
+                m_sessionID = null;
             }
         }
 

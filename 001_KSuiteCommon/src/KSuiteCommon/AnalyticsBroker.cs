@@ -95,7 +95,8 @@ namespace KSuiteCommon
             }
             catch (KSuiteService.AnalyticsException)
             {
-                System.Diagnostics.Debugger.Break();
+                if (System.Diagnostics.Debugger.IsAttached)
+                    System.Diagnostics.Debugger.Break();
             }
         }
 
