@@ -76,9 +76,10 @@ namespace KSuiteService
                         Directory.CreateDirectory(dirName);
                     }
                     // FileMode.Create overwrites any existing file at this path.
-                    var fileStream = new FileStream(pathName, FileMode.Create, FileAccess.ReadWrite);
-                    fileStream.Write(buffer, 0, buffer.Length);
-                    fileStream.Close();
+                    using (var fileStream = new FileStream(pathName, FileMode.Create, FileAccess.ReadWrite))
+                    {
+                        fileStream.Write(buffer, 0, buffer.Length);
+                    }
                 }
                 if (FileDownloadCompleted != null)
                 {
@@ -109,9 +110,10 @@ namespace KSuiteService
                 {
                     Directory.CreateDirectory(dirName);
                 }
-                var fileStream = new FileStream(pathName, FileMode.Create, FileAccess.ReadWrite);
-                fileStream.Write(buffer, 0, buffer.Length);
-                fileStream.Close();
+                using (var fileStream = new FileStream(pathName, FileMode.Create, FileAccess.ReadWrite))
+                {
+                    fileStream.Write(buffer, 0, buffer.Length);
+                }
             }
         }
 

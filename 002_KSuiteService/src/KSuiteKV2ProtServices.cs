@@ -50,7 +50,7 @@ namespace KSuiteService
         }
         ~KSuiteKV2ProtServices()
         {
-            Dispose();
+            Dispose(false);
             GC.SuppressFinalize(this);
         }
 

@@ -136,12 +136,12 @@ namespace KSuiteService
         }
 
         /// <summary>
-        /// The finalizer calls the public Dispose, which runs the disposing path and so also
-        /// disposes the SOAP proxy.
+        /// The finalizer takes the non-disposing path and leaves the SOAP proxy to its own
+        /// finalizer.
         /// </summary>
         ~KSuiteKessServices()
         {
-            Dispose();
+            Dispose(false);
             GC.SuppressFinalize(this);
         }
 
@@ -407,7 +407,15 @@ namespace KSuiteService
             byte[] kess_updinfo = new byte[kess_updinfofilelen];
             // The reply from getupdinfo replaces the array allocated above. The length from
             // getinfofilelength only serves as the go-ahead check.
-            kess_updinfo = Wbs.getupdinfo(m_SN, m_PrdCat, m_OTP);
+            try
+            {
+                kess_updinfo = Wbs.getupdinfo(m_SN, m_PrdCat, m_OTP);
+            }
+            catch (WebException e)
+            {
+                string exbla = e.Message;
+                return (int)KV2WBSERR.KV2_ERR_WBS;
+            }
             // A one-byte reply is a status code, not a list: 5 means locked, 2 means the update
             // could not be opened, and 1 is a service error. Any other single byte falls through
             // the switch and returns 0.
@@ -433,7 +441,7 @@ namespace KSuiteService
             var sr = new StreamReader(kess_updinfostream, Encoding.ASCII);
 
             // Each line is parsed on its own. Entries are appended to FilesList, so calling this
-            // again without clearing the list accumulates duplicates (SecureUpdInfo clears it
+            // again without clearing the list accumulates duplicates (its callers clear it
             // first).
             while (!sr.EndOfStream)
                 parse_data(sr.ReadLine());
@@ -459,7 +467,8 @@ namespace KSuiteService
             if (string.IsNullOrEmpty(LineToParse))
                 return;
 
-            // Lines starting with '#' are comments. Lines with fewer than two fields are ignored.
+            // Lines starting with '#' are comments. Lines with fewer fields than their kind needs
+            // (three for PROD, five for a file) are ignored.
             if (LineToParse.StartsWith("#"))
                 return;
 
@@ -467,7 +476,7 @@ namespace KSuiteService
             var Parsean = LineToParse;
 
             var fields = Parsean.Split(';');
-            if (fields.Length < 2) return;
+            if (fields.Length < (fields[0].Equals("PROD") ? 3 : 5)) return;
             // The PROD line has to come before the file lines. m_Prod decides how later paths are
             // split, and it stays empty until this line is read.
             if (fields[0].Equals("PROD"))
@@ -505,6 +514,7 @@ namespace KSuiteService
 
         public int GetKessVersion(ref string Version)
         {
+            FilesList.Clear();
             int ret = load_kess_updfile();
             // Version is only meaningful when the info file loaded. Otherwise it is "-".
             Version = (ret == 0) ? m_Version.Trim() : "-";
@@ -930,13 +940,14 @@ namespace KSuiteService
 
         #region KSuite zone
         /// <summary>
-        /// Parses the KSuite info file into the same FilesList as load_kess_updfile, appending to
-        /// whatever is already there.
+        /// Parses the KSuite info file into the same FilesList as load_kess_updfile, which it
+        /// clears first.
         /// </summary>
         public int KSuiteUpdInfo(ref string Version)
         {
             long kess_updinfofilelen = 0;
             int ret = 0;
+            FilesList.Clear();
 
 
             try
@@ -954,7 +965,15 @@ namespace KSuiteService
 
 
             byte[] kess_updinfo = new byte[kess_updinfofilelen];
-            kess_updinfo = Wbs.getksuiteupdinfo(m_SN);
+            try
+            {
+                kess_updinfo = Wbs.getksuiteupdinfo(m_SN);
+            }
+            catch (WebException e)
+            {
+                string exbla = e.Message;
+                return (int)KV2WBSERR.KV2_ERR_WBS;
+            }
             if (kess_updinfo.Length == 1)
             {
                 switch (kess_updinfo[0])
@@ -1051,7 +1070,7 @@ namespace KSuiteService
             // A missing or blank logo path registers the user without a logo (null image data).
             if (!string.IsNullOrWhiteSpace(i_imageLogoFilePath) && File.Exists(i_imageLogoFilePath))
             {
-                Bitmap image = new Bitmap(i_imageLogoFilePath);
+                using (Bitmap image = new Bitmap(i_imageLogoFilePath))
                 using (var ms = new MemoryStream())
                 {
                     // Any image format that Bitmap can read is re-encoded as JPEG before it is
@@ -1159,15 +1178,15 @@ namespace KSuiteService
         #region ISecureDownload Members
 
         /// <summary>
-        /// The list is cleared first so that repeated checks do not pile up entries. The Version
-        /// argument is not filled here.
+        /// The list is cleared first so that repeated checks do not pile up entries. Version gets
+        /// the listed version, or "-" when the list did not load.
         /// </summary>
         public int SecureUpdInfo(ref string Version)
         {
             // CheckUpd and GetDownloadList work on this list, so it has to be loaded before they
             // are called.
             FilesList.Clear();
-            return load_kess_updfile();
+            return GetKessVersion(ref Version);
         }
 
         public int SecureDownloadFile(string Section, string PathFileName, int Size, ref byte[] dlFile, int idFile)

@@ -77,7 +77,7 @@ namespace KSuiteService
 
         ~KSuiteLauncherServices()
         {
-            Dispose();
+            Dispose(false);
             GC.SuppressFinalize(this);
         }
         public void Dispose()
@@ -122,7 +122,7 @@ namespace KSuiteService
                 return;
 
             string[] RowParse = LineToParse.Split(new char[] { ';' });
-            if (RowParse.Length < 2) //bad line
+            if (RowParse.Length < (RowParse[0].Equals("PROD") ? 3 : 5)) //bad line
                 return;
 
             if (RowParse[0].Equals("PROD"))   //header
@@ -162,6 +162,7 @@ namespace KSuiteService
         {
             long len = 0;
             int ret = 0;
+            FilesList.Clear();
             try
             {
                 len = Wbs.getinfofilelength(m_PrdCat);
@@ -176,7 +177,15 @@ namespace KSuiteService
                 return (int)len;
 
             byte[] dlFile = new byte[(int)len];
-            dlFile = Wbs.getupdinfo(m_PrdCat);
+            try
+            {
+                dlFile = Wbs.getupdinfo(m_PrdCat);
+            }
+            catch (WebException we)
+            {
+                string s = we.Message;
+                return (int)LAUNCHERWBSERR.LAUN_ERR_WBS;
+            }
             if(dlFile.Length == 1)
             { // an error was found
                 switch (dlFile[0]) //trasform byte in ret

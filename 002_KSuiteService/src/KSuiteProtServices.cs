@@ -60,7 +60,7 @@ namespace KSuiteService
 
         ~KSuiteProtServices()
         {
-            this.Dispose();
+            this.Dispose(false);
 
             // This object will be cleaned up by the Dispose method.
             // Therefore, you should call GC.SupressFinalize to

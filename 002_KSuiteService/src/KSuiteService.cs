@@ -106,7 +106,7 @@ namespace KSuiteService
 
         ~KSuiteKtagServices()
         {
-            this.Dispose();
+            this.Dispose(false);
             GC.SuppressFinalize(this);
         }
         public void Dispose()
@@ -315,7 +315,15 @@ namespace KSuiteService
 
             Byte[] bUpdFile = new Byte[(int)iTo];
 
-            bUpdFile = Wbs.getupdinfo(m_SN, m_PrdCat, m_OTP);
+            try
+            {
+                bUpdFile = Wbs.getupdinfo(m_SN, m_PrdCat, m_OTP);
+            }
+            catch (WebException we)
+            {
+                string m = we.Message;
+                return (int)LOADERWBSERR.L_ERR_WBS;
+            }
             if (bUpdFile.Length == 1)
             {
                 switch (bUpdFile[0])
@@ -368,7 +376,7 @@ namespace KSuiteService
 
             string[] str1 = LineToParse.Split(new char[] { ';' });
 
-            if (str1.Length < (int)2)
+            if (str1.Length < (str1[0].Equals("PROD") ? 3 : 5))
             {
                 return;
             }
@@ -428,6 +436,7 @@ namespace KSuiteService
 
         public int GetLoaderVersion(ref string Version)
         {
+            FilesList.Clear();
             int iRet = load_loader_updfile();
             if (iRet == 0)
             {
@@ -662,6 +671,7 @@ namespace KSuiteService
             Int64 iTo;
             int iRet = 0;
             List<string> tbl = new List<string>();
+            FilesList.Clear();
             try
             {
                 iTo = Wbs.getksuiteinfofilelength(m_SN);
@@ -679,7 +689,15 @@ namespace KSuiteService
 
             Byte[] bUpdFile = new Byte[(int)iTo];
 
-            bUpdFile = Wbs.getksuiteupdinfo(m_SN);
+            try
+            {
+                bUpdFile = Wbs.getksuiteupdinfo(m_SN);
+            }
+            catch (WebException we)
+            {
+                string m = we.Message;
+                return (int)LOADERWBSERR.L_ERR_WBS;
+            }
             if (bUpdFile.Length == 1)
             {
                 switch (bUpdFile[0])
@@ -753,7 +771,7 @@ namespace KSuiteService
             byte[] imageLogoBytes = null;
             if (!String.IsNullOrWhiteSpace(i_imageLogoFilePath) && File.Exists(i_imageLogoFilePath))
             {
-                Bitmap bmp = new Bitmap(i_imageLogoFilePath);
+                using (Bitmap bmp = new Bitmap(i_imageLogoFilePath))
                 using (MemoryStream ms = new MemoryStream())
                 {
                     bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
@@ -865,7 +883,7 @@ namespace KSuiteService
         public int SecureUpdInfo(ref string Version)
         {
             FilesList.Clear();
-            return load_loader_updfile();
+            return GetLoaderVersion(ref Version);
         }
 
         public int SecureDownloadFile(string Section, string PathFileName, int Size, ref Byte[] dlFIle, int idFile)

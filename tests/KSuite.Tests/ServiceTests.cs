@@ -41,7 +41,8 @@ namespace KSuite.Tests
     /// <summary>
     /// A web server that is not the stand-in: it answers every SOAP call with the inner XML that
     /// the test gives for the operation and the call's number, so a test can serve what the
-    /// stand-in never does (a damaged chunk, a hand-written update list).
+    /// stand-in never does (a damaged chunk, a hand-written update list). A null answer fails the
+    /// call with HTTP 503, a network failure on the way.
     /// </summary>
     internal sealed class FakeUpdatesServer : IDisposable
     {
@@ -72,8 +73,15 @@ namespace KSuite.Tests
                 catch (Exception) { return; }
                 XElement op = XDocument.Load(ctx.Request.InputStream).Root.Elements().Last().Elements().First();
                 string name = op.Name.LocalName;
+                string answer = m_answer(name, Interlocked.Increment(ref Calls));
+                if (answer == null)
+                {
+                    ctx.Response.StatusCode = 503;
+                    ctx.Response.Close();
+                    continue;
+                }
                 string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><"
-                    + name + "Response xmlns=\"http://obnovel.to/\">" + m_answer(name, Interlocked.Increment(ref Calls)) + "</" + name + "Response></soap:Body></soap:Envelope>";
+                    + name + "Response xmlns=\"http://obnovel.to/\">" + answer + "</" + name + "Response></soap:Body></soap:Envelope>";
                 byte[] body = Encoding.UTF8.GetBytes(xml);
                 ctx.Response.ContentType = "text/xml; charset=utf-8";
                 ctx.Response.ContentLength64 = body.Length;
@@ -224,10 +232,51 @@ namespace KSuite.Tests
                 }
             }
         }
+
+        [Fact]
+        public void ASuiteListThatBreaksOffAfterItsLengthIsAServiceError()
+        {
+            using (FakeUpdatesServer server = DeviceServiceTests.ListLengthThenDrop())
+            using (ServiceSettings.Override("KSuiteService_UpdatesServices_updates", server.Url))
+            using (ServiceSettings.Override("KSuiteService_KV2Services_kessv2", server.Url))
+            using (ServiceSettings.Override("KSuiteService_KTAGServices_ktag", server.Url))
+            using (KSuiteLauncherServices launcher = new KSuiteLauncherServices("K1", "SvcFake"))
+            using (KSuiteKessServices kess = new KSuiteKessServices("K1"))
+            using (KSuiteKtagServices ktag = new KSuiteKtagServices("K1"))
+            {
+                string version = "";
+                Assert.Equal((int)KSuiteLauncherServices.LAUNCHERWBSERR.LAUN_ERR_WBS, launcher.KSuiteUpdInfo(ref version));
+                Assert.Equal((int)KSuiteKessServices.KV2WBSERR.KV2_ERR_WBS, kess.KSuiteUpdInfo(ref version));
+                Assert.Equal((int)KSuiteKtagServices.LOADERWBSERR.L_ERR_WBS, ktag.KSuiteUpdInfo(ref version));
+            }
+        }
     }
 
     public class DeviceServiceTests
     {
+        /// <summary>
+        /// A server that gives an update list's length and then drops the connection.
+        /// </summary>
+        internal static FakeUpdatesServer ListLengthThenDrop()
+        {
+            return new FakeUpdatesServer((op, n) => op.EndsWith("length") ? "<" + op + "Result>10</" + op + "Result>" : null);
+        }
+
+        [Fact]
+        public void ADevicePackageListThatBreaksOffAfterItsLengthIsAServiceError()
+        {
+            using (FakeUpdatesServer server = ListLengthThenDrop())
+            using (ServiceSettings.Override("KSuiteService_KV2Services_kessv2", server.Url))
+            using (ServiceSettings.Override("KSuiteService_KTAGServices_ktag", server.Url))
+            using (KSuiteKessServices kess = new KSuiteKessServices("K1", "SvcFake"))
+            using (KSuiteKtagServices ktag = new KSuiteKtagServices("K1", "SvcFake"))
+            {
+                string version = "";
+                Assert.Equal((int)KSuiteKessServices.KV2WBSERR.KV2_ERR_WBS, kess.SecureUpdInfo(ref version));
+                Assert.Equal((int)KSuiteKtagServices.LOADERWBSERR.L_ERR_WBS, ktag.SecureUpdInfo(ref version));
+            }
+        }
+
         [Fact]
         public void DevicePackagesAreRefusedWithoutADeviceLogin()
         {
@@ -455,7 +504,9 @@ namespace KSuite.Tests
                 Assert.True(session > 0);
                 analytics.RecordDeviceAction("12345", "Read", 7, false);
                 analytics.EndSession();
-                Assert.Throws<AnalyticsException>(() => analytics.StartSession("Linux", 1920, 1080, 1366, 768, "1.00.0.0"));
+                Assert.Equal(0, analytics.Dump);
+                analytics.StartSession("Linux", 1920, 1080, 1366, 768, "1.00.0.0");
+                Assert.True(analytics.Dump > session);
 
                 using (AnalyticsServices next = new AnalyticsServices())
                 {
