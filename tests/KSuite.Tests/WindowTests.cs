@@ -245,6 +245,12 @@ namespace KSuite.Tests
 
                     KSuiteStaticGlobals.LanguageId = "xx-XX";
                     Assert.Null(form.FillUserData.Language);
+
+                    // The privacy checkbox and its text share the last row, side by side.
+                    Control check = WindowTestSupport.Find<CheckBox>(form, "chkPrivacy");
+                    Control privacy = WindowTestSupport.Find<FlowLayoutPanel>(form, "pnlRegPrivacy");
+                    Assert.Equal(check.Top, privacy.Top);
+                    Assert.True(check.Right <= privacy.Left);
                 }
             }
             finally
@@ -434,6 +440,12 @@ namespace KSuite.Tests
             }
         }
 
+        private class LinkTag
+        {
+            public int Reads;
+            public override string ToString() { Reads++; return "no link"; }
+        }
+
         private class ClickedListView : CustomListView
         {
             public void LeftButtonDownAt(Point i_point)
@@ -462,6 +474,8 @@ namespace KSuite.Tests
                 list.Columns.Add(new KSuiteCommon.Controls.Decorators.ClickableURLColumnHeader("Store", 150, HorizontalAlignment.Left, list));
                 list.Items.Add(new ListViewItem(new[] { "b", "www" }) { Tag = "http://127.0.0.1/b" });
                 list.Items.Add(new ListViewItem(new[] { "a", "www" }) { Tag = "http://127.0.0.1/a" });
+                LinkTag link = new LinkTag();
+                list.Items.Add(new ListViewItem("c") { Tag = link });
                 customList.Items.Add("item");
                 customBox.Items.Add("item");
                 form.Controls.AddRange(new Control[] { dock, filter, dropDown, popup, progress, list, customList, customBox });
@@ -503,12 +517,18 @@ namespace KSuite.Tests
                     Assert.NotEqual(Color.FromArgb(222, 212, 0).ToArgb(), bitmap.GetPixel(150, 10).ToArgb());
                 }
 
-                Assert.Equal(new[] { "a", "b" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "a", "b", "c" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                 Rectangle row = list.Items[0].Bounds;
                 list.MouseAt(150, row.Top + 3, false);
                 Assert.Equal(Cursors.Hand, list.Cursor);
                 list.MouseAt(50, row.Top + 3, false);
                 Assert.Equal(Cursors.Default, list.Cursor);
+                // A row without the link cell, and a click beside the link column, open nothing.
+                Rectangle shortRow = list.Items[2].Bounds;
+                list.MouseAt(50, shortRow.Top + 3, false);
+                Assert.Equal(Cursors.Default, list.Cursor);
+                list.MouseAt(50, shortRow.Top + 3, true);
+                Assert.Equal(0, link.Reads);
 
                 // A click beside the items does not reach the list; one on an item does.
                 int mouseDowns = 0;
@@ -540,6 +560,7 @@ namespace KSuite.Tests
                 Assert.False(filter.Remove.Visible);
 
                 Assert.Equal(0, new ListViewItemComparer().Compare(new ListViewItem(new[] { "ab", "c" }), new ListViewItem(new[] { "a", "bc" })));
+                Assert.True(new ListViewItemComparer().Compare(new ListViewItem(new[] { "a", "b" }), new ListViewItem("b")) < 0);
             }
         }
     }
@@ -563,6 +584,42 @@ namespace KSuite.Tests
             Assert.Equal(42, helper.OperationOutput);
             Assert.True(splashShown);
             Assert.Empty(Application.OpenForms.OfType<SplashScreen>());
+        }
+
+        [Fact]
+        public void AFailedOperationStillClosesTheSplash()
+        {
+            WindowTestSupport.NewWorkingFolderWithFont();
+            LongOperationHelper helper = new LongOperationHelper(h => { throw new InvalidOperationException("failed"); });
+
+            // The error is raised on the UI thread; where it goes depends on the runtime.
+            helper.Start();
+            Assert.Empty(Application.OpenForms.OfType<SplashScreen>());
+        }
+
+        [Fact]
+        public void WaitingForAllHelpersLetsAnotherHelperStartAndEndMeanwhile()
+        {
+            WindowTestSupport.NewWorkingFolderWithFont();
+            Exception waitError = null;
+            bool otherDone = false;
+            LongOperationHelper helper = new LongOperationHelper(h =>
+            {
+                Control splash = (Control)h.SplashScreenWindow;
+                splash.BeginInvoke((Action)(() =>
+                {
+                    try { LongOperationHelper.WaitForAllActiveHelpers(); }
+                    catch (Exception e) { waitError = e; }
+                }));
+                splash.BeginInvoke((Action)(() => { new LongOperationHelper(h2 => null).Start(); otherDone = true; }));
+                Thread.Sleep(500);
+                return null;
+            });
+
+            helper.Start();
+
+            Assert.True(otherDone);
+            Assert.Null(waitError);
         }
 
         [Fact]

@@ -42,6 +42,10 @@ namespace KSuiteCommon
 			{
 				components.Dispose();
 			}
+			if (disposing)
+			{
+				AlienBrush.Dispose();
+			}
 
 			base.Dispose(disposing);
 		}

@@ -44,6 +44,10 @@ namespace KSuiteCommon
 			{
 				components.Dispose();
 			}
+			if( disposing && ( timer != null ) )
+			{
+				timer.Dispose();
+			}
 			base.Dispose( disposing );
 		}
 

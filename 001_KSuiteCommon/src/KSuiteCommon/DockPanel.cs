@@ -239,11 +239,13 @@ namespace KSuiteCommon
 
 		private void ShowPanelButton_Click(object sender, EventArgs e)
 		{
+			showControlArea = true;
 			ShowWorkingArea();
 		}
 
 		private void HidePanelButton_Click(object sender, EventArgs e)
 		{
+			showControlArea = false;
 			HideWorkingArea();
 		}
 

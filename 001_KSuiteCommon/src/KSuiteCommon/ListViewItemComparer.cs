@@ -22,8 +22,7 @@ namespace KSuiteCommon
         /// <returns>The result of the comparison. "0" if equal, negative if "x" is less than "y" and positive if "x" is greater than "y"</returns>
         public int Compare(Object x, Object y)
         {
-            // Both items must be ListViewItems, and y needs at least as many sub items as x or the
-            // indexing below throws.
+            // Both items must be ListViewItems; each joins all of its own sub items.
             ListViewItem ItemX = (ListViewItem)x;
             ListViewItem ItemY = (ListViewItem)y;
             string sX = "";
@@ -32,7 +31,10 @@ namespace KSuiteCommon
             for (int i = 0; i < ItemX.SubItems.Count; i++)
             {
                 sX += ItemX.SubItems[i].Text;
-                sY += ItemY.SubItems[i].Text;                
+            }
+            for (int i = 0; i < ItemY.SubItems.Count; i++)
+            {
+                sY += ItemY.SubItems[i].Text;
             }
 
             // The joined text compares as one string, so {"ab","c"} equals {"a","bc"}.

@@ -42,6 +42,7 @@ namespace KSuiteCommon
 
         // filed for status monitor
         private IStatusMonitor m_statusMonitorForSkip = null;
+        private IStatusMonitor m_connectedStatusMonitor = null;
 
         // static list of instanced helpers still working in background to avoid the use of peocessMessages
         private static List<LongOperationHelper> activeHelpers = null;
@@ -122,13 +123,14 @@ namespace KSuiteCommon
             m_bw.ProgressChanged += bw_ProgressChanged;
             // anyway hide on kill
             m_bw.RunWorkerCompleted += delegate(object sender, RunWorkerCompletedEventArgs e) {
+                // hide the splash screen once has completed
+                HideSplashScreen();
                 if (e.Error != null)
                 {
+                    activeHelpers.Remove(this);
                     System.Diagnostics.Debugger.Break();
                     throw e.Error;
                 }
-                // hide the splash screen once has completed
-                HideSplashScreen();
             };
 
             // add to active helpers
@@ -167,6 +169,11 @@ namespace KSuiteCommon
             // Handlers are removed so the worker holds no reference back to this helper; the
             // completion delegate is not removed.
             m_bw.ProgressChanged -= bw_ProgressChanged;
+            if (m_connectedStatusMonitor != null)
+            {
+                m_connectedStatusMonitor.ProgressUpdate -= statusMonitor_ProgressUpdate;
+                m_connectedStatusMonitor.ActivateSkipFWUpdates -= statusMonitor_ActivateSkipFWUpdates;
+            }
         }
 
         /// <summary>
@@ -292,7 +299,8 @@ namespace KSuiteCommon
                 IStatusMonitor sm = i_deviceManager.StatusMonitor;
                 if (sm != null)
                 {
-                    // attach handlers
+                    // attach handlers (detached when Start ends)
+                    m_connectedStatusMonitor = sm;
                     sm.ProgressUpdate += statusMonitor_ProgressUpdate;
                     sm.ActivateSkipFWUpdates += statusMonitor_ActivateSkipFWUpdates;
                 }
@@ -321,8 +329,8 @@ namespace KSuiteCommon
                 // monitor that asked.
                 m_statusMonitorForSkip = sender;    // store reference to the status monitor
                 m_splashScreen.StartSkip();
-                // SkipResult is subscribed on each activation, so a second activation on the same
-                // splash screen gives a second subscription and the answer is delivered twice.
+                // SkipResult is subscribed once per splash screen, so each answer is delivered once.
+                m_splashScreen.SkipResult -= m_splashScreen_SkipResult;
                 m_splashScreen.SkipResult += m_splashScreen_SkipResult;
             }
         }
@@ -369,7 +377,7 @@ namespace KSuiteCommon
             if (LongOperationHelper.activeHelpers != null)
             {
                 // Each busy worker is waited on in turn by pumping messages on the UI thread.
-                foreach (var helper in LongOperationHelper.activeHelpers)
+                foreach (var helper in LongOperationHelper.activeHelpers.ToArray())
                 {
                     // Helper continues only if it manages a background worker and it is not the calling process (avoid waiting forever)
                     if ((helper.m_bw != null) && (!IsCallerOnCallStack(helper)))

@@ -192,7 +192,7 @@ namespace KSuiteCommon
             {
                 Brush backBrush = null;
                 Image backImage = null;
-                Brush txtBrush = new SolidBrush(this.ForeColor);
+                Brush txtBrush = null;
                 string  txtItem = this.Items[e.Index].ToString();
                 
                 // Se la riga è selezionata imposta le apposite proprietà
@@ -219,6 +219,8 @@ namespace KSuiteCommon
                 }
                 
                 e.Graphics.DrawString(txtItem, this.Font, txtBrush, (RectangleF)e.Bounds, this.itemStringFormat);
+                backBrush.Dispose();
+                txtBrush.Dispose();
             }
         }
 
@@ -259,7 +261,7 @@ namespace KSuiteCommon
                 for (int i = this.TopIndex; i < this.Items.Count; ++i)
                 {
                     DrawItemState dis = (SelectedIndices.Contains(i)) ? DrawItemState.Selected : DrawItemState.Default;
-                    Rectangle rect = new Rectangle(0, itemYPos, e.ClipRectangle.Width, this.ItemHeight);
+                    Rectangle rect = new Rectangle(0, itemYPos, this.ClientRectangle.Width, this.ItemHeight);
                     DrawItemEventArgs diargs = new DrawItemEventArgs(e.Graphics, this.Font, rect, i, dis);
                     this.OnDrawItem(diargs);
                     itemYPos += this.ItemHeight;

@@ -154,6 +154,7 @@ namespace KSuiteCommon
 			sf.Alignment = StringAlignment.Center;
             // Center alignment centres the text horizontally on Width / 2.
             e.Graphics.DrawString(label, KSuiteStaticGlobals.FontRegularSize13, System.Drawing.Brushes.Black, new Point(Width / 2, topLabel), sf);
+			sf.Dispose();
 		}
 		#endregion Private Methods
 

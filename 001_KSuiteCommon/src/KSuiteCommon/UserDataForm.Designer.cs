@@ -249,7 +249,7 @@ namespace KSuiteCommon
             // 
             resources.ApplyResources(this.RegistrDataPanel, "RegistrDataPanel");
             this.RegistrDataPanel.BackColor = System.Drawing.Color.Transparent;
-            this.RegistrDataPanel.Controls.Add(this.pnlRegPrivacy, 0, 13);
+            this.RegistrDataPanel.Controls.Add(this.pnlRegPrivacy, 1, 13);
             this.RegistrDataPanel.Controls.Add(this.panel4, 0, 4);
             this.RegistrDataPanel.Controls.Add(this.panel3, 0, 3);
             this.RegistrDataPanel.Controls.Add(this.panel11, 0, 8);

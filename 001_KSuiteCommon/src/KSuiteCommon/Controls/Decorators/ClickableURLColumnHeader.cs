@@ -42,12 +42,12 @@ namespace KSuiteCommon.Controls.Decorators
             {
                 ListViewItem selection = source.GetItemAt(e.X, e.Y);
 
-                if (selection != null)
+                if (selection != null && selection.SubItems.IndexOf(source.HitTest(e.Location).SubItem) == Index)
                 {
                     try
                     {
-                        // A click anywhere on the row opens the Tag URL, not only a click on this
-                        // column. Text that is not a URL is ignored silently.
+                        // A click on this column's cell opens the Tag URL. Text that is not a URL is
+                        // ignored silently.
                         Uri url = new Uri(GetActionURL(selection));
                         Process.Start(url.ToString());
                     }
@@ -75,7 +75,7 @@ namespace KSuiteCommon.Controls.Decorators
 
                 // Index is this column's position, so the hand cursor shows only while over this
                 // column's cell.
-                if (info.SubItem != null && info.SubItem == info.Item.SubItems[Index])
+                if (info.SubItem != null && info.Item.SubItems.IndexOf(info.SubItem) == Index)
                 {
                     source.Cursor = Cursors.Hand;
                 }
