@@ -795,8 +795,8 @@ namespace KESSCommunication
 
         /// <summary>
         /// Copies every file in one memory-card folder into SWPath. Names that would resolve
-        /// outside SWPath are skipped. The whole directory listing is collected before any file is
-        /// exported.
+        /// outside SWPath, and files whose export reports an error, are skipped. The whole
+        /// directory listing is collected before any file is exported.
         /// </summary>
         public void KESSDownloadSDFiles(string SWPath, string SDPath)
         {
@@ -831,6 +831,10 @@ namespace KESSCommunication
                 // The buffer is sized from the size reported while listing.
                 byte[] Unpack = new byte[File.Size];
                 MMCExportFile(File.Name, Unpack, File.Size, ref Error);
+                if (Error != 0)
+                {
+                    continue;
+                }
                 System.IO.File.WriteAllBytes(Path, Unpack);                
             }
         }
@@ -872,6 +876,7 @@ namespace KESSCommunication
                     if (ext == ".FMW" || ext == ".FKW" || ext == ".DAT")
                     {
                         byte[] Local = System.IO.File.ReadAllBytes(file);
+                        RetVal = -1;
 
                         if (Local.Length > 0)
                         {
@@ -892,7 +897,7 @@ namespace KESSCommunication
                 }
             }
 
-            // True once any processed file has left RetVal at 0.
+            // True once any file sent has returned 0; an empty file is not sent and does not count.
             return ps_fl_uprt;
         }
 
@@ -1172,6 +1177,10 @@ namespace KESSCommunication
         {
             List<uint> locIds = new List<uint>();
             uint[] devices = GetDevicesList();
+            if (devices == null)
+            {
+                return locIds;
+            }
 
             for (int i = 0; i < MAX_DEVICES_COUNT; i++)
             {
@@ -1193,6 +1202,10 @@ namespace KESSCommunication
         {
             List<uint> locIds = new List<uint>();
             uint[] devices = GetDevicesList();
+            if (devices == null)
+            {
+                return locIds;
+            }
 
             for (int i = 0; i < MAX_DEVICES_COUNT; i++)
             {
@@ -1246,9 +1259,9 @@ namespace KESSCommunication
         /// <summary>
         /// Parses one report line of the form "&lt;device path&gt;;&lt;hex CRC&gt;". For example,
         /// "\System\Protocol\FL0301.prt;1A2B3C4D" gives KessName "FL0301.prt", CRC32 0x1A2B3C4D and
-        /// AlienName "F0301.FMW". The method returns false for null or empty lines and for paths
-        /// outside the Crp, Protocol and Plugin folders. In those cases the ref outputs are left
-        /// untouched.
+        /// AlienName "F0301.FMW". The method returns false for null or empty lines, for lines
+        /// without a CRC field and for paths outside the Crp, Protocol and Plugin folders. In those
+        /// cases the ref outputs are left untouched.
         /// </summary>
         public bool KESSReportLineData(string ReportLine, ref string KessName, ref string AlienName, ref uint CRC32)
         {
@@ -1257,8 +1270,13 @@ namespace KESSCommunication
                 return false;
             }
 
-            string FLName = ReportLine.Split(';')[0];
-            string DeviceCRC = ReportLine.Split(';')[1];
+            string[] Fields = ReportLine.Split(';');
+            if (Fields.Length < 2)
+            {
+                return false;
+            }
+            string FLName = Fields[0];
+            string DeviceCRC = Fields[1];
             // The trailing separator is added so the comparison below matches folder strings
             // exactly. The comparison is case-sensitive.
             string Dir = Path.GetDirectoryName(FLName) + "\\";
@@ -1278,8 +1296,8 @@ namespace KESSCommunication
         /// <summary>
         /// Maps a file name on the device to the matching local update file name. First the
         /// extension changes: .crp becomes .DAT, .prt becomes .FMW and .kprt becomes .FKW. Then the
-        /// first "L" is removed, in either case. For example, "FL0301.prt" becomes "FL0301.FMW",
-        /// which becomes "F0301.FMW".
+        /// first "L", if there is one, is removed, in either case. For example, "FL0301.prt" becomes
+        /// "FL0301.FMW", which becomes "F0301.FMW".
         /// </summary>
         public string KessNameToAlienName(string KessName)
         {
@@ -1316,7 +1334,11 @@ namespace KESSCommunication
 
             // IndexOf ignores case, so the first "l" or "L" anywhere in the name is removed, not
             // only one in the prefix.
-            AlienName = AlienName.Remove(AlienName.IndexOf("L", StringComparison.OrdinalIgnoreCase), 1);
+            int LIndex = AlienName.IndexOf("L", StringComparison.OrdinalIgnoreCase);
+            if (LIndex >= 0)
+            {
+                AlienName = AlienName.Remove(LIndex, 1);
+            }
             return AlienName;
         }
 

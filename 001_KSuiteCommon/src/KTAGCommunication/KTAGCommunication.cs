@@ -402,6 +402,7 @@ namespace KTAGCommunication
                     if (ext == ".PRT" || ext == ".CRP")
                     {
                         byte[] Local = System.IO.File.ReadAllBytes(file);
+                        RetVal = -1;
 
                         if (Local.Length > 0)
                         {
