@@ -579,9 +579,10 @@ namespace KSuiteCommon.Devices
                             {
                                 Directory.CreateDirectory(directory);
                             }
-                            binFileWriter = new FileStream(file, FileMode.Create, FileAccess.ReadWrite);
-                            binFileWriter.Write(buffer, 0, buffer.Length);
-                            binFileWriter.Close();
+                            using (binFileWriter = new FileStream(file, FileMode.Create, FileAccess.ReadWrite))
+                            {
+                                binFileWriter.Write(buffer, 0, buffer.Length);
+                            }
                         }
                     }
                 }
@@ -703,7 +704,7 @@ namespace KSuiteCommon.Devices
                     catch (Exception ex)
                     {
                         String str = ex.Message;
-                        return 1;
+                        return -1;
                     }
                     Logger.Debug("send sign");
                     rc = i_wsSecurityService.SendDeviceSignature(TX_PCK);
@@ -1785,16 +1786,31 @@ namespace KSuiteCommon.Devices
                 memStreamBackup.Read(microSectionBuffer, 0, (int)microSectionSize);
                 byte[] apDiag = null;
                 rc = m_commKTag.LOADERWriteMicro(microSectionBuffer, (int)microSectionSize, apDiag, 4096);
+                if (rc != 0) // LOADER_SUCCESS 
+                {
+                    DeviceManagerSettings.StatusMonitor.SignalErrorMessage("IDS_LOADER_ERROR_" + m_commKTag.LOADERIDSERROR(rc), true);
+                    return false;
+                }
             }
             if ((wSectionMap & 0x200) == 0x200)
             {
                 memStreamBackup.Read(flashSectionBuffer, 0, (int)flashSectionSize);
                 rc = m_commKTag.LOADERWriteFlash(flashSectionBuffer, (int)flashSectionSize);
+                if (rc != 0) // LOADER_SUCCESS 
+                {
+                    DeviceManagerSettings.StatusMonitor.SignalErrorMessage("IDS_LOADER_ERROR_" + m_commKTag.LOADERIDSERROR(rc), true);
+                    return false;
+                }
             }
             if ((wSectionMap & 0x400) == 0x400)
             {
                 memStreamBackup.Read(eepromSectionBuffer, 0, (int)eepromSectionSize);
                 rc = m_commKTag.LOADERWriteEeprom(eepromSectionBuffer, (int)eepromSectionSize);
+                if (rc != 0) // LOADER_SUCCESS 
+                {
+                    DeviceManagerSettings.StatusMonitor.SignalErrorMessage("IDS_LOADER_ERROR_" + m_commKTag.LOADERIDSERROR(rc), true);
+                    return false;
+                }
             }
 
             return true;
@@ -1948,18 +1964,20 @@ namespace KSuiteCommon.Devices
             int i_maxInternetConnectionRetries = 1)
         {
             int i;
-            // The loop stops when internet is available or on the last allowed try. With the
+            // The loop stops when internet is available or after the last allowed try, which is not
+            // followed by a pause; with no internet by then the exchange is abandoned. With the
             // default of 1, it makes a single check and never sleeps.
             for (i = 0; i < i_maxInternetConnectionRetries; ++i)
             {
-                if (wsKTag.IsInternetAvailable() || i >= (i_maxInternetConnectionRetries - 1))
+                if (wsKTag.IsInternetAvailable())
                 {
                     break;
                 }
-                Thread.Sleep(1000);
+                if (i < (i_maxInternetConnectionRetries - 1))
+                    Thread.Sleep(1000);
 
             }
-            if (i == 15)
+            if (i == i_maxInternetConnectionRetries)
             {
                 DeviceManagerSettings.StatusMonitor.SignalMessage("IDS_NO_INTERNET_CONNECTION", true);
                 return false;
