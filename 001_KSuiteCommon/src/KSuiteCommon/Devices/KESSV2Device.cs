@@ -748,9 +748,10 @@ namespace KSuiteCommon.Devices
                                 Directory.CreateDirectory(directory);
                             }
 
-                            FileStream outStream = new FileStream(filePath, FileMode.Create, FileAccess.ReadWrite);
-                            outStream.Write(buffer, 0, buffer.Length);
-                            outStream.Close();
+                            using (FileStream outStream = new FileStream(filePath, FileMode.Create, FileAccess.ReadWrite))
+                            {
+                                outStream.Write(buffer, 0, buffer.Length);
+                            }
                         }
                     }
 
@@ -903,7 +904,7 @@ namespace KSuiteCommon.Devices
             // Up to three seed and sign rounds. Each round fetches a new seed from the service,
             // has the device sign it into the 128-byte buffer, and sends the result. A nonzero
             // return from GetDeviceSeed ends the method at once with that code. An exception while
-            // signing returns 1.
+            // signing returns -1.
             for (i = 0; i < 3; i++)
             {
                 retValue = i_wsSecurityService.GetDeviceSeed(ref Seed);
@@ -919,7 +920,7 @@ namespace KSuiteCommon.Devices
                 catch (Exception exc)
                 {
                     String x = exc.Message;
-                    return 1;
+                    return -1;
                 }
                 retValue = i_wsSecurityService.SendDeviceSignature(Signature);
 
@@ -1501,11 +1502,11 @@ namespace KSuiteCommon.Devices
             ret = m_commKESS.KESSServerExchangeDataIn(out data1, ref size);
             if (ret != 0)
             {
-                // Logging here uses i_wsSecurityService without checking it for null. The null
-                // check further down covers only the online exchange.
+                // Without a service or a signature the log goes out with the zero-filled one.
                 using (KSuiteService.KSuiteKV2ProtServices wsKESS=new KSuiteService.KSuiteKV2ProtServices())
                 {
-                    wsKESS.SetSignature(i_wsSecurityService.GetSignature());
+                    if (i_wsSecurityService != null && i_wsSecurityService.GetSignature() != null)
+                        wsKESS.SetSignature(i_wsSecurityService.GetSignature());
                     wsKESS.SendSetupLog("DATAIN", ret.ToString());
                 }
                 return ret;
@@ -1531,7 +1532,8 @@ namespace KSuiteCommon.Devices
                 {
                     using (KSuiteService.KSuiteKV2ProtServices wsKESS = new KSuiteService.KSuiteKV2ProtServices())
                     {
-                        wsKESS.SetSignature(i_wsSecurityService.GetSignature());
+                        if (i_wsSecurityService.GetSignature() != null)
+                            wsKESS.SetSignature(i_wsSecurityService.GetSignature());
                         wsKESS.SendSetupLog("SEEDANDKEY", ret.ToString());
                     }
                 }
