@@ -38,21 +38,21 @@ namespace KSuiteCommon.Devices.Kess
 
         [DllImport(DllName, CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
         private static extern bool KessGetPlugInDesc(int TableID, int BootID, int PlugInID,
-            [MarshalAs(UnmanagedType.LPStr)] string Desc);
+            byte[] Desc);
 
         [DllImport(DllName, CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
-        private static extern void KessGetData(int ModeID, int Index, s_K_TABLEDATA KTD);
+        private static extern void KessGetData(int ModeID, int Index, ref s_K_TABLEDATA KTD);
 
         [DllImport(DllName, CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
-        private static extern void KessGetDataByID(int ModeID, int ID, s_K_TABLEDATA KTD);
+        private static extern void KessGetDataByID(int ModeID, int ID, ref s_K_TABLEDATA KTD);
 
         [DllImport(DllName, CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
         private static extern int KessLoadHelpList(int KessFam,
-            [MarshalAs(UnmanagedType.LPStr)] string LNG, [MarshalAs(UnmanagedType.LPStr)] string FileList);
+            [MarshalAs(UnmanagedType.LPStr)] string LNG, byte[] FileList);
         [DllImport(DllName, CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
         private static extern int KessLoadHelpDesc(int KessFam,
             [MarshalAs(UnmanagedType.LPStr)] string LNG, [MarshalAs(UnmanagedType.LPStr)] string FileName,
-            [MarshalAs(UnmanagedType.LPStr)] string FileDesc);
+            byte[] FileDesc);
 
         [DllImport(DllName, CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
         private static extern bool KessIsProtocolEnabled(int ModeID, int Protocol);
@@ -148,29 +148,42 @@ namespace KSuiteCommon.Devices.Kess
             return KessGetUtilityList(TableID, BootID);
         }
 
+        /// <summary>
+        /// The native code writes a NUL-terminated string into a 1024-byte buffer, decoded with the
+        /// ANSI code page; the same holds for the help list and description below.
+        /// </summary>
         public bool KESSGetPlugInDesc(int TableID, int BootID, int PlugInID, ref string Desc)
         {
-            return KessGetPlugInDesc(TableID, BootID, PlugInID, Desc);
+            byte[] ByteDesc = new byte[1024];
+            bool retValue = KessGetPlugInDesc(TableID, BootID, PlugInID, ByteDesc);
+            Desc = System.Text.Encoding.Default.GetString(ByteDesc).TrimEnd('\0');
+            return retValue;
         }
 
         public void KESSGetData(int ModeID, int Index, ref s_K_TABLEDATA KTD)
         {
-            KessGetData(ModeID, Index, KTD);
+            KessGetData(ModeID, Index, ref KTD);
         }
 
         public void KESSGetDataByID(int ModeID, int ID, ref s_K_TABLEDATA KTD)
         {
-            KessGetDataByID(ModeID, ID, KTD);
+            KessGetDataByID(ModeID, ID, ref KTD);
         }
 
         public int KESSLoadHelpList(int KessFam, string LNG, ref string FileList)
         {
-            return KessLoadHelpList(KessFam, LNG, FileList);
+            byte[] ByteList = new byte[1024];
+            int retValue = KessLoadHelpList(KessFam, LNG, ByteList);
+            FileList = System.Text.Encoding.Default.GetString(ByteList).TrimEnd('\0');
+            return retValue;
         }
 
         public int KESSLoadHelpDesc(int KessFam, string LNG, string FileName, ref string FileDesc)
         {
-            return KessLoadHelpDesc(KessFam, LNG, FileName, FileDesc);
+            byte[] ByteDesc = new byte[1024];
+            int retValue = KessLoadHelpDesc(KessFam, LNG, FileName, ByteDesc);
+            FileDesc = System.Text.Encoding.Default.GetString(ByteDesc).TrimEnd('\0');
+            return retValue;
         }
 
         public bool KESSIsProtocolEnabled(int ModeID, int Protocol)
