@@ -239,6 +239,7 @@ namespace KSuiteCommon
             {
                 i_device.DisposeWebService();
                 i_device.Terminate(true);
+                m_devices.Remove(i_device);
             }
             finally
             {
