@@ -228,9 +228,9 @@ namespace KSuite.Tests
                     Assert.False(kess.GetDeviceSignature(ws));
                     Assert.False(kess.GetDeviceOTP(ws));
                     Assert.Null(kess.GetDeviceFirmwareVersion(ws));
-                    // The server refuses (-1); logging that refusal needs the signature that the
-                    // refused login never gave, so the KESS code throws there.
-                    Assert.Throws<NullReferenceException>(() => kess.SeedAndKey(ws));
+                    // The server refuses (-1); the refusal is logged without the signature that
+                    // the refused login never gave.
+                    Assert.Equal(-1, kess.SeedAndKey(ws));
                     kess.Sbfk(ws);
                     Assert.Equal(-1, kess.GetKessCert("FL0301", "R", 0, ws));
                 }
@@ -300,6 +300,29 @@ namespace KSuite.Tests
                 Assert.Equal(2, ktag.GetLoaderPassword(IntPtr.Zero, 1, null));
                 Assert.Equal(4, identified);
                 Assert.Equal(new[] { "IDS_ECU_IDENTIFY", "IDS_READ_INFO", "IDS_ECU_IDENTIFY", "IDS_ECU_IDENTIFY", "IDS_ECU_IDENTIFY" }, ecuMessages);
+            }
+            finally
+            {
+                manager.Terminate();
+            }
+        }
+
+        [Fact]
+        public void WithoutInternetTheECUIsNotIdentified()
+        {
+            RecordingStatusMonitor monitor = new RecordingStatusMonitor();
+            DeviceManager manager = DeviceTestSupport.Found("ktag", monitor);
+            try
+            {
+                KTagDevice ktag = (KTagDevice)manager.MainDevice;
+                KTAGCommunication.KTAGCommunication.s_LOADER_IDFILE idFile = new KTAGCommunication.KTAGCommunication.s_LOADER_IDFILE();
+                KTAGCommunication.KTAGCommunication.TD_MICRO_INFO micro = new KTAGCommunication.KTAGCommunication.TD_MICRO_INFO();
+                Assert.True(ktag.SetPlugin(3, 7));
+                using (ServiceSettings.Override("KSuiteService_KTAGServices_ktag", "http://127.0.0.1:1/ksuite/ktag.asmx"))
+                {
+                    Assert.False(ktag.IdentifyECU(3, 7, ref idFile, ref micro));
+                }
+                Assert.Equal(new[] { "message:IDS_NO_INTERNET_CONNECTION" }, monitor.Messages);
             }
             finally
             {
@@ -378,7 +401,14 @@ namespace KSuite.Tests
             Assert.True(kess.KESSUpdateProtocol(folder, new RecordingStatusMonitor()));
             kess.KESSDownloadReport(ref report);
             Assert.Contains(@"\System\Protocol\F0301.FMW;CBF43926", report);
+            // An empty protocol file is not sent, so it is no update; a line with no CRC names no file.
+            File.WriteAllText(Path.Combine(folder, "F0302.FMW"), "");
+            Assert.False(kess.KESSUpdateProtocol(folder, new RecordingStatusMonitor()));
+            string kessName = null, alienName = null;
+            uint kessCrc = 0;
+            Assert.False(kess.KESSReportLineData("KESS report", ref kessName, ref alienName, ref kessCrc));
             Assert.Equal("F0301.FMW", kess.KessNameToAlienName("FL0301.prt"));
+            Assert.Equal("P0310.FMW", kess.KessNameToAlienName("P0310.prt"));
             // Logs, the exchanged file, a scrambled file and the Genius data.
             MemoryStream log = new MemoryStream(new byte[] { 1, 2, 3 });
             kess.KESSUpdateLogFiles(ref log);
@@ -412,6 +442,8 @@ namespace KSuite.Tests
             string name = null;
             uint crc = 0;
             Assert.Contains(report, line => ktag.LOADERReportLineData(line, ref name, ref crc) && name == "L0301.PRT" && crc == 0xCBF43926u);
+            File.WriteAllText(Path.Combine(folder, "L0302.PRT"), "");
+            Assert.False(ktag.LOADERUpdateProtocol(folder, new RecordingStatusMonitor()));
             // What is written to the ECU's flash is the section read back.
             Assert.Equal(0, ktag.LOADERWriteFlash(new byte[] { 8, 9 }, 2));
             byte[] section;
