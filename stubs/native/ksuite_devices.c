@@ -23,8 +23,8 @@
  * plugged in.
  *
  * KSUITE_STUB_DEVICES says what is plugged in: none, kess, ktag or both (default kess), or a
- * comma-separated list with one word a tool, e.g. "kess,kess" for two KESS. It is read at each
- * call.
+ * comma-separated list with one word a tool, e.g. "kess,kess" for two KESS; "unlisted" makes the
+ * device listing fail. It is read at each call.
  *
  * Build: gcc -shared -fPIC -O0 -o libksuitestub.so ksuite_devices.c
  * KSuiteCommon.dll.config maps the DLL names onto libksuitestub.so.
@@ -309,8 +309,11 @@ static block ktag_sections[3];
 
 EXPORT int32_t GetDevicesInfoList(uint32_t *DeviceLocIds)
 {
+    const char *v = getenv("KSUITE_STUB_DEVICES");
     int slot = 0;
     int i;
+    if (v != NULL && strcmp(v, "unlisted") == 0)
+        return 0;
     /* A second tool of a kind gets the next location ID. */
     for (i = 0; i < plugged("kess"); i++, slot++)
     {

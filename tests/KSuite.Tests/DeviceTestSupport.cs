@@ -40,7 +40,7 @@ namespace KSuite.Tests
     {
         /// <summary>
         /// Says which tools the device stand-in shows as plugged in (none, kess, ktag, both, or a
-        /// list such as "kess,kess").
+        /// list such as "kess,kess"); "unlisted" makes its device listing fail.
         /// </summary>
         public static void Plug(string i_devices)
         {

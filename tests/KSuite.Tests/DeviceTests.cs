@@ -163,6 +163,15 @@ namespace KSuite.Tests
             Assert.Equal(new[] { "warning:IDS_CONTACT_SUPPORT_UNSUPPORTED_VERSION", "warning:IDS_CONTACT_SUPPORT_UNSUPPORTED_VERSION" }, monitor.Messages);
         }
 
+        [Fact]
+        public void AFailedDeviceListingFindsNoTool()
+        {
+            RecordingStatusMonitor monitor = new RecordingStatusMonitor();
+            DeviceManager manager = DeviceTestSupport.Found("unlisted", monitor);
+            Assert.False(manager.HasDevices());
+            Assert.Empty(monitor.Messages);
+        }
+
         // C10: the wake-up threads keep the tool busy while a certificate or a key is pending
         [Fact]
         public void WakeUpThreadsCountWhileAnExchangeIsPendingAndStopOnRequest()
