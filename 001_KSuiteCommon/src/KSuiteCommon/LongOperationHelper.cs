@@ -128,7 +128,8 @@ namespace KSuiteCommon
                 if (e.Error != null)
                 {
                     activeHelpers.Remove(this);
-                    System.Diagnostics.Debugger.Break();
+                    if (System.Diagnostics.Debugger.IsAttached)
+                        System.Diagnostics.Debugger.Break();
                     throw e.Error;
                 }
             };
