@@ -28,7 +28,7 @@ namespace KSuiteService
 
             Uri uri = new Uri(Wbs.Url);
             KSuiteServiceWebRequest oKsuiteRequest = new KSuiteServiceWebRequest();
-            oKsuiteRequest.KSuiteWebRequest(uri, ref m_webRequest, Convert.ToInt32(SRV_TIMEOUT_ms));
+            oKsuiteRequest.KSuiteWebRequest(uri, ref m_webRequest, SRV_TIMEOUT_ms);
         }
 
         ~AnalyticsServices()

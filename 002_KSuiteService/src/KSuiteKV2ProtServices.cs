@@ -112,9 +112,8 @@ namespace KSuiteService
             {
                 return Prot.sendsetuplog(m_SN, LogCode, LogText, Signature);
             }
-            catch (System.Net.WebException exc)
+            catch (System.Net.WebException)
             {
-                string exMsg = exc.Message;
                 return (int)PROTWBSERR.P_ERR_WBS;
             }
         }

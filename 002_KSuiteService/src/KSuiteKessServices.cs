@@ -241,9 +241,8 @@ namespace KSuiteService
             {
                 ret = Wbs.usr_registered(m_SN);
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 return (int)KV2WBSERR.KV2_ERR_WBS;
             }
             return ret;
@@ -260,9 +259,8 @@ namespace KSuiteService
                     "", UserData.Address1, "", UserData.CAP, UserData.City, UserData.Provincia, UserData.Nation, UserData.Language,
                     0, UserData.FirstName, UserData.LastName, UserData.Email2, UserData.Website, UserData.CodiceFiscale, UserData.VATIN, i_logoImage);
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 return (int)KV2WBSERR.KV2_ERR_WBS;
             }
             return ret;
@@ -343,9 +341,8 @@ namespace KSuiteService
             {
                 ret = Wbs.sendverinfo(m_SN, VerInfo, m_OTP);
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 return (int)KV2WBSERR.KV2_ERR_WBS;
             }
             return ret;
@@ -373,9 +370,8 @@ namespace KSuiteService
             {
                 ret = Wbs.sendsetuplog(m_SN, LogCode, LogText);
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 return (int)KV2WBSERR.KV2_ERR_WBS;
             }
             return ret;
@@ -391,9 +387,8 @@ namespace KSuiteService
             {
                 kess_updinfofilelen = Wbs.getinfofilelength(m_SN, m_PrdCat, m_OTP);
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 kess_updinfofilelen = -10000;
             }
 
@@ -411,9 +406,8 @@ namespace KSuiteService
             {
                 kess_updinfo = Wbs.getupdinfo(m_SN, m_PrdCat, m_OTP);
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 return (int)KV2WBSERR.KV2_ERR_WBS;
             }
             // A one-byte reply is a status code, not a list: 5 means locked, 2 means the update
@@ -473,9 +467,7 @@ namespace KSuiteService
                 return;
 
 
-            var Parsean = LineToParse;
-
-            var fields = Parsean.Split(';');
+            var fields = LineToParse.Split(';');
             if (fields.Length < (fields[0].Equals("PROD") ? 3 : 5)) return;
             // The PROD line has to come before the file lines. m_Prod decides how later paths are
             // split, and it stays empty until this line is read.
@@ -596,9 +588,8 @@ namespace KSuiteService
                         if (++err > 3)
                             return (int)KV2WBSERR.KV2_ERR_WBS;
                 }
-                catch (WebException e)
+                catch (WebException)
                 {
-                    string exbla = e.Message;
                     return (int)KV2WBSERR.KV2_ERR_WBS;
                 }
             }
@@ -918,9 +909,8 @@ namespace KSuiteService
             {
                 return Wbs.slf(m_SN, m_OTP, Log.ToArray());
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 return (int)KV2WBSERR.KV2_ERR_WBS;
             }
         }
@@ -954,9 +944,8 @@ namespace KSuiteService
             {
                 kess_updinfofilelen = Wbs.getksuiteinfofilelength(m_SN);
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 kess_updinfofilelen = -10000;
             }
 
@@ -969,9 +958,8 @@ namespace KSuiteService
             {
                 kess_updinfo = Wbs.getksuiteupdinfo(m_SN);
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 return (int)KV2WBSERR.KV2_ERR_WBS;
             }
             if (kess_updinfo.Length == 1)
@@ -1042,9 +1030,8 @@ namespace KSuiteService
                 ret = (webResponse.StatusCode == System.Net.HttpStatusCode.OK);
                 webResponse.Close();
             }
-            catch (WebException e)
+            catch (WebException)
             {
-                string exbla = e.Message;
                 ret = false;
             }
 
