@@ -67,7 +67,7 @@ namespace KSuiteService
         }
         public void SetTimeout(UInt16 Timeout)
         {
-            Wbs.Timeout = (int)Timeout;
+            Wbs.Timeout = Timeout;
         }
 
         public void SetMessageHandle (IntPtr Handle)
@@ -106,9 +106,8 @@ namespace KSuiteService
                 bRet = (response.StatusCode == HttpStatusCode.OK);
                 response.Close();
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                String s = we.Message;  //insert break point for further investigation
                 bRet = false;
             }
             return bRet;
@@ -167,9 +166,8 @@ namespace KSuiteService
             {
                 len = Wbs.getinfofilelength(m_PrdCat);
             }
-            catch(WebException we)
+            catch(WebException)
             {
-                string s = we.Message;
                 len = -10000;
             }
 
@@ -181,9 +179,8 @@ namespace KSuiteService
             {
                 dlFile = Wbs.getupdinfo(m_PrdCat);
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string s = we.Message;
                 return (int)LAUNCHERWBSERR.LAUN_ERR_WBS;
             }
             if(dlFile.Length == 1)
@@ -232,10 +229,10 @@ namespace KSuiteService
         public int DownloadKsuiteFile(string Section, string PathFileName, int Size, ref byte[] dlFIle)
         {
             byte[] dlBuff;
-            int cResult = 0;
+            int attempts = 0;
             int start = 0;
             int CHUNK_SIZE = 1048576;
-            string encryptHash = string.Empty;
+            string hash = string.Empty;
             MD5Comp MdFiveHash = new MD5Comp();
 
             while (start < Size)
@@ -248,17 +245,17 @@ namespace KSuiteService
 
                 try
                 {
-                    dlBuff = Wbs.getfile(Section, PathFileName, CHUNK_SIZE, start, ref encryptHash, Size, m_PrdCat);
+                    dlBuff = Wbs.getfile(Section, PathFileName, CHUNK_SIZE, start, ref hash, Size, m_PrdCat);
 
                     if (dlBuff.Length == 1)
                     {
                         return (int)LAUNCHERWBSERR.LAUN_ERR_WBS; //for error on call
                     }
 
-                    if (!MdFiveHash.Compare(dlBuff, encryptHash))
+                    if (!MdFiveHash.Compare(dlBuff, hash))
                     {
                         Array.Copy(dlBuff, 0, dlFIle, start, dlBuff.Length);
-                        cResult = 0;
+                        attempts = 0;
                         start = start + CHUNK_SIZE;
 
                         this.DownloadedSize = start;
@@ -267,17 +264,16 @@ namespace KSuiteService
                     }
                     else
                     {
-                        cResult++;
-                        if (cResult > 3)
+                        attempts++;
+                        if (attempts > 3)
                         {
                             return (int)LAUNCHERWBSERR.LAUN_ERR_WBS;
                         }
                     }
 
                 }
-                catch (WebException we)
+                catch (WebException)
                 {
-                    string msq = we.Message;
                     return (int)LAUNCHERWBSERR.LAUN_ERR_WBS; //for error on call
                 }
             }

@@ -9,7 +9,6 @@ using System.Net;
 using System.Xml.Serialization;
 
 
-using KSuiteService;
 using System.ComponentModel;
 
 using System.Security.Cryptography;
@@ -96,7 +95,7 @@ namespace KSuiteService
 
         public void SetTimeout(ushort Timeout)
         {
-            Wbs.Timeout = (int)Timeout;
+            Wbs.Timeout = Timeout;
         }
 
         public void SetMessageHandle(IntPtr Handle)
@@ -181,9 +180,8 @@ namespace KSuiteService
             {
                 ret = Wbs.usr_registered(m_SN);
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string Msg = we.Message;
                 return (int)LOADERWBSERR.L_ERR_WBS;
             }
             return ret;
@@ -208,9 +206,8 @@ namespace KSuiteService
                       UserData.VATIN,
                       i_logoImageBytes);
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string Msg = we.Message;
                 return (int)LOADERWBSERR.L_ERR_WBS;
             }
             return ret;
@@ -268,9 +265,8 @@ namespace KSuiteService
             {
                 ret = Wbs.sendverinfo(m_SN, VerInfo, m_OTP);
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string Msg = we.Message;
                 return (int)LOADERWBSERR.L_ERR_WBS;
             }
             return ret;
@@ -283,9 +279,8 @@ namespace KSuiteService
             {
                 ret = Wbs.sendsetuplog(m_SN, LogCode, LogText);
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string Msg = we.Message;
                 return (int)LOADERWBSERR.L_ERR_WBS;
             }
             return ret;
@@ -295,16 +290,13 @@ namespace KSuiteService
         {
             Int64 iTo;
             int iRet = 0;
-            List<string> tbl = new List<string>();
-            string s;
 
             try
             {
                 iTo = Wbs.getinfofilelength(m_SN, m_PrdCat, m_OTP);
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string m = we.Message;
                 iTo = -10000;
             }
 
@@ -319,9 +311,8 @@ namespace KSuiteService
             {
                 bUpdFile = Wbs.getupdinfo(m_SN, m_PrdCat, m_OTP);
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string m = we.Message;
                 return (int)LOADERWBSERR.L_ERR_WBS;
             }
             if (bUpdFile.Length == 1)
@@ -345,8 +336,7 @@ namespace KSuiteService
             StreamReader StrRd = new StreamReader(MS, Encoding.ASCII);
             while (!StrRd.EndOfStream)
             {
-                s = StrRd.ReadLine();
-                parse_data(s);
+                parse_data(StrRd.ReadLine());
             }
 
             StrRd.Close();
@@ -374,31 +364,31 @@ namespace KSuiteService
                 return;
             }
 
-            string[] str1 = LineToParse.Split(new char[] { ';' });
+            string[] fields = LineToParse.Split(new char[] { ';' });
 
-            if (str1.Length < (str1[0].Equals("PROD") ? 3 : 5))
+            if (fields.Length < (fields[0].Equals("PROD") ? 3 : 5))
             {
                 return;
             }
 
-            if (str1[0].Equals("PROD"))
+            if (fields[0].Equals("PROD"))
             {
-                m_Prod = str1[1];
-                m_Version = str1[2];
+                m_Prod = fields[1];
+                m_Version = fields[2];
                 return;
             }
 
             SInfo = default(s_UPDFILEINFO);
-            SInfo.Type = str1[0];
+            SInfo.Type = fields[0];
 
             if (m_Prod.StartsWith("SP_"))
             {
-                SInfo.Lang = str1[1].Split('\\')[0];
-                SInfo.PathFileName = str1[1].Split('\\')[1];
+                SInfo.Lang = fields[1].Split('\\')[0];
+                SInfo.PathFileName = fields[1].Split('\\')[1];
             }
             else
             {
-                SInfo.PathFileName = str1[1];
+                SInfo.PathFileName = fields[1];
             }
 
             if (!IsRelativeEntryPath(SInfo.PathFileName) || !IsRelativeEntryPath(SInfo.Lang))
@@ -406,10 +396,10 @@ namespace KSuiteService
                 return;
             }
 
-            SInfo.MD5 = str1[2];
-            SInfo.Size = Convert.ToInt32(str1[3].Trim(), 10);
+            SInfo.MD5 = fields[2];
+            SInfo.Size = Convert.ToInt32(fields[3].Trim(), 10);
             SInfo.Update = false;
-            SInfo.CRC32 = Convert.ToUInt32(str1[4].Trim(), 16);
+            SInfo.CRC32 = Convert.ToUInt32(fields[4].Trim(), 16);
 
             FilesList.Add(SInfo);
         }
@@ -489,7 +479,7 @@ namespace KSuiteService
             Byte[] TmpBinData;
             int attempts = 0;
             int iStoreString = 0;
-            int iSize = (int)DWL_SEGMENT_SIZE * 8;
+            int iSize = DWL_SEGMENT_SIZE * 8;
             string hash = string.Empty;
             MD5COMPUTE.MD5Comp MD5 = new MD5COMPUTE.MD5Comp();
 
@@ -524,9 +514,8 @@ namespace KSuiteService
                             return (int)LOADERWBSERR.L_ERR_WBS;
                     }
                 }
-                catch (WebException we)
+                catch (WebException)
                 {
-                    string msg = we.Message;
                     return (int)LOADERWBSERR.L_ERR_WBS;
                 }
             }
@@ -640,9 +629,8 @@ namespace KSuiteService
             {
                 ret = Wbs.slf(m_SN, m_OTP, Log.ToArray());
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string Msg = we.Message;
                 ret = (int)LOADERWBSERR.L_ERR_WBS;
             }
             return ret;
@@ -670,15 +658,13 @@ namespace KSuiteService
         {
             Int64 iTo;
             int iRet = 0;
-            List<string> tbl = new List<string>();
             FilesList.Clear();
             try
             {
                 iTo = Wbs.getksuiteinfofilelength(m_SN);
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string m = we.Message;
                 iTo = -10000;
             }
 
@@ -693,9 +679,8 @@ namespace KSuiteService
             {
                 bUpdFile = Wbs.getksuiteupdinfo(m_SN);
             }
-            catch (WebException we)
+            catch (WebException)
             {
-                string m = we.Message;
                 return (int)LOADERWBSERR.L_ERR_WBS;
             }
             if (bUpdFile.Length == 1)
@@ -753,9 +738,8 @@ namespace KSuiteService
                 result = (response.StatusCode == HttpStatusCode.OK);
                 response.Close();
             }
-            catch (WebException x)
+            catch (WebException)
             {
-                string msg = x.Message;
                 result = false;
             }
             return result;
