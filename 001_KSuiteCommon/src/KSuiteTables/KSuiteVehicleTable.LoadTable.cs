@@ -38,14 +38,14 @@ namespace KSuiteTables
 
                 // VehicleId 0 means no vehicle filter; any other value must be a valid index into
                 // VehicleType.
-                StrSqlQueryVehiclePart = (VehicleId == 0 ? String.Empty : "AND VEHICLETYPE = '" + VehicleType[VehicleId] + "'");
+                StrSqlQueryVehiclePart = (VehicleId == ID_ALL_VEHICLES ? String.Empty : "AND VEHICLETYPE = '" + VehicleType[VehicleId] + "'");
                 StrSqlQueryString = "";
 
-                if (Device == 1)
+                if (Device == DEV_KESS)
                 {
                     StrSqlQueryString = " KESSV2PROTOCOL > 0"; 
                 }
-                else if (Device == 2)
+                else if (Device == DEV_LOADER)
                 {
                     StrSqlQueryString = " KTAGPROTOCOL > 0";
                 }
@@ -58,10 +58,10 @@ namespace KSuiteTables
 
                 // Mode filters apply only when Device is 2; First throws if no entry in KtagModes
                 // has this Id.
-                StrSqlQueryMode = ((Device == 2) && (Mode != 0) ? KtagModes.First(x => x.Id.Equals(Mode)).QueryCase : String.Empty);
+                StrSqlQueryMode = ((Device == DEV_LOADER) && (Mode != 0) ? KtagModes.First(x => x.Id.Equals(Mode)).QueryCase : String.Empty);
 
                 // Any nonzero EcuType other than 1 filters on TCM.
-                StrSqlQueryECU = (EcuType == 0 ? String.Empty : " AND ECUTYPE = '" + (EcuType == 1 ? "ECM" : "TCM") + "'");
+                StrSqlQueryECU = (EcuType == ID_ALL_ECU ? String.Empty : " AND ECUTYPE = '" + (EcuType == ID_ECM_ECU ? "ECM" : "TCM") + "'");
 
                 if (RecordType == 0)
                 {
@@ -125,8 +125,7 @@ namespace KSuiteTables
                     s_RecordValue.KTAGProtocolInt = connection.queryGetInteger("KTAGProtocol");
 
                     // Unlike the other protocols, 0 is kept here as the text "0" rather than "No".
-                    int p = connection.queryGetInteger("KTAGProtocolForUnlock");
-                    s_RecordValue.KTAGProtocolForUnlock = p.ToString();
+                    s_RecordValue.KTAGProtocolForUnlock = connection.queryGetInteger("KTAGProtocolForUnlock").ToString();
 
                     if (connection.queryGetInteger("KESSv2Protocol") == 0)
                     {

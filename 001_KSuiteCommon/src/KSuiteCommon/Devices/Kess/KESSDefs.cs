@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using KSuiteGlobals;
 using GlobalDevicesDefs;
-using KSuiteCommon;
 using log4net;
 
 namespace KSuiteCommon.Devices.Kess
@@ -100,15 +99,15 @@ namespace KSuiteCommon.Devices.Kess
 		/// </summary>
 		public static Dictionary<Int32, String> HeaderFields = new Dictionary<Int32, String>()
 		{
-			{9,	 IDS_HW_NUMBER},
-			{10, IDS_SW_NUMBER },
-			{13, IDS_VIN_NUMBER },
-			{14, IDS_VER_SW},
-			{15, IDS_RICAMBIO },		// Ricambio
-			{16, IDS_MOTORE},	// Motore
-			{17, IDS_VER_HW },	// VERSIONE HARDWARE
-			{18, IDS_UPDATESW},	// AGGIORNAMENTO SW
-			{20, IDS_IMPIANTO}	// IMPIANTO
+			{FILEINFO_HARDWARE, IDS_HW_NUMBER},
+			{FILEINFO_SOFTWARE, IDS_SW_NUMBER },
+			{FILEINFO_TELAIO, IDS_VIN_NUMBER },
+			{FILEINFO_VERSOFTWARE, IDS_VER_SW},
+			{FILEINFO_RICAMBIO, IDS_RICAMBIO },		// Ricambio
+			{FILEINFO_MOTORE, IDS_MOTORE},	// Motore
+			{FILEINFO_VERHARDWARE, IDS_VER_HW },	// VERSIONE HARDWARE
+			{FILEINFO_UPDATESW, IDS_UPDATESW},	// AGGIORNAMENTO SW
+			{FILEINFO_IMPIANTO, IDS_IMPIANTO}	// IMPIANTO
 				};
 
 		public const Boolean	K_SLAVE_READY_ON			= true;
