@@ -619,9 +619,8 @@ namespace KSuiteCommon.Devices
                 {
                     m_commKTag.LOADERUpdateProtocol(i_updateFolder, DeviceManagerSettings.StatusMonitor);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string str = ex.Message;
                 }
             }
         }
@@ -1588,11 +1587,11 @@ namespace KSuiteCommon.Devices
         public bool IdentifyECU(int i_mode, int i_plugin, ref KTAGCommunication.KTAGCommunication.s_LOADER_IDFILE io_idFile, ref KTAGCommunication.KTAGCommunication.TD_MICRO_INFO io_infoMicro)
         {
             FireECUMessage("IDS_ECU_IDENTIFY");
-            KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO i_infoExtFlash = new KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO();
+            KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO infoExtFlash = new KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO();
             using (KSuiteKtagServices wsKTag = CreateKTagWebservice(""))
             {
                 Logger.Debug("prima di IdentiyECUAndPlugins");
-                if (!IdentifyECUAndPlugins(i_mode, "I", i_plugin, ref io_infoMicro, ref i_infoExtFlash, "IDS_IDENTIFY_ECU_UNKNOWN", wsKTag))
+                if (!IdentifyECUAndPlugins(i_mode, "I", i_plugin, ref io_infoMicro, ref infoExtFlash, "IDS_IDENTIFY_ECU_UNKNOWN", wsKTag))
                 {
                     return false;
                 }
@@ -1701,28 +1700,28 @@ namespace KSuiteCommon.Devices
             // Only the high byte of the map location selects sections: 0x100 micro, 0x200 flash,
             // 0x400 eeprom. Sections are appended in that order, so with 0x300 the stream holds
             // micro followed by flash.
-            ushort wSectionMap = (ushort)((ushort)stLoaderFamInfo.PlugIn.enMapLocation & 0xFF00);
+            ushort wSectionMap = (ushort)(stLoaderFamInfo.PlugIn.enMapLocation & 0xFF00);
             MemoryStream memStreamBackup = new MemoryStream();
             byte[] microSectionBuffer = null;
             uint microSectionSize = 0;
 
-            if ((wSectionMap & 0x100) == 0x100)
+            if ((wSectionMap & LoaderDefs.MICRO_PATCHMEMORY) == LoaderDefs.MICRO_PATCHMEMORY)
             {
-                rc = m_commKTag.LOADERDLExportSection(1, out microSectionBuffer, ref microSectionSize);
+                rc = m_commKTag.LOADERDLExportSection(LoaderDefs.SECTION_MICRO, out microSectionBuffer, ref microSectionSize);
                 memStreamBackup.Write(microSectionBuffer, 0, (int)microSectionSize);
             }
             byte[] flashSectionBuffer = null;
             uint flashSectionSize = 0;
-            if ((wSectionMap & 0x200) == 0x200)
+            if ((wSectionMap & LoaderDefs.EXTFLASH_PATCHMEMORY) == LoaderDefs.EXTFLASH_PATCHMEMORY)
             {
-                rc = m_commKTag.LOADERDLExportSection(2, out flashSectionBuffer, ref flashSectionSize);
+                rc = m_commKTag.LOADERDLExportSection(LoaderDefs.SECTION_FLASH, out flashSectionBuffer, ref flashSectionSize);
                 memStreamBackup.Write(flashSectionBuffer, 0, (int)flashSectionSize);
             }
             byte[] eepromSectionBuffer = null;
             uint eepromSectionSize = 0;
-            if ((wSectionMap & 0x400) == 0x400)
+            if ((wSectionMap & LoaderDefs.EEPROM_PATCHMEMORY) == LoaderDefs.EEPROM_PATCHMEMORY)
             {
-                rc = m_commKTag.LOADERDLExportSection(3, out eepromSectionBuffer, ref eepromSectionSize);
+                rc = m_commKTag.LOADERDLExportSection(LoaderDefs.SECTION_EEPROM, out eepromSectionBuffer, ref eepromSectionSize);
                 memStreamBackup.Write(eepromSectionBuffer, 0, (int)eepromSectionSize);
             }
             byte[] BufferLast = null;
@@ -1767,10 +1766,10 @@ namespace KSuiteCommon.Devices
 
 
             FireECUMessage("IDS_ECU_IDENTIFY");
-            KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO i_infoExtFlash = new KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO();
+            KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO infoExtFlash = new KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO();
             using (KSuiteKtagServices wsKTag = CreateKTagWebservice(""))
             {
-                if (!IdentifyECUAndPlugins(i_mode, "P", i_plugin, ref io_infoMicro, ref i_infoExtFlash, "IDS_PATCH_ECU_UNKNOWN", wsKTag))
+                if (!IdentifyECUAndPlugins(i_mode, "P", i_plugin, ref io_infoMicro, ref infoExtFlash, "IDS_PATCH_ECU_UNKNOWN", wsKTag))
                 {
                     return false;
                 }
@@ -1781,7 +1780,7 @@ namespace KSuiteCommon.Devices
             // for it.
             memStreamBackup.Position = 0;
 
-            if ((wSectionMap & 0x100) == 0x100)
+            if ((wSectionMap & LoaderDefs.MICRO_PATCHMEMORY) == LoaderDefs.MICRO_PATCHMEMORY)
             {
                 memStreamBackup.Read(microSectionBuffer, 0, (int)microSectionSize);
                 byte[] apDiag = null;
@@ -1792,7 +1791,7 @@ namespace KSuiteCommon.Devices
                     return false;
                 }
             }
-            if ((wSectionMap & 0x200) == 0x200)
+            if ((wSectionMap & LoaderDefs.EXTFLASH_PATCHMEMORY) == LoaderDefs.EXTFLASH_PATCHMEMORY)
             {
                 memStreamBackup.Read(flashSectionBuffer, 0, (int)flashSectionSize);
                 rc = m_commKTag.LOADERWriteFlash(flashSectionBuffer, (int)flashSectionSize);
@@ -1802,7 +1801,7 @@ namespace KSuiteCommon.Devices
                     return false;
                 }
             }
-            if ((wSectionMap & 0x400) == 0x400)
+            if ((wSectionMap & LoaderDefs.EEPROM_PATCHMEMORY) == LoaderDefs.EEPROM_PATCHMEMORY)
             {
                 memStreamBackup.Read(eepromSectionBuffer, 0, (int)eepromSectionSize);
                 rc = m_commKTag.LOADERWriteEeprom(eepromSectionBuffer, (int)eepromSectionSize);
@@ -1816,7 +1815,7 @@ namespace KSuiteCommon.Devices
             return true;
         }
 
-        private int IdentifyECUStepByStep(int i_mode, ref KTAGCommunication.KTAGCommunication.TD_MICRO_INFO io_infoMicro, ref KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO i_infoExtFlash, ISecurityService i_wsSecurityService)
+        private int IdentifyECUStepByStep(int i_mode, ref KTAGCommunication.KTAGCommunication.TD_MICRO_INFO io_infoMicro, ref KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO io_infoExtFlash, ISecurityService i_wsSecurityService)
         {
             int rc = 0;
             int cont_ecuid = 0;
@@ -1868,7 +1867,7 @@ namespace KSuiteCommon.Devices
                     if (rc == 0) // LOADER_SUCCESS 
                     {
                         exit_loop = false;
-                        rc = m_commKTag.LOADERIdentifyExtFlash(ref i_infoExtFlash);
+                        rc = m_commKTag.LOADERIdentifyExtFlash(ref io_infoExtFlash);
                         Logger.Debug("identifyExtFlash rc: " + rc);
                     }
                     else
@@ -1917,14 +1916,14 @@ namespace KSuiteCommon.Devices
             return rc;
         }
 
-        private int IdentifyPlugin(byte i_mode, ref ushort i_Plugin, ISecurityService i_wsSecurityService)
+        private int IdentifyPlugin(byte i_mode, ref ushort io_plugin, ISecurityService i_wsSecurityService)
         {
             int rc = 0;
             int cont_plugin = 0;
             bool exit_loop = true;
             do
             {
-                rc = m_commKTag.LOADERIdentifyPlugin(i_mode, ref i_Plugin);
+                rc = m_commKTag.LOADERIdentifyPlugin(i_mode, ref io_plugin);
                 Logger.Debug("identifyPlugin rc: " + rc);
                 if (rc == 0) // LOADER_SUCCESS 
                 {
@@ -1958,7 +1957,7 @@ namespace KSuiteCommon.Devices
             String i_operation,
             int i_plugin,
             ref KTAGCommunication.KTAGCommunication.TD_MICRO_INFO io_infoMicro,
-            ref KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO i_infoExtFlash,
+            ref KTAGCommunication.KTAGCommunication.TD_EXTFLASH_INFO io_infoExtFlash,
             String i_errorMessageString,
             KSuiteKtagServices wsKTag,
             int i_maxInternetConnectionRetries = 1)
@@ -1988,7 +1987,7 @@ namespace KSuiteCommon.Devices
             m_commKTag.LOADERPurge();
 
             Logger.Debug("prima di IdentifyECUStepByStep");
-            int rc = IdentifyECUStepByStep(i_mode, ref io_infoMicro, ref i_infoExtFlash, wsKTag);
+            int rc = IdentifyECUStepByStep(i_mode, ref io_infoMicro, ref io_infoExtFlash, wsKTag);
             Logger.Debug("IdentifyECUStepByStep rc: " + rc);
             if (rc != 0) // LOADER_SUCCESS 
             {
@@ -1999,8 +1998,8 @@ namespace KSuiteCommon.Devices
                 return false;
             }
 
-            ushort wInvalidPlugin = 0;
-            rc = IdentifyPlugin(1, ref wInvalidPlugin, wsKTag);
+            ushort wIdentifiedPlugin = 0;
+            rc = IdentifyPlugin(1, ref wIdentifiedPlugin, wsKTag);
             if (rc != 0) // LOADER_SUCCESS 
             {
                 // Codes of 1 or less count as an unrecognised plugin and only raise the read or
@@ -2021,12 +2020,12 @@ namespace KSuiteCommon.Devices
             
             // A plugin that identifies cleanly but differs from the requested one reports both, as
             // "description (Pnnn)", and fails.
-            if (wInvalidPlugin != i_plugin)
+            if (wIdentifiedPlugin != i_plugin)
             {
-                string pluginFound = KTagDeviceClass.GetDescriptionOfProtocol(GlobalDevicesDefs.Loader.DSModeTOAlienMode(i_mode), wInvalidPlugin);
+                string pluginFound = KTagDeviceClass.GetDescriptionOfProtocol(GlobalDevicesDefs.Loader.DSModeTOAlienMode(i_mode), wIdentifiedPlugin);
                 string pluginSearched = KTagDeviceClass.GetDescriptionOfProtocol(GlobalDevicesDefs.Loader.DSModeTOAlienMode(i_mode), i_plugin);
 
-                FireECUMessage("IDS_PLUGIN_FOUND", string.Format("{0} (P{1})", pluginFound, wInvalidPlugin));
+                FireECUMessage("IDS_PLUGIN_FOUND", string.Format("{0} (P{1})", pluginFound, wIdentifiedPlugin));
                 FireECUMessage("IDS_PLUGIN_EXPECTED", string.Format("{0} (P{1})", pluginSearched, i_plugin));
                 return false;
             }
