@@ -744,9 +744,8 @@ namespace KESSCommunication
                 MMCCreateDirectory(@"\File");
                 MMCCreateDirectory(@"\File\Rec");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string Result = ex.Message;
                 return;
             }
 
@@ -763,9 +762,8 @@ namespace KESSCommunication
                 MMCCreateDirectory(@"\System");
                 MMCCreateDirectory(@"\System\Dat");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string Result = ex.Message;
                 return;
             }
 
@@ -880,7 +878,7 @@ namespace KESSCommunication
 
                         if (Local.Length > 0)
                         {
-                            Messages.SendMessage(MessageHandle, (uint)Messages.WM_IPMSG, Messages.IPMSG_UPDATEPROTOCOL, fname);
+                            Messages.SendMessage(MessageHandle, Messages.WM_IPMSG, Messages.IPMSG_UPDATEPROTOCOL, fname);
                             statusMonitor.SignalProgressUpdate("IDS_UPDATE_PRT_N", 0, true, new object[] { fname });
                             
                             // The name and extension are passed upper-cased.
@@ -983,9 +981,8 @@ namespace KESSCommunication
                 MMCCreateDirectory(@"\File");
                 MMCCreateDirectory(@"\File\Rec");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string Result = ex.Message;
                 return;
             }
 
@@ -1003,9 +1000,8 @@ namespace KESSCommunication
                 MMCCreateDirectory(@"\System");
                 MMCCreateDirectory(@"\System\Dat");
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string Result = ex.Message;
                 return;
             }
 
@@ -1037,15 +1033,14 @@ namespace KESSCommunication
                     {
                         byte[] Local = System.IO.File.ReadAllBytes(file);
                         // Each file name is posted to the message window before its import.
-                        Messages.SendMessage(MessageHandle, (uint)Messages.WM_IPMSG, 1, fname);
+                        Messages.SendMessage(MessageHandle, Messages.WM_IPMSG, 1, fname);
                         
                         try 
                         {
                             MMCImportFile(fname, Local, (uint)Local.Length);
                         }
-                        catch (Exception e)
+                        catch (Exception)
                         {
-                            string s = e.Message;
                         }
 
                         System.IO.File.Delete(file);

@@ -418,22 +418,20 @@ namespace KSuiteCommon
             {
                 return;
             }
-            int str;
+            int result;
             string securePath = string.Empty;
-            string packageid = i_packageID;
-            new List<s_UPDFILEINFO>();
             IDevice mainDevice = MainDevice; // sul device target                                
-            (i_wbsDownload as IProductHandler).SetProductID(mainDevice.SerialNumber); 
-            (i_wbsDownload as IProductHandler).SetPackageID(packageid);
+            i_wbsDownload.SetProductID(mainDevice.SerialNumber); 
+            i_wbsDownload.SetPackageID(i_packageID);
             mainDevice.GetDeviceOTP(i_wbsSecurity);
-            str = i_wbsDownload.SecureUpdInfo(ref securePath);
-            if (str == (int)DownloadResult.DOWNLOADLIST_AVAILABLE)
+            result = i_wbsDownload.SecureUpdInfo(ref securePath);
+            if (result == (int)DownloadResult.DOWNLOADLIST_AVAILABLE)
             {
-                List<s_UPDFILEINFO> Y = i_wbsDownload.GetDownloadList();
-                for (int i = 0; i < Y.Count; i++)
+                List<s_UPDFILEINFO> downloadList = i_wbsDownload.GetDownloadList();
+                for (int i = 0; i < downloadList.Count; i++)
                 {
-                    s_UPDFILEINFO file = Y.ElementAt(i);
-                    file.PackageID = packageid;
+                    s_UPDFILEINFO file = downloadList.ElementAt(i);
+                    file.PackageID = i_packageID;
                     if (file.PathFileName.Equals("KSCktrl.dll") || file.PathFileName.Equals("KessV2FamTable.dll") || file.PathFileName.Equals("KTagFamTable.dll") || file.PathFileName.Equals("KessCommand.dll") || file.PathFileName.Equals("LoaderCommand.dll") || file.PathFileName.Equals("XCoreCommand.dll")  || file.PathFileName.Equals("xcore32.dll")|| file.PathFileName.Equals("xloader32.dll"))
                     {
                         file.Folder = ""; //files fuori dalla PATH..

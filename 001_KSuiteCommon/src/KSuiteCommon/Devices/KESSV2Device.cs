@@ -5,8 +5,6 @@ using System.Runtime.Serialization;
 using System.Collections.Generic;
 using System.Threading;
 
-using KSuiteCommon;
-using KSuiteCommon.Devices;
 using KSuiteCommon.Devices.Kess;
 
 using KSuiteGlobals;
@@ -587,7 +585,7 @@ namespace KSuiteCommon.Devices
             string ext = "";
             string name = "";
             string KessFileName = "", AlienFileName = "";
-            string s;
+            string reportLine;
             KSuiteService.s_UPDFILEINFO fileInfo;
             List<string> Reports = null;
             bool UpperGos = false;
@@ -651,11 +649,11 @@ namespace KSuiteCommon.Devices
                                 // Cerca in report
                                 for (k = 0; k < Reports.Count; k++)
                                 {
-                                    s = Reports[k];
+                                    reportLine = Reports[k];
                                     // KESSReportLineData fills name, AlienFileName and crc32 for
                                     // each line. After a match, the values from the matching line
                                     // stay in those variables.
-                                    bool bFound = m_commKESS.KESSReportLineData(s, ref name, ref AlienFileName, ref crc32);
+                                    bool bFound = m_commKESS.KESSReportLineData(reportLine, ref name, ref AlienFileName, ref crc32);
                                     if (bFound && KessFileName.ToUpper().Equals(name.ToUpper()))
                                         break;
                                 }
