@@ -28,8 +28,7 @@ namespace KSuiteCommon
             Screen ps = Screen.PrimaryScreen;
             m_screenWidth = ps.Bounds.Width;
             m_screenHeight = ps.Bounds.Height;
-            Assembly ea = Assembly.GetEntryAssembly();
-            m_softwareVersion = VersionUtility.GetCurrentVersionWithRevision(ea);
+            m_softwareVersion = VersionUtility.GetCurrentVersionWithRevision(Assembly.GetEntryAssembly());
 
             switch (WindowSizeManager.Instance.CurrentSize)
             {

@@ -171,8 +171,7 @@ namespace KSuiteCommon
                 // Handle Int64
                 using (BinaryWriter writer = new BinaryWriter(stream))
                 {
-                    Int64 tempObject = Int64.Parse(i_value.ToString());
-                    writer.Write(tempObject);
+                    writer.Write(Int64.Parse(i_value.ToString()));
                     WriteStream(stream, i_offset, i_size);
                 }
             }
@@ -240,8 +239,7 @@ namespace KSuiteCommon
             {
                 using (BinaryReader reader = new BinaryReader(i_stream))
                 {
-                    string stringValue = reader.ReadString();
-                    readObject = Guid.Parse(stringValue);
+                    readObject = Guid.Parse(reader.ReadString());
                 }
             }
             else if (typeof(T) == typeof(Int64))
@@ -402,8 +400,7 @@ namespace KSuiteCommon
             {
                 BinaryFormatter deserializer = new BinaryFormatter();
                 deserializer.Binder = new ChannelBinder(typeof(Devices.KTagDevice), typeof(KTAGCommunication.KTAGCommunication.s_DeviceInfo));
-                T device = (T)deserializer.Deserialize(i_stream);
-                return device;
+                return (T)deserializer.Deserialize(i_stream);
             }
             else
             {

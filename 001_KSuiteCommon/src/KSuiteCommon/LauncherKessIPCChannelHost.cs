@@ -88,9 +88,7 @@ namespace KSuiteCommon
             {
                 BinaryFormatter l_binaryFormatter = new BinaryFormatter();
                 l_binaryFormatter.Binder = new ChannelBinder(typeof(KESSV2Device), typeof(KESSCommunication.KESSCommunication.s_DeviceInfo));
-                T l_KESSV2Device = (T)l_binaryFormatter.Deserialize(i_stream);
-
-                return l_KESSV2Device;
+                return (T)l_binaryFormatter.Deserialize(i_stream);
             }
 
             return base.InnerRead<T>(i_stream, i_offset, i_size);

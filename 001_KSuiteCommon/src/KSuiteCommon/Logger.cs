@@ -85,20 +85,17 @@ namespace KSuiteCommon
         /// </summary>
         public static void Debug(object msg, params object[] args)
         {
-            LogSeverity logSeverity = LogSeverity.Debug;
-            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
+            LogMessage(LogSeverity.Debug, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         public static void Info(object msg, params object[] args)
         {
-            LogSeverity logSeverity = LogSeverity.Info;
-            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
+            LogMessage(LogSeverity.Info, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         public static void Log(object msg, params object[] args)
         {
-            LogSeverity logSeverity = LogSeverity.Log;
-            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
+            LogMessage(LogSeverity.Log, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         /// <summary>
@@ -107,32 +104,27 @@ namespace KSuiteCommon
         /// </summary>
         public static void Log(object msg, Exception ex, params object[] args)
         {
-            LogSeverity logSeverity = LogSeverity.Log;
-            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString(), ex);
+            LogMessage(LogSeverity.Log, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString(), ex);
         }
 
         public static void Error(object msg, params object[] args)
         {
-            LogSeverity logSeverity = LogSeverity.Error;
-            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
+            LogMessage(LogSeverity.Error, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         public static void Error(object msg, Exception ex, params object[] args)
         {
-            LogSeverity logSeverity = LogSeverity.Error;
-            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString(), ex);
+            LogMessage(LogSeverity.Error, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString(), ex);
         }
 
         public static void Critical(object msg, params object[] args)
         {
-            LogSeverity logSeverity = LogSeverity.Critical;
-            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
+            LogMessage(LogSeverity.Critical, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString());
         }
 
         public static void Critical(object msg, Exception ex, params object[] args)
         {
-            LogSeverity logSeverity = LogSeverity.Critical;
-            LogMessage(logSeverity, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString(), ex);
+            LogMessage(LogSeverity.Critical, args.Length > 0 ? string.Format(msg.ToString(), args) : msg.ToString(), ex);
         }
     }
 }

@@ -193,8 +193,8 @@ namespace KSuiteCommon
             {
                 // ReportProgress is asynchronous, so the message is copied before it is handed to
                 // the UI thread.
-                var localizedMessage = string.Copy(i_message);
-                m_bw.ReportProgress(i_progressPercentage,localizedMessage);
+                var messageCopy = string.Copy(i_message);
+                m_bw.ReportProgress(i_progressPercentage,messageCopy);
             }
         }
 
@@ -220,13 +220,13 @@ namespace KSuiteCommon
             // Progress is reported as 0 before the operation and 100 after it, so the bar starts
             // and ends at the edges even if the delegate never reports.
             SetProgressPercentage(0);
-            var tm1 = DateTime.Now;
+            var startTime = DateTime.Now;
             m_operationOutput = DoOperation(this);
-            var tm2 = DateTime.Now;
+            var endTime = DateTime.Now;
             SetProgressPercentage(100);
 
             // store elapsed time (use milliseconds instead of seconds)
-            m_timeSpent = (TimeSpan.FromTicks(tm2.Ticks - tm1.Ticks).TotalMilliseconds);
+            m_timeSpent = (TimeSpan.FromTicks(endTime.Ticks - startTime.Ticks).TotalMilliseconds);
         }
 
         /// <summary>

@@ -218,7 +218,7 @@ namespace KSuiteCommon
                     e.Graphics.FillRectangle(backBrush, e.Bounds);                
                 }
                 
-                e.Graphics.DrawString(txtItem, this.Font, txtBrush, (RectangleF)e.Bounds, this.itemStringFormat);
+                e.Graphics.DrawString(txtItem, this.Font, txtBrush, e.Bounds, this.itemStringFormat);
                 backBrush.Dispose();
                 txtBrush.Dispose();
             }

@@ -2,7 +2,6 @@ namespace KSuiteCommon
 {
     using System.Windows.Forms;
 
-    using KSuiteCommon;
     using KSuiteCommon.Devices;
 
     using global::KSuiteService; 

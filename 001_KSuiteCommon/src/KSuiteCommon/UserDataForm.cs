@@ -155,8 +155,8 @@ namespace KSuiteCommon
         {
             bool result = true;
             // Divisor that turns a byte count into MB, 1024 * 1024.
-            double mlVolume = 1.048576e+6;
-            double mbVolume = 2.0;
+            double bytesPerMB = 1.048576e+6;
+            double maxMB = 2.0;
 
             // The whole file is read into memory before either check runs, so a missing or
             // unreadable file throws here rather than returning false.
@@ -170,10 +170,10 @@ namespace KSuiteCommon
                 result = false;
             }
 
-            // The size is compared in mebibytes, where mlVolume is 1,048,576 bytes; a
+            // The size is compared in mebibytes, where bytesPerMB is 1,048,576 bytes; a
             // 2,097,152-byte file gives exactly 2.0 and passes, and one more byte fails with a
             // warning.
-            if (fileByteArray.LongLength / mlVolume > mbVolume)
+            if (fileByteArray.LongLength / bytesPerMB > maxMB)
             {
                 // Both checks run independently, so an oversized executable is rejected and also
                 // shows the size warning.

@@ -29,12 +29,12 @@ namespace KSuiteCommon
         }
         static public string GetCurrentVersionAlphabetical(Assembly Current)
         {
-            string[] AplphabetString = { "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m", "n", "o", "p", "q", "r", "s", "t", "u", "v", "w", "x", "y", "z" };
+            string[] AlphabetString = { "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m", "n", "o", "p", "q", "r", "s", "t", "u", "v", "w", "x", "y", "z" };
             Version version = Current.GetName().Version;
             // Build 0 adds no letter, 1 adds "a" and 3 adds "c", so 3.2.3 gives "3.02c". A build
             // above 26 throws IndexOutOfRangeException.
             return version.Major + "." + String.Format("{0:00}", version.Minor) +
-                (version.Build == 0 ? "" : AplphabetString[version.Build - 1]);
+                (version.Build == 0 ? "" : AlphabetString[version.Build - 1]);
         }
         /// <summary>
         /// Convert the update resource information to a comparable version value

@@ -62,8 +62,7 @@ namespace KSuiteCommon
             // Control itself is included and Component ends the walk.
             for (Type type = m_targetType; typeof(Control).IsAssignableFrom(type); type = type.BaseType)
             {
-                string fileName = GetResourceFileName(i_culture, i_size, type);
-                fileNames.Add(fileName);
+                fileNames.Add(GetResourceFileName(i_culture, i_size, type));
             }
 
             // Base files are applied first, so a derived form's entries overwrite inherited ones.

@@ -70,28 +70,28 @@ namespace KSuiteCustomizations
 		public void GetCustomInterface()
 		{
 
-		   int ControlIndex;
+		   int FormIndex;
 
 				foreach (Form CurrentForm in Application.OpenForms)
 				{
 
-					ControlIndex = SelectedCustomGraphic.Forms.ToList().FindIndex(x => x.FormName.Equals(CurrentForm.Name));
+					FormIndex = SelectedCustomGraphic.Forms.ToList().FindIndex(x => x.FormName.Equals(CurrentForm.Name));
 
 					// Se esiste una personalizzazione per la form
-					if (ControlIndex >= 0)
+					if (FormIndex >= 0)
 					{
 						foreach (Control CurrentControl in CurrentForm.Controls)
 						{
-								int AttributeIndex = 0;
+								int ControlIndex = 0;
 
 								// Cerchiamo se esiste il controllo
-								AttributeIndex = SelectedCustomGraphic.Forms[ControlIndex].Controls.ToList().FindIndex(x => x.ControlName.Equals(CurrentControl.Name));
+								ControlIndex = SelectedCustomGraphic.Forms[FormIndex].Controls.ToList().FindIndex(x => x.ControlName.Equals(CurrentControl.Name));
 
 								// Abbiamo trovami un controllo a nostra disposizione
-								if (AttributeIndex >= 0)
+								if (ControlIndex >= 0)
 								{
 									// Settiamo le caratteristiche del controllo
-									foreach (s_Attributes CurrentAttribute in SelectedCustomGraphic.Forms[ControlIndex].Controls[AttributeIndex].Attributes)
+									foreach (s_Attributes CurrentAttribute in SelectedCustomGraphic.Forms[FormIndex].Controls[ControlIndex].Attributes)
 									{
 										// Value must be boxed as Size, Point, bool or Color to
 										// match its ID, or the cast throws InvalidCastException.

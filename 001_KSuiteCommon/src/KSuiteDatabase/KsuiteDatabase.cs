@@ -282,7 +282,7 @@ namespace KSuiteDatabase
                         {
                             // The parse only checks that the stored text is valid; the parsed
                             // value is not used.
-                            KSuiteCommon.WindowSizeManager.Size current_size = (KSuiteCommon.WindowSizeManager.Size)Enum.Parse(typeof(KSuiteCommon.WindowSizeManager.Size), size);
+                            Enum.Parse(typeof(KSuiteCommon.WindowSizeManager.Size), size);
                         }
                         catch (ArgumentException)
                         {

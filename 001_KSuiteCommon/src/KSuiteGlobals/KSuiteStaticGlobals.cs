@@ -720,9 +720,9 @@ namespace KSuiteGlobals
 
             // The DPI is truncated to an integer so that it can be matched in the switch. A value
             // like 120.5 counts as 120.
-            int fontSize = (int)dpi;
+            int truncatedDpi = (int)dpi;
 
-            switch (fontSize)
+            switch (truncatedDpi)
             {
                 case 96:
                     ScalingFactor = 1f;

@@ -67,7 +67,7 @@ namespace KSuiteTables
                                               {
                                                   x.Centralina,
                                                   x.ID,
-                                                  ID2 = x.Kess,
+                                                  Prt = x.Kess,
                                                   x.Info,
                                                   x.Help,
                                                   x.KG,
@@ -76,7 +76,7 @@ namespace KSuiteTables
                                               })
                                               .Distinct()
                                               .OrderBy(x => x.Centralina)
-                                              .Select(x => new BootPrtInfoObject(x.ID2, x.ID, x.Centralina, x.Info, x.Help, x.KG, "0", x.Enabled, x.EnabledIconName)).ToList();
+                                              .Select(x => new BootPrtInfoObject(x.Prt, x.ID, x.Centralina, x.Info, x.Help, x.KG, "0", x.Enabled, x.EnabledIconName)).ToList();
         }
 
 

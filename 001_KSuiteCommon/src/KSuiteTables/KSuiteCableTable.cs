@@ -37,22 +37,22 @@ namespace KSuiteTables
             else if (Device.Equals((int) KSuiteTypeDecoderEnum.KTag))
                 where = " WHERE (ID_CAT = 'KTAG') ";
 
-            string string1;
-            string string2;
+            string selectClause;
+            string tableName;
 
             if (RecordType.Equals(0))
             {
-                string1 = "SELECT ID_VEHICLE, ID_CABLE, ID_CAT, CABLE_DESC, LINK_STORE ";
-                string2 = "CABLE_VEHICLE";
+                selectClause = "SELECT ID_VEHICLE, ID_CABLE, ID_CAT, CABLE_DESC, LINK_STORE ";
+                tableName = "CABLE_VEHICLE";
             }
             else
             {
-                string1 = "SELECT ID_PRT, ID_CABLE, ID_CAT, CABLE_DESC, LINK_STORE ";
-                string2 = "CABLE_PRT";
+                selectClause = "SELECT ID_PRT, ID_CABLE, ID_CAT, CABLE_DESC, LINK_STORE ";
+                tableName = "CABLE_PRT";
             }
 
             // Builds, for example, "SELECT ID_PRT, ... FROM CABLE_PRT  WHERE (ID_CAT = 'KTAG') ".
-            sqlcmd = string.Format("{0} FROM {1} {2}", string1, string2, where);
+            sqlcmd = string.Format("{0} FROM {1} {2}", selectClause, tableName, where);
 
             cs.queryExecuteReader(sqlcmd);
 

@@ -38,7 +38,7 @@ namespace KSuiteTables
 					// Every text and numeric field must match. If a string argument is null,
 					// String.Equals returns false for every record, and the result is an empty
 					// list rather than an error.
-					var recs_3tabsFile =
+					var matchingProtocols =
                         (from x in RecordList where x.VehicleType.Equals(VehicleType, scIgnore) &&
                                                     x.Brand.Equals(Brand, scIgnore) &&
                                                     x.Model.Equals(Model, scIgnore) &&
@@ -80,12 +80,12 @@ namespace KSuiteTables
 					// sorted by protocol. Because LINQ OrderBy is a stable sort, records with the
 					// same protocol stay in group order, giving the same result as
 					// OrderBy(protocol).ThenBy(group).
-					recs_3tabsFile = recs_3tabsFile.Distinct().OrderBy(x => x.KTAGGroup);
-					recs_3tabsFile = recs_3tabsFile.OrderBy(x => x.KTAGProtocol);
+					matchingProtocols = matchingProtocols.Distinct().OrderBy(x => x.KTAGGroup);
+					matchingProtocols = matchingProtocols.OrderBy(x => x.KTAGProtocol);
 
 					// ToList runs the deferred query at this point, so any exception from a null
 					// record field surfaces here and not at the declaration above.
-					return recs_3tabsFile.Select(x => new KSuiteCommon.KTagInfoObject(x.KTAGGroup, x.KTAGProtocol, x.KTAGComingSoon, x.Enabled, x.EnabledIconName)).ToList();
+					return matchingProtocols.Select(x => new KSuiteCommon.KTagInfoObject(x.KTAGGroup, x.KTAGProtocol, x.KTAGComingSoon, x.Enabled, x.EnabledIconName)).ToList();
 
 
 				case 1:
