@@ -224,9 +224,9 @@ namespace KSuiteService
         /// <param name="Section">The section the file belongs to</param>
         /// <param name="PathFileName">The name of the file being downloaded</param>
         /// <param name="Size">Size of file being dowloaded</param>
-        /// <param name="dlFIle">The array of the file to download</param>
+        /// <param name="dlFile">The array of the file to download</param>
         /// <returns>Returns 0 for a successful download, else LAUNCHERWBSERR.LAUN_ERR_WBS</returns>
-        public int DownloadKsuiteFile(string Section, string PathFileName, int Size, ref byte[] dlFIle)
+        public int DownloadKsuiteFile(string Section, string PathFileName, int Size, ref byte[] dlFile)
         {
             byte[] dlBuff;
             int attempts = 0;
@@ -254,7 +254,7 @@ namespace KSuiteService
 
                     if (!MdFiveHash.Compare(dlBuff, hash))
                     {
-                        Array.Copy(dlBuff, 0, dlFIle, start, dlBuff.Length);
+                        Array.Copy(dlBuff, 0, dlFile, start, dlBuff.Length);
                         attempts = 0;
                         start = start + CHUNK_SIZE;
 

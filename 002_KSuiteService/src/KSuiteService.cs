@@ -474,7 +474,7 @@ namespace KSuiteService
             }
         }
 
-        public int DownloadLoaderFile(string Section, string PathFileName, int Size, ref Byte[] dlFIle, int idFile)
+        public int DownloadLoaderFile(string Section, string PathFileName, int Size, ref Byte[] dlFile, int idFile)
         {
             Byte[] TmpBinData;
             int attempts = 0;
@@ -503,7 +503,7 @@ namespace KSuiteService
 
                     if (!MD5.Compare(TmpBinData, hash))
                     {
-                        System.Array.Copy(TmpBinData, 0, dlFIle, iStoreString, TmpBinData.Length);
+                        System.Array.Copy(TmpBinData, 0, dlFile, iStoreString, TmpBinData.Length);
                         attempts = 0;
                         iStoreString += iSize;
                         DownloadedSize = iStoreString;
@@ -870,9 +870,9 @@ namespace KSuiteService
             return GetLoaderVersion(ref Version);
         }
 
-        public int SecureDownloadFile(string Section, string PathFileName, int Size, ref Byte[] dlFIle, int idFile)
+        public int SecureDownloadFile(string Section, string PathFileName, int Size, ref Byte[] dlFile, int idFile)
         {
-            return DownloadLoaderFile(Section, PathFileName, Size, ref dlFIle, idFile);
+            return DownloadLoaderFile(Section, PathFileName, Size, ref dlFile, idFile);
         }
 
         //ISecurityService        
